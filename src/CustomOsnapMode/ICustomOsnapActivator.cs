@@ -1,0 +1,25 @@
+#region Usings
+
+using Galmeria.CadInterop.Services.Internal;
+using JetBrains.Annotations;
+
+using Nanosoft.Common.Guard;
+
+#endregion
+
+namespace Galmeria.CadInterop.CustomOsnapMode;
+
+/// <summary>
+/// Turns a custom osnap mode on or off by its name string. The name is expected to match
+/// ICustomOsnapMode.Name.
+/// </summary>
+[UsedImplicitly(ImplicitUseTargetFlags.WithMembers)]
+internal interface ICustomOsnapActivator
+{
+    /// <summary>
+    /// mode must not be null.
+    /// </summary>
+    void ActivateOsnapMode([NotNull] string mode);
+
+    void DeactivateOsnapMode([NotNull] string mode);
+}

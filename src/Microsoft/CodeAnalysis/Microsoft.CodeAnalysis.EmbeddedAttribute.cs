@@ -1,0 +1,13 @@
+#nullable enable
+
+using System;
+
+namespace Microsoft.CodeAnalysis
+{
+    /// <summary>
+    /// Indicates the attributed type is to be embedded in consuming assemblies.
+    /// </summary>
+    internal sealed class EmbeddedAttribute : Attribute
+    {
+    }
+}
