@@ -1,4 +1,4 @@
-using Galmeria.Common.Logging;
+using Nanosoft.Common.Logging;
 using JetBrains.Annotations;
 
 namespace Galmeria.CadInterop;

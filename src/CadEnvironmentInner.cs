@@ -6,9 +6,9 @@ using Galmeria.CadInterop.Jiging;
 using Galmeria.CadInterop.Objects.CustomObjects;
 using Galmeria.CadInterop.Reactors.ApplicationReactors;
 using Galmeria.CadInterop.Services;
-using Galmeria.Common.Guard;
-using Galmeria.Common.Logging;
-using Galmeria.Scaffolding;
+using Guard;
+using Nanosoft.Common.Logging;
+using Nanosoft.Scaffolding;
 using JetBrains.Annotations;
 
 namespace Galmeria.CadInterop

@@ -1,5 +1,5 @@
 using JetBrains.Annotations;
-using Nanosoft.Common.Guard;
+using Guard;
 using Galmeria.CadInterop.CadPalettes;
 using Galmeria.CadInterop.Commands;
 using Galmeria.CadInterop.Context;

@@ -1,7 +1,6 @@
 namespace Galmeria.CadInterop;
 
-using CadInterop;
-using Common.Logging;
+using Nanosoft.Common.Logging;
 using JetBrains.Annotations;
 
 /// <summary>

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using JetBrains.Annotations;
-using Nanosoft.Common.Guard;
+using Guard;
 using Nanosoft.Scaffolding;
 
 namespace Galmeria.CadInterop

@@ -1,5 +1,5 @@
 using JetBrains.Annotations;
-using Nanosoft.Common.Guard;
+using Guard;
 using Nanosoft.Common.Logging;
 using Galmeria.CadInterop.Logging;
 

@@ -1,7 +1,7 @@
 using System;
 using System.Reflection;
 using JetBrains.Annotations;
-using Nanosoft.Common.Guard;
+using Guard;
 using Galmeria.CadInterop.Context;
 using Galmeria.CadInterop.Services;
 

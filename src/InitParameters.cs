@@ -1,6 +1,6 @@
 using System;
 using JetBrains.Annotations;
-using Nanosoft.Common.Guard;
+using Guard;
 using Galmeria.CadInterop.Context;
 using Galmeria.CadInterop.Services;
 

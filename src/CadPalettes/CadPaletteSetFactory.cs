@@ -1,4 +1,4 @@
-using Galmeria.Scaffolding;
+using Nanosoft.Scaffolding;
 using JetBrains.Annotations;
 
 

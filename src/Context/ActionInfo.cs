@@ -1,6 +1,6 @@
 using System.Linq;
 using System.Reflection;
-using Galmeria.Common.Guard;
+using Guard;
 using JetBrains.Annotations;
 
 namespace Galmeria.CadInterop.Context

@@ -6,11 +6,9 @@ using System.Threading;
 using JetBrains.Annotations;
 
 using Galmeria.CadInterop.Logging;
-using Galmeria.CadInterop.Utils;
 
-using Nanosoft.Common.Guard;
-using Nanosoft.Common.Scaffolding.Disposing;
-using Nanosoft.Common.StructLinq;
+using Guard;
+using Nanosoft.Scaffolding;
 
 #endregion
 

@@ -4,12 +4,9 @@ using System.Diagnostics;
 using System.Runtime.CompilerServices;
 using System.Threading;
 using System.Threading.Tasks;
-using Galmeria.Guard;
-using Galmeria.Common.Logging;
-using Galmeria.Common.Logging.Extensions;
-using Galmeria.Common.Logging.Extensions.Base;
-using Galmeria.Extensions;
-using Galmeria.Scaffolding;
+using Guard;
+using Nanosoft.Common.Logging;
+using Nanosoft.Scaffolding;
 using JetBrains.Annotations;
 
 namespace Galmeria.CadInterop.Context

@@ -1,4 +1,3 @@
-using Galmeria.CadInterop.Annotations;
 using System;
 using System.Threading;
 using System.Threading.Tasks;

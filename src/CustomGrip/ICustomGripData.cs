@@ -6,10 +6,8 @@ using JetBrains.Annotations;
 
 using Galmeria.CadInterop.Objects;
 using Galmeria.CadInterop.Objects.Primitives;
-using Galmeria.CadInterop.Services.Internal;
-using Galmeria.CadInterop.Utils;
 
-using Nanosoft.Common.Guard;
+using Guard;
 
 using IDisposable = System.IDisposable;
 

@@ -7,10 +7,8 @@ using Galmeria.CadInterop.CustomGrip;
 using Galmeria.CadInterop.Objects;
 using Galmeria.CadInterop.Objects.CustomObjects;
 
-using Nanosoft.Common.Guard;
-using Nanosoft.Common.Scaffolding.Disposing;
-using Nanosoft.Common.Scaffolding.Disposing.Proxies;
-using Nanosoft.Common.StructLinq;
+using Guard;
+using Nanosoft.Scaffolding;
 using Galmeria.CadInterop.Objects.Primitives;
 
 #endregion

@@ -1,4 +1,3 @@
-using Galmeria.CadInterop.Annotations;
 using Galmeria.CadInterop.Objects.Primitives;
 using JetBrains.Annotations;
 using System;

@@ -1,9 +1,8 @@
 #region Usings
 
-using Galmeria.CadInterop.Services.Internal;
 using JetBrains.Annotations;
 
-using Nanosoft.Common.Guard;
+using Guard;
 
 #endregion
 

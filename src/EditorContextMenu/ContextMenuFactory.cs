@@ -1,4 +1,3 @@
-using Galmeria.CadInterop.Annotations;
 using Galmeria.CadInterop.CadInteropPools;
 using JetBrains.Annotations;
 using System.Collections.Generic;

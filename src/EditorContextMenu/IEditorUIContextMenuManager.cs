@@ -2,7 +2,7 @@
 
 using JetBrains.Annotations;
 
-using Nanosoft.Common.Guard;
+using Guard;
 
 
 #endregion

@@ -1,6 +1,6 @@
 using System;
 using Nanosoft.Common.CodeConventions.Attributes;
-using Nanosoft.Common.Guard;
+using Guard;
 
 namespace Galmeria.CadInterop.Exceptions
 {

@@ -1,4 +1,3 @@
-using Galmeria.CadInterop.Annotations;
 using JetBrains.Annotations;
 using System;
 

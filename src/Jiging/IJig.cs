@@ -7,7 +7,7 @@ using JetBrains.Annotations;
 using Galmeria.CadInterop.Objects;
 using Galmeria.CadInterop.Services;
 using Galmeria.CadInterop.Objects.Primitives;
-using Nanosoft.Common.Guard;
+using Guard;
 
 #endregion
 

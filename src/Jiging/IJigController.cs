@@ -3,9 +3,8 @@
 using JetBrains.Annotations;
 
 using Galmeria.CadInterop.Objects.Primitives;
-using Galmeria.CadInterop.Services.Internal;
 
-using Nanosoft.Common.Guard;
+using Guard;
 using MonitorData = Galmeria.CadInterop.Services.MonitorData;
 using System.Runtime.InteropServices;
 using Galmeria.CadInterop.Jiging.Internal;

@@ -4,7 +4,7 @@ using JetBrains.Annotations;
 
 using Galmeria.CadInterop.Objects;
 
-using Nanosoft.Common.Guard;
+using Guard;
 
 #endregion
 

@@ -6,7 +6,7 @@ using Galmeria.CadInterop.Objects;
 using Galmeria.CadInterop.Objects.Primitives;
 using Galmeria.CadInterop.Services;
 using Nanosoft.Common.CodeConventions.Attributes;
-using Nanosoft.Common.Guard;
+using Guard;
 using Nanosoft.Scaffolding;
 using Nanosoft.Extensions;
 using Galmeria.CadInterop.Objects.CustomObjects;

@@ -1,5 +1,5 @@
 using Nanosoft.Common.CodeConventions.Attributes;
-using Nanosoft.Common.Guard;
+using Guard;
 using Galmeria.CadInterop.Objects;
 
 namespace Galmeria.CadInterop.Jiging

@@ -1,4 +1,4 @@
-using Galmeria.Common.Guard;
+using Guard;
 using Galmeria.CadInterop.Objects.Primitives;
 using JetBrains.Annotations;
 

@@ -1,7 +1,6 @@
 using JetBrains.Annotations;
 
-using Nanosoft.Common.Collections.WriteProtected;
-using Nanosoft.Common.Guard;
+using Guard;
 
 namespace Galmeria.CadInterop.ParametricModeling;
 

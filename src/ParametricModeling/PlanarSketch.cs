@@ -2,8 +2,7 @@ using Galmeria.CadInterop.Objects.Primitives;
 
 using JetBrains.Annotations;
 
-using Nanosoft.Common.Collections.WriteProtected;
-using Nanosoft.Common.Guard;
+using Guard;
 
 namespace Galmeria.CadInterop.ParametricModeling;
 

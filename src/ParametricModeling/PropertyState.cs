@@ -1,4 +1,4 @@
-using Galmeria.Common.Guard;
+using Guard;
 using JetBrains.Annotations;
 
 namespace Galmeria.CadInterop.ParametricModeling;

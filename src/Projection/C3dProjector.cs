@@ -1,7 +1,7 @@
 using System.Buffers;
 using System.Collections.Generic;
 using Galmeria.CadInterop.Objects.Primitives;
-using Galmeria.Scaffolding;
+using Nanosoft.Scaffolding;
 using JetBrains.Annotations;
 
 namespace Galmeria.CadInterop.Projection

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using Galmeria.CadInterop.Context;
 using Galmeria.CadInterop.Objects.Primitives;
-using Galmeria.Scaffolding;
+using Nanosoft.Scaffolding;
 using JetBrains.Annotations;
 
 namespace Galmeria.CadInterop.Services

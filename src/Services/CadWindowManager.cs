@@ -1,6 +1,6 @@
 using System;
 using JetBrains.Annotations;
-using Galmeria.Scaffolding;
+using Nanosoft.Scaffolding;
 
 namespace Galmeria.CadInterop.Services
 {

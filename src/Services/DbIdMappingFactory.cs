@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using Galmeria.CadInterop.Objects.Primitives;
-using Galmeria.Scaffolding;
+using Nanosoft.Scaffolding;
 using JetBrains.Annotations;
 
 namespace Galmeria.CadInterop.Services

@@ -1,6 +1,6 @@
 using Galmeria.CadInterop.Objects.Primitives;
 using Galmeria.CadInterop.Reactors.InputPointMonitoring;
-using Galmeria.Scaffolding;
+using Nanosoft.Scaffolding;
 
 namespace Galmeria.CadInterop.Services
 {

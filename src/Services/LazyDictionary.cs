@@ -1,5 +1,5 @@
 using System.Collections;
-using Galmeria.Common.Guard;
+using Guard;
 using JetBrains.Annotations;
 
 namespace Galmeria.CadInterop.Services;

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 
 using JetBrains.Annotations;
 
-using Nanosoft.Common.Guard;
+using Guard;
 
 using Galmeria.CadInterop.Objects.Primitives;
 

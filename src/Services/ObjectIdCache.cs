@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using JetBrains.Annotations;
-using Nanosoft.Common.Guard;
+using Guard;
 using Galmeria.CadInterop.Objects.Primitives;
 
 namespace Galmeria.CadInterop.Services;

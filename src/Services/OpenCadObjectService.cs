@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 using JetBrains.Annotations;
 
-using Nanosoft.Common.Guard;
+using Guard;
 using Nanosoft.Common.Logging;
 
 using Galmeria.CadInterop.CadInteropPools;

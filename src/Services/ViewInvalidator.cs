@@ -1,6 +1,6 @@
 using Galmeria.CadInterop.Objects.Primitives;
-using Galmeria.Common.Guard;
-using Galmeria.Scaffolding;
+using Guard;
+using Nanosoft.Scaffolding;
 using JetBrains.Annotations;
 
 namespace Galmeria.CadInterop.Services;

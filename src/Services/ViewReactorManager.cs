@@ -1,6 +1,6 @@
 using JetBrains.Annotations;
 
-using Nanosoft.Common.Guard;
+using Guard;
 
 using Galmeria.CadInterop.Reactors.ViewReactor;
 

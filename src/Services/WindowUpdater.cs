@@ -3,7 +3,7 @@ using System.Runtime.InteropServices;
 
 using JetBrains.Annotations;
 
-using Nanosoft.Common.Guard;
+using Guard;
 using Nanosoft.Scaffolding;
 
 namespace Galmeria.CadInterop.Services;

@@ -7,8 +7,7 @@ using Galmeria.CadInterop.ParametricModeling;
 using Galmeria.CadInterop.Reactors.ObjectReactors;
 using Galmeria.CadInterop.Services;
 using JetBrains.Annotations;
-using Nanosoft.Common.Extensions;
-using Nanosoft.Common.Guard;
+using Guard;
 
 namespace Galmeria.CadInterop.Objects.CustomObjects
 {

@@ -1,6 +1,6 @@
 namespace Galmeria.CadInterop.Objects.CustomObjects;
 
-using Common.Logging;
+using Nanosoft.Common.Logging;
 
 /// <summary>
 /// Logger that drops every message at every level, so custom drawing objects can take an ILogger

@@ -1,20 +1,10 @@
 using System;
-using Galmeria.CadInterop.Native;
-using Galmeria.CadInterop.Objects.CustomObjects.DescriptorHelpers.Cm;
-using Galmeria.CadInterop.Objects.CustomObjects.DescriptorHelpers.Ed;
-using Galmeria.CadInterop.Objects.CustomObjects.DescriptorHelpers.Internal;
-using Galmeria.CadInterop.Objects.CustomObjects.DescriptorHelpers.Rx;
-using Galmeria.CadInterop.Objects.CustomObjects.DescriptorHelpers.Tg;
 using Galmeria.CadInterop.Objects.Primitives;
 using Galmeria.CadInterop.ParametricModeling;
 using Galmeria.CadInterop.Reactors.ObjectReactors;
-using Galmeria.CadInterop.Reflection;
 using Galmeria.CadInterop.Services;
-using Galmeria.CadInterop.Utils;
 using Nanosoft.Common.CodeConventions.Attributes;
-using Nanosoft.Common.Guard;
-using Nanosoft.Common.StructLinq;
-using Nanosoft.Extensions.CollectionExtension;
+using Guard;
 using Nanosoft.Scaffolding;
 
 namespace Galmeria.CadInterop.Objects.CustomObjects

@@ -1,9 +1,7 @@
 using System;
 using System.Reflection;
-using Galmeria.CadInterop.Objects.CustomObjects.Descriptor;
-using Galmeria.CadInterop.Objects.CustomObjects.DescriptorHelpers.Internal;
 using Nanosoft.Common.CodeConventions.Attributes;
-using Nanosoft.Common.Guard;
+using Guard;
 
 namespace Galmeria.CadInterop.Objects.CustomObjects
 {

@@ -1,18 +1,9 @@
-using Galmeria.CadInterop.Objects.CustomObjects.DescriptorHelpers.Internal;
-using Galmeria.CadInterop.Objects.CustomObjects.DescriptorHelpers.Ed;
-using Galmeria.CadInterop.Objects.CustomObjects.DescriptorHelpers.Rx;
-using Galmeria.CadInterop.Objects.CustomObjects.DescriptorHelpers.Tg;
-using Galmeria.CadInterop.Objects.CustomObjects.DescriptorHelpers.Cm;
-using Galmeria.CadInterop.Native;
-using Galmeria.CadInterop.Utils;
-using Galmeria.CadInterop.BoltFunctions;
-using Nanosoft.Common.StructLinq;
 using Galmeria.CadInterop.Objects.Primitives;
 using Galmeria.CadInterop.ParametricModeling;
 using Galmeria.CadInterop.Services;
 using Galmeria.CadInterop.Objects.Primitives.MText;
 using Nanosoft.Common.CodeConventions.Attributes;
-using Nanosoft.Common.Guard;
+using Guard;
 
 namespace Galmeria.CadInterop.Objects.CustomObjects
 {

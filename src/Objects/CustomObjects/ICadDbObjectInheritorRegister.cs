@@ -1,7 +1,7 @@
 #region Usings
 
 using JetBrains.Annotations;
-using Nanosoft.Common.Guard;
+using Guard;
 
 #endregion
 

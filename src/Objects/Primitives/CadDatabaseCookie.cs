@@ -2,7 +2,7 @@ using Galmeria.CadInterop.Objects.Primitives.Entries;
 
 using JetBrains.Annotations;
 
-using Nanosoft.Common.Guard;
+using Guard;
 using Nanosoft.Scaffolding;
 
 namespace Galmeria.CadInterop.Objects.Primitives;
@@ -350,7 +350,7 @@ public sealed class CadDatabaseCookie : CadDatabaseReadonlyCookie
         {
             foreach (var idMappingCookie in _idMappingCookies)
             {
-                ((BaseDisposable)idMappingCookie).Dispose();
+                ((Disposable)idMappingCookie).Dispose();
             }
         }
     }

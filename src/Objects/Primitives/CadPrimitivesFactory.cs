@@ -6,7 +6,7 @@ using Galmeria.CadInterop.Objects.Primitives.MText;
 using Galmeria.CadInterop.Objects.Primitives.Dimensions;
 using Galmeria.CadInterop.Objects.Primitives.PlotSettings;
 using JetBrains.Annotations;
-using Nanosoft.Common.Guard;
+using Guard;
 
 namespace Galmeria.CadInterop.Objects.Primitives
 {

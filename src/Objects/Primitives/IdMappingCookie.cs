@@ -1,7 +1,7 @@
 using System.Collections;
 using System.Collections.Generic;
-using Galmeria.Guard;
-using Galmeria.Scaffolding;
+using Guard;
+using Nanosoft.Scaffolding;
 using JetBrains.Annotations;
 
 

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using JetBrains.Annotations;
 using Nanosoft.Common.CodeConventions.Attributes;
-using Nanosoft.StructLinq;
 
 namespace Galmeria.CadInterop.Objects.Primitives;
 

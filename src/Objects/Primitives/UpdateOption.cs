@@ -1,4 +1,3 @@
-using Galmeria.CadInterop.Objects.Primitives.Entries.DbAttributeDefinitionEntries;
 
 namespace Galmeria.CadInterop.Objects.Primitives;
 

@@ -1,5 +1,5 @@
 using System.Diagnostics.CodeAnalysis;
-using Galmeria.Scaffolding;
+using Nanosoft.Scaffolding;
 using Guard;
 using JetBrains.Annotations;
 

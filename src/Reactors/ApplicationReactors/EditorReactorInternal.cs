@@ -1,7 +1,7 @@
 using System.Collections.Immutable;
 using Galmeria.CadInterop.Objects.Primitives;
 using JetBrains.Annotations;
-using Nanosoft.Common.Guard;
+using Guard;
 using Nanosoft.Common.Logging;
 using Nanosoft.Scaffolding;
 

@@ -1,6 +1,6 @@
 using Galmeria.CadInterop.Services;
 using JetBrains.Annotations;
-using Nanosoft.Common.Guard;
+using Guard;
 
 namespace Galmeria.CadInterop.Reactors.ApplicationReactors;
 

@@ -1,6 +1,6 @@
 using System.Collections.Immutable;
 using JetBrains.Annotations;
-using Nanosoft.Common.Guard;
+using Guard;
 using Nanosoft.Common.Logging;
 using Nanosoft.Scaffolding;
 

@@ -1,5 +1,5 @@
 using JetBrains.Annotations;
-using Nanosoft.Common.Guard;
+using Guard;
 
 namespace Galmeria.CadInterop.Reactors.ApplicationReactors;
 

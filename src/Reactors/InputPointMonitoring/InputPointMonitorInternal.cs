@@ -4,7 +4,7 @@ using System.Collections.Immutable;
 using System.Text;
 using Galmeria.CadInterop.Objects.Primitives;
 using JetBrains.Annotations;
-using Nanosoft.Common.Guard;
+using Guard;
 using Nanosoft.Common.Logging;
 using Nanosoft.Scaffolding;
 

@@ -4,7 +4,7 @@ using System.Text;
 using Galmeria.CadInterop.Objects.Primitives;
 using Galmeria.CadInterop.Services;
 using JetBrains.Annotations;
-using Nanosoft.Common.Guard;
+using Guard;
 
 namespace Galmeria.CadInterop.Reactors.InputPointMonitoring
 {

@@ -4,7 +4,7 @@ using System.Collections.Immutable;
 
 using JetBrains.Annotations;
 
-using Nanosoft.Common.Guard;
+using Guard;
 using Nanosoft.Scaffolding;
 
 using Galmeria.CadInterop.Objects.Primitives;

@@ -1,8 +1,7 @@
 using System.Collections;
 using JetBrains.Annotations;
 
-using Galmeria.Common.Extensions;
-using Galmeria.Common.Guard;
+using Guard;
 
 namespace Galmeria.CadInterop.Services.Collections;
 

@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using Galmeria.Common.Guard.Tools;
+using Guard;
 using JetBrains.Annotations;
 
 namespace Galmeria.CadInterop.Services.Pools;

@@ -1,4 +1,3 @@
-using Galmeria.CadInterop.Objects.Primitives.Entries.DbDataTableEntries;
 
 namespace Galmeria.CadInterop.Objects.Primitives.DataTable;
 

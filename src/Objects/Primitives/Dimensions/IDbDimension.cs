@@ -1,5 +1,4 @@
 using Galmeria.CadInterop.Objects.Primitives.Entries;
-using Galmeria.CadInterop.Objects.Primitives.Entries.DbDimStyleTableEntries;
 using Galmeria.CadInterop.Objects.Primitives.Field;
 using Galmeria.CadInterop.Objects.Primitives.MText;
 

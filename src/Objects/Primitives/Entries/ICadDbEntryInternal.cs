@@ -2,7 +2,6 @@ namespace Galmeria.CadInterop.Objects.Primitives.Entries
 {
 	using System;
 	using JetBrains.Annotations;
-	using Wrappers;
 
 	/// <summary>
 	/// Members are bound by implementers only; the attribute keeps them from being reported unused.

@@ -1,8 +1,0 @@
-namespace Microsoft.CodeAnalysis;
-
-using System;
-
-// ReSharper disable once CheckNamespace
-internal sealed class EmbeddedAttribute : Attribute
-{
-}
