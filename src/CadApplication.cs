@@ -15,7 +15,7 @@ internal static class CadApplication
 		ThrowIf.Argument.IsNull(exception);
 		// The handler list is static, so every subscriber from any environment gets each error, in
 		// subscription order.
-		CadUnhandledExceptionEventArgs args = new(exception);
+		CadUnhandledExceptionEventArgs args = new(exception, false);
 		UnhandledException?.Invoke(sender, args);
 		// Any subscriber can set IsHandled; the caller gets the value left after all of them ran.
 		return args.IsHandled;

@@ -14,6 +14,18 @@ using Guard;
 namespace Galmeria.CadInterop.Jiging;
 
 /// <summary>
+/// A jig of any entity type.
+/// </summary>
+[PublicAPI]
+public interface IJig
+{
+    /// <summary>
+    /// Adds the jigged entity to the database and returns its id.
+    /// </summary>
+    ObjectId Append();
+}
+
+/// <summary>
 /// Typed jig for dragging entities of type T. Each Acquire call runs one interactive drag and calls
 /// sampler with the current entity and input value on every sample. Dispose the jig when done.
 /// </summary>

@@ -12,13 +12,13 @@ public readonly ref struct InputContextReactorRegister {
   public void AddInputContextReactor([NotNull] CadDocumentCookie document, [NotNull] IInputContextReactor inputContextReactor) {
     Guard.ThrowIf.Argument.IsNull(document);
     Guard.ThrowIf.Argument.IsNull(inputContextReactor);
-    document.InputPointManager.AddInputContextReactor(inputContextReactor);
+    document.Document.InputPointManager.AddInputContextReactor(inputContextReactor);
   }
 
   public void RemoveInputContextReactor([NotNull] CadDocumentCookie document, [NotNull] IInputContextReactor inputContextReactor) {
     Guard.ThrowIf.Argument.IsNull(document);
     Guard.ThrowIf.Argument.IsNull(inputContextReactor);
-    document.InputPointManager.RemoveInputContextReactor(inputContextReactor);
+    document.Document.InputPointManager.RemoveInputContextReactor(inputContextReactor);
   }
 
   /// <exclude />

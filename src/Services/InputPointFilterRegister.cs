@@ -12,12 +12,12 @@ public readonly ref struct InputPointFilterRegister {
   public void SetInputPointFilter([NotNull] CadDocumentCookie cadDocument, [NotNull] IInputPointFilter inputPointMonitor) {
     Guard.ThrowIf.Argument.IsNull(cadDocument);
     Guard.ThrowIf.Argument.IsNull(inputPointMonitor);
-    cadDocument.InputPointManager.SetInputPointFilter(inputPointMonitor);
+    cadDocument.Document.InputPointManager.SetInputPointFilter(inputPointMonitor);
   }
 
   public void RemoveInputPointFilter([NotNull] CadDocumentCookie cadDocument) {
     Guard.ThrowIf.Argument.IsNull(cadDocument);
-    cadDocument.InputPointManager.RemoveInputPointFilter();
+    cadDocument.Document.InputPointManager.RemoveInputPointFilter();
   }
 
   /// <exclude />

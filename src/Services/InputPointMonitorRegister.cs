@@ -11,13 +11,13 @@ public readonly ref struct InputPointMonitorRegister {
   public void AddInputPointMonitor([NotNull] CadDocumentCookie cadDocument, [NotNull] IInputPointMonitor inputPointMonitor) {
     Guard.ThrowIf.Argument.IsNull(cadDocument);
     Guard.ThrowIf.Argument.IsNull(inputPointMonitor);
-    cadDocument.InputPointManager.AddInputPointMonitor(inputPointMonitor);
+    cadDocument.Document.InputPointManager.AddInputPointMonitor(inputPointMonitor);
   }
 
   public void RemoveInputPointMonitor([NotNull] CadDocumentCookie cadDocument, [NotNull] IInputPointMonitor inputPointMonitor) {
     Guard.ThrowIf.Argument.IsNull(cadDocument);
     Guard.ThrowIf.Argument.IsNull(inputPointMonitor);
-    cadDocument.InputPointManager.RemoveInputPointMonitor(inputPointMonitor);
+    cadDocument.Document.InputPointManager.RemoveInputPointMonitor(inputPointMonitor);
   }
 
   /// <exclude />

@@ -1283,6 +1283,27 @@ namespace Galmeria.CadInterop.Objects.CustomObjects
             }
         }
 
+        /// <summary>
+        /// Asked by the host through CadDbEntityDelegates when a view changes: the entity wants a
+        /// regen while its graphic parts need to be invalidated. A handled failure answers no.
+        /// </summary>
+        internal bool WantRegenInternal(ViewProps viewProps)
+        {
+            try
+            {
+                return DoNeedInvalidateGraphicParts();
+            }
+            catch (Exception ex)
+            {
+                if (!CadApplication.OnUnhandledException(this, ex))
+                {
+                    throw;
+                }
+
+                return false;
+            }
+        }
+
         internal void DragStatusInternal(EntityDragStatus entityDragStatus)
         {
             try

@@ -1,6 +1,7 @@
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 using Galmeria.CadInterop.Objects.Primitives;
+using Nanosoft.Scaffolding;
 
 namespace Galmeria.CadInterop.Objects.CustomObjects;
 
@@ -16,7 +17,7 @@ internal sealed class CadDbEntityDelegates : Disposable
 	internal static unsafe delegate* unmanaged[Cdecl] <void*, ViewProps, int> WantRegenCallbackPtr
 	{
 		get;
-	}
+	} = &WantRegenCallback;
 
 	[UnmanagedCallersOnly(CallConvs = [typeof(CallConvCdecl)])]
 	private static unsafe int WantRegenCallback(void* entityPointer, ViewProps viewProps)

@@ -236,7 +236,7 @@ public sealed class SelectionSetManagerCookie
     {
         ThrowIf.Argument.IsNull(selectionSetReactor);
         ThrowIfDisposed();
-        _selectionSet.AddReactor(selectionSetReactor);
+        ((ISelectionSetManagerInternal)_selectionSet).AddReactor(selectionSetReactor);
     }
 
     /// <summary>
@@ -247,6 +247,6 @@ public sealed class SelectionSetManagerCookie
     {
         ThrowIf.Argument.IsNull(selectionSetReactor);
         ThrowIfDisposed();
-        _selectionSet.RemoveReactor(selectionSetReactor);
+        ((ISelectionSetManagerInternal)_selectionSet).RemoveReactor(selectionSetReactor);
     }
 }

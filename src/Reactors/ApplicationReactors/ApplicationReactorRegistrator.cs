@@ -2,6 +2,7 @@ using System.Diagnostics.CodeAnalysis;
 using Nanosoft.Scaffolding;
 using Guard;
 using JetBrains.Annotations;
+using NotNullAttribute = JetBrains.Annotations.NotNullAttribute;
 
 namespace Galmeria.CadInterop.Reactors.ApplicationReactors
 {

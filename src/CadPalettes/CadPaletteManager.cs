@@ -8,13 +8,14 @@ namespace Galmeria.CadInterop.CadPalettes
     /// Decorator over another palette-set factory that refuses every request once this wrapper has
     /// been disposed.
     /// </summary>
-    internal sealed class CadPaletteSetFactory : Disposable, ICadPaletteSetFactory
+    [PublicAPI]
+    public sealed class CadPaletteManager : Disposable, ICadPaletteManager
     {
         [NotNull]
-        private readonly ICadPaletteSetFactory _cadPaletteSetFactory;
+        private readonly ICadPaletteManager _cadPaletteSetFactory;
 
 
-        internal CadPaletteSetFactory([NotNull] ICadPaletteSetFactory cadPaletteSetFactory)
+        internal CadPaletteManager([NotNull] ICadPaletteManager cadPaletteSetFactory)
         {
             Guard.ThrowIf.Argument.IsNull(cadPaletteSetFactory, nameof(cadPaletteSetFactory));
             

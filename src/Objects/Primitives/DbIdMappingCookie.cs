@@ -11,7 +11,8 @@ namespace Galmeria.CadInterop.Objects.Primitives
     /// Wraps a mapping so every member throws once this object is disposed; until then each call
     /// forwards unchanged to the wrapped mapping.
     /// </summary>
-    internal sealed class IdMappingCookie : Disposable, IDbIdMapping
+    [PublicAPI]
+    public sealed class DbIdMappingCookie : Disposable, IDbIdMapping
     {
         [NotNull]
         private readonly IDbIdMapping _idMapping;
@@ -21,12 +22,15 @@ namespace Galmeria.CadInterop.Objects.Primitives
         /// <summary>
         /// The mapping must not be null.
         /// </summary>
-        internal IdMappingCookie([NotNull] IDbIdMapping idMapping)
+        internal DbIdMappingCookie([NotNull] IDbIdMapping idMapping)
         {
             Guard.ThrowIf.Argument.IsNull(idMapping);
 
             _idMapping = idMapping;
         }
+
+        [NotNull]
+        internal IDbIdMapping IdMapping => _idMapping;
 
         public IEnumerator<DbIdPair> GetEnumerator()
         {

@@ -7,7 +7,7 @@ namespace Galmeria.CadInterop.Objects
 	/// Members may be reached only via reflection, so keep names stable.
 	/// </summary>
 	[UsedImplicitly(ImplicitUseTargetFlags.WithMembers)]
-	internal interface INativeCadDbObjectWrapper
+	internal interface INativeObjectWrapper
 	{
 		/// <summary>
 		/// Raw native pointer for passing to native drawing-database calls.

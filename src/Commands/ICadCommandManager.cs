@@ -1,0 +1,6 @@
+namespace Galmeria.CadInterop.Commands;
+
+/// <summary>
+/// The host's command manager.
+/// </summary>
+internal interface ICadCommandManager;

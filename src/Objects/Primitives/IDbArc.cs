@@ -1,0 +1,11 @@
+using JetBrains.Annotations;
+
+namespace Galmeria.CadInterop.Objects.Primitives;
+
+/// <summary>
+/// A circular arc entity of the host.
+/// </summary>
+[PublicAPI]
+public interface IDbArc : IDbCurve
+{
+}

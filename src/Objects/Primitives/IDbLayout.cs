@@ -1,0 +1,11 @@
+using JetBrains.Annotations;
+
+namespace Galmeria.CadInterop.Objects.Primitives;
+
+/// <summary>
+/// A layout (paper space sheet) of the host database.
+/// </summary>
+[PublicAPI]
+public interface IDbLayout : ICadDbObject
+{
+}

@@ -1,0 +1,11 @@
+using JetBrains.Annotations;
+
+namespace Galmeria.CadInterop.Objects.Primitives;
+
+/// <summary>
+/// A straight line segment entity of the host.
+/// </summary>
+[PublicAPI]
+public interface IDbLine : IDbCurve
+{
+}

@@ -1,0 +1,11 @@
+using JetBrains.Annotations;
+
+namespace Galmeria.CadInterop.Objects.Primitives;
+
+/// <summary>
+/// An item (sheet or model) of an underlay file.
+/// </summary>
+[PublicAPI]
+public interface IDbUnderlayItem
+{
+}

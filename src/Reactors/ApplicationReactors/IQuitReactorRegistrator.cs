@@ -1,0 +1,6 @@
+namespace Galmeria.CadInterop.Reactors.ApplicationReactors;
+
+/// <summary>
+/// Registers the quit reactors of add-ins; implemented by the library's dispatcher.
+/// </summary>
+internal interface IQuitReactorRegistrator : IApplicationReactorRegistrator<IQuitReactor>;
