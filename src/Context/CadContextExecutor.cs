@@ -6,6 +6,7 @@ using System.Threading;
 
 using JetBrains.Annotations;
 
+using Galmeria.CadInterop.Exceptions;
 using Galmeria.CadInterop.Logging;
 using Nanosoft.Common.Logging;
 

@@ -224,7 +224,7 @@ namespace Galmeria.CadInterop.Jiging
             // factory method returning T is searched for.
             if (typeof(CadDbEntityBase).IsAssignableFrom(typeof(T)))
             {
-                return (T)cadPrimitivesFactoryInternal.CreateEntity(typeof(T));
+                return (T)(object)cadPrimitivesFactoryInternal.CreateEntity(typeof(T));
             }
 
             var cadInternalType = cadPrimitivesFactoryInternal.GetType();

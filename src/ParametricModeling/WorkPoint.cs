@@ -1,4 +1,5 @@
 using Galmeria.CadInterop.Objects.Primitives;
+using Guard;
 
 namespace Galmeria.CadInterop.ParametricModeling;
 

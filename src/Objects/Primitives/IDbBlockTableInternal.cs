@@ -7,4 +7,5 @@ namespace Galmeria.CadInterop.Objects.Primitives;
 /// </summary>
 internal interface IDbBlockTableInternal : IDbBlockTable, ICadDbObjectInternal
 {
+    void Add([NotNull] IDbBlockTableRecord record);
 }

@@ -7,4 +7,5 @@ namespace Galmeria.CadInterop.Objects.Primitives;
 /// </summary>
 internal interface IDbBlockTableRecordInternal : IDbBlockTableRecord, ICadDbObjectInternal
 {
+    void AppendEntity([NotNull] ICadDbEntity entity);
 }

@@ -7,4 +7,5 @@ namespace Galmeria.CadInterop.Objects.Primitives;
 /// </summary>
 internal interface IDbDictionaryInternal : IDbDictionary, ICadDbObjectInternal
 {
+    void SetAt([NotNull] string key, [NotNull] ICadDbObject value);
 }

@@ -7,4 +7,6 @@ namespace Galmeria.CadInterop.Objects.Primitives;
 /// </summary>
 internal interface IDbPolyFaceMeshInternal : IDbPolyFaceMesh, ICadDbObjectInternal
 {
+    void AppendVertex([NotNull] IDbPolyFaceMeshVertex vertex);
+    void AppendFaceRecord([NotNull] IDbFaceRecord faceRecord);
 }

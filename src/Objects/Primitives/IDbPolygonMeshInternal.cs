@@ -7,4 +7,5 @@ namespace Galmeria.CadInterop.Objects.Primitives;
 /// </summary>
 internal interface IDbPolygonMeshInternal : IDbPolygonMesh, ICadDbObjectInternal
 {
+    void AppendVertex([NotNull] IDbPolygonMeshVertex vertex);
 }

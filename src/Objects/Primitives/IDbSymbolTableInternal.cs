@@ -7,4 +7,5 @@ namespace Galmeria.CadInterop.Objects.Primitives;
 /// </summary>
 internal interface IDbSymbolTableInternal : IDbSymbolTable, ICadDbObjectInternal
 {
+    void Add([NotNull] IDbSymbolTableRecord record);
 }

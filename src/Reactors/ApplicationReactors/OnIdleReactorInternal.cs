@@ -9,7 +9,7 @@ namespace Galmeria.CadInterop.Reactors.ApplicationReactors;
 /// Holds at most one idle reactor and runs queued context actions on each idle tick.
 /// </summary>
 [UsedImplicitly(ImplicitUseTargetFlags.WithMembers)]
-internal sealed class OnIdleReactorInternal : Disposable
+internal sealed class OnIdleReactorInternal : Disposable, Services.IOnIdleReactorRegistrator
 {
     [NotNull]
     private readonly CadEnvironmentInternalProvider _environmentInternalProvider;
@@ -29,7 +29,7 @@ internal sealed class OnIdleReactorInternal : Disposable
         _logger = logger;
     }
 
-    internal void InitializeReactor([NotNull] IOnIdleReactor onIdleReactor)
+    public void InitializeReactor([NotNull] IOnIdleReactor onIdleReactor)
     {
         ThrowIfDisposed();
         Guard.ThrowIf.Argument.IsNull(onIdleReactor);
@@ -39,7 +39,7 @@ internal sealed class OnIdleReactorInternal : Disposable
         _onIdleReactor = onIdleReactor;
     }
 
-    internal void ResetReactor()
+    public void ResetReactor()
     {
         ThrowIfDisposed();
         // Resetting with no reactor installed counts as a precondition failure.

@@ -57,7 +57,7 @@ internal sealed class MouseClickReactorInternal : Disposable
         using var cadEnvironment = new CadEnvironment(
             _environmentInternalProvider.CadEnvironment
             , _logger
-            , isReadonly: true
+            , isCadContext: true
         );
         // Reactors run in the order they were added; an exception stops the loop and the remaining
         // reactors are not called.

@@ -64,7 +64,7 @@ internal sealed class SelectionSetReactorInternal : Disposable
 
 		try
 		{
-			using CadEnvironment environment = new CadEnvironment(_environmentInternalProvider.CadEnvironment, _logger, preventNotification: true);
+			using CadEnvironment environment = new CadEnvironment(_environmentInternalProvider.CadEnvironment, _logger, isCadContext: true);
 
 			// The array is captured at loop start, so adds or removes by reactors apply from the
 			// next change on.

@@ -1,5 +1,6 @@
 using System.Collections;
 using JetBrains.Annotations;
+using Galmeria.CadInterop.Services.Pools;
 
 using Guard;
 

@@ -13,7 +13,7 @@ using System.Reflection;
 [assembly: System.Reflection.AssemblyCompanyAttribute("Galmeria.Common")]
 [assembly: System.Reflection.AssemblyConfigurationAttribute("Debug")]
 [assembly: System.Reflection.AssemblyFileVersionAttribute("1.0.0.0")]
-[assembly: System.Reflection.AssemblyInformationalVersionAttribute("1.0.0+092c8ba09dd39e25750d494823525be264dd70bd")]
+[assembly: System.Reflection.AssemblyInformationalVersionAttribute("1.0.0+a8d1e167f81f0c45cb234eddb702bff1ef440db4")]
 [assembly: System.Reflection.AssemblyProductAttribute("Galmeria.Common")]
 [assembly: System.Reflection.AssemblyTitleAttribute("Galmeria.Common")]
 [assembly: System.Reflection.AssemblyVersionAttribute("1.0.0.0")]
