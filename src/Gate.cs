@@ -92,6 +92,9 @@ internal sealed class Gate : Disposable
 	[NotNull] internal DbObjectDeserializationReactorManagerInternal DeserializationReactorManager { get; }
 	[NotNull] internal CadDatabaseProviderInternal DatabaseProvider { get; }
 
+	/// <summary>The environment the per-document and per-object dispatchers that the host makes are built with.</summary>
+	[NotNull] internal CadEnvironmentInternalProvider EnvironmentInternalProvider => _environmentInternalProvider;
+
 	/// <summary>
 	/// In each assembly, each public class with a public parameterless constructor and a public
 	/// method <c>void X(InitParameters)</c> is created once and that method is called.

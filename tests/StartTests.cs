@@ -174,4 +174,35 @@ public class StartTests
 
 		Assert.Equal(["HELLO"], reactor.Commands);
 	}
+
+	private sealed class ActivationRecorder : IDocManagerReactor
+	{
+		public readonly List<string> Activated = [];
+		public void DocumentActivated(CadEnvironment cadEnvironment, Objects.Primitives.CadDocumentCookie document)
+			=> Activated.Add(document.Document.FileName);
+		public void DocumentCreated(CadEnvironment cadEnvironment, Objects.Primitives.CadDocumentCookie document) { }
+		public void DocumentToBeDestroyed(CadEnvironment cadEnvironment, Objects.Primitives.CadDocumentCookie document) { }
+		public void DocumentDestroyed(CadEnvironment cadEnvironment, string fileName) { }
+		public void DocumentLockModeChanged(CadEnvironment cadEnvironment, IDocManagerReactorController reactorController, Objects.Primitives.CadDocumentCookie document, Objects.Primitives.DocLockMode myPreviousMode, Objects.Primitives.DocLockMode myCurrentMode, Objects.Primitives.DocLockMode currentMode, string commandName) { }
+		public void DocumentToBeActivated(CadEnvironment cadEnvironment, Objects.Primitives.CadDocumentCookie documentActivating) { }
+		public void DocumentToBeDeactivated(CadEnvironment cadEnvironment, Objects.Primitives.CadDocumentCookie documentActivated) { }
+		public void DocumentActivationModified(CadEnvironment cadEnvironment, bool activation) { }
+	}
+
+	[Fact]
+	public void Interrupt_activates_the_document_of_the_database_interrupts_it_and_comes_back()
+	{
+		ICadCommandLineManager commandLine = null;
+		var reactor = new ActivationRecorder();
+		using var host = TestAddIn.Start(p => commandLine = p.CadCommandLineManager);
+		var first = host.Documents.Active;
+		host.Execute("NEW");
+		var second = host.Documents.Active;
+		host.Dispatcher.Execute(() => host.Gate.DocManagerReactor.Registrate(reactor));
+
+		commandLine.TryInterruptAsync(first.Database.Id).Wait(5000);
+
+		Assert.Equal([first.FileName, second.FileName], reactor.Activated);
+		Assert.Equal("\u0003", host.ReadLine());
+	}
 }

@@ -4,6 +4,7 @@ using System.Collections.Concurrent;
 using System.Reflection;
 using Galmeria.CadInterop;
 using Galmeria.CadInterop.Logging;
+using Galmeria.CadInterop.Objects.Primitives;
 using Galmeria.CadInterop.Reactors.ApplicationReactors;
 using Galmeria.CadInterop.Services;
 using Nanosoft.Common.Logging;
@@ -22,6 +23,7 @@ public sealed class StubCadHost : IDisposable, ICadCommandLineManagerInternal, I
 	private readonly TextReader _input;
 	private readonly ConcurrentQueue<string> _sentStrings = new();
 	private StubReactorController _lastQuitController;
+	private bool _interrupted;
 
 	public StubCadHost(TextReader input, TextWriter output)
 	{
@@ -38,8 +40,14 @@ public sealed class StubCadHost : IDisposable, ICadCommandLineManagerInternal, I
 	internal string ActiveCommand { get; private set; }
 
 	internal IGalmeriaDispatcher Dispatcher => _dispatcher;
+	internal ILogger Logger { get; private set; }
+	internal StubObjectReactors ObjectReactors { get; private set; }
 	internal Gate Gate { get; private set; }
 	internal StubDocManager Documents { get; private set; }
+	internal StubCustomObjects CustomObjects { get; private set; }
+	internal StubContextMenus ContextMenus { get; private set; }
+	internal StubPalettes Palettes { get; private set; }
+	internal StubOsnaps Osnaps { get; private set; }
 
 	/// <summary>
 	/// Builds the gate on the UI thread with one new document and starts the add-ins.
@@ -47,12 +55,18 @@ public sealed class StubCadHost : IDisposable, ICadCommandLineManagerInternal, I
 	public void Start(IEnumerable<Assembly> addInAssemblies) => _dispatcher.Execute(() =>
 	{
 		Documents = new StubDocManager(this);
-		var configuration = new GateConfigurationParameters(new ConsoleLogger(Output), new ConsoleLogger(Output), _dispatcher, false);
-		Gate = new Gate(configuration, new StubCommandManager(), new StubObjectServices(this), new StubContextMenus(),
-			Documents, new StubContextMenus(), new StubInput(this), this, new StubObjectServices(this), new StubInput(this),
-			new StubPalettes(), new StubOsnaps(), new StubOsnaps(), Documents, new StubObjectServices(this), this,
-			new StubMeshConverter(), new StubProtectionManager(), new StubEnvironmentVariables(), new StubPartsManipulator(),
-			new StubFlattenService(), this, this);
+		Logger = new ConsoleLogger(Output);
+		ObjectReactors = new StubObjectReactors(this);
+		var configuration = new GateConfigurationParameters(Logger, new ConsoleLogger(Output), _dispatcher, false);
+		CustomObjects = new StubCustomObjects(this);
+		ContextMenus = new StubContextMenus(this);
+		Palettes = new StubPalettes();
+		Osnaps = new StubOsnaps(this);
+		Gate = new Gate(configuration, new StubCommandManager(), CustomObjects, ContextMenus,
+			Documents, ContextMenus, new StubInput(this), this, new StubObjectServices(this), new StubInput(this),
+			Palettes, Osnaps, Osnaps, Documents, new StubObjectServices(this), this,
+			new StubMeshConverter(), new StubProtectionManager(), new StubEnvironmentVariables(), new StubPartsManipulator(this),
+			new StubFlattenService(this), this, this);
 		Documents.NewDocument();
 		Gate.Start(addInAssemblies);
 	});
@@ -73,8 +87,17 @@ public sealed class StubCadHost : IDisposable, ICadCommandLineManagerInternal, I
 		Gate.OnIdleReactor.OnIdle();
 	});
 
-	/// <summary>The next line of the command line: a sent string first, else typed input.</summary>
-	internal string ReadLine() => _sentStrings.TryDequeue(out var sent) ? sent : _input.ReadLine();
+	/// <summary>
+	/// The next line of the command line: a sent string first, else typed input. Ctrl+C ("\u0003")
+	/// typed while a command runs cancels that command.
+	/// </summary>
+	internal string ReadLine()
+	{
+		var line = _sentStrings.TryDequeue(out var sent) ? sent : _input.ReadLine();
+		if (line?.Trim() == InterruptCommand && ActiveCommand != null)
+			_interrupted = true;
+		return line;
+	}
 
 	private void RunLine(string line)
 	{
@@ -86,6 +109,12 @@ public sealed class StubCadHost : IDisposable, ICadCommandLineManagerInternal, I
 		{
 			case "NEW":
 				Documents.NewDocument();
+				break;
+			case "OPEN" when argument != null:
+				Documents.OpenFile(argument);
+				break;
+			case "SAVE" when argument != null:
+				Documents.SaveActive(argument);
 				break;
 			case "CLOSE":
 				Documents.CloseDocument(Documents.Active);
@@ -102,17 +131,54 @@ public sealed class StubCadHost : IDisposable, ICadCommandLineManagerInternal, I
 		}
 	}
 
+	/// <summary>
+	/// Runs a command in the active document, as a host does: it locks the document for write (a
+	/// vetoed lock refuses the command), the document leaves its quiescent state, the editor
+	/// reactors hear that the command starts, then that it ended, was cancelled by Ctrl+C at a
+	/// prompt, or failed with an exception (which the host reports); then the lock is given back
+	/// and the document is quiescent again.
+	/// </summary>
 	private void RunCommand(string command, string argument)
 	{
+		var document = Documents.Active;
+		if (document != null && !document.Lock(DocLockMode.Write, command))
+		{
+			Output.WriteLine($"{command}: the document is not available.");
+			return;
+		}
 		ActiveCommand = command;
+		_interrupted = false;
 		try
 		{
+			document?.Reactors.InputContext.EndQuiescentState();
 			Gate.EditorReactor.CommandWillStart(command);
-			Gate.EditorReactor.CommandEnded(command);
+			try
+			{
+				StubHostCommands.Run(this, document, command, argument);
+			}
+			catch (Exception e)
+			{
+				Output.WriteLine($"Error: {e.Message}");
+				Gate.EditorReactor.CommandFailed(command);
+				return;
+			}
+			if (_interrupted)
+			{
+				Output.WriteLine("*Cancel*");
+				Gate.EditorReactor.CommandCanceled(command);
+			}
+			else
+				Gate.EditorReactor.CommandEnded(command);
 		}
 		finally
 		{
 			ActiveCommand = null;
+			// A command may have closed its document: only one still open is unlocked.
+			if (document != null && ((IDocManager)Documents).GetDocuments().Contains(document))
+			{
+				document.Unlock();
+				document.Reactors.InputContext.BeginQuiescentState();
+			}
 		}
 	}
 

@@ -14,31 +14,49 @@ namespace Galmeria.Cad.Stub;
 /// <summary>
 /// A database of the host, in memory.
 /// </summary>
-internal sealed class StubDatabase(StubCadHost host) : ICadDatabase
+internal sealed partial class StubDatabase : ICadDatabase
 {
-	private readonly StubCadHost _host = host;
+	private readonly StubCadHost _host;
+
+	/// <summary>The host's object and database reactors, which the object model raises.</summary>
+	internal StubObjectReactors Reactors => _host.ObjectReactors;
+
+	internal StubDatabase(StubCadHost host)
+	{
+		_host = host;
+		AddDefaults();
+	}
 
 	internal CadDatabaseId Id { get; } = new();
 
 	CadDatabaseId ICadDatabaseReadOnly.Id => Id;
-	CadDbEntryBase<T> ICadDatabase.NewEntry<T>() where T : class => throw new NotSupportedException();
-	double ICadDatabase.GetLtScale() => throw new NotSupportedException();
-	void ICadDatabase.SetLtScale(double value) => throw new NotSupportedException();
-	ObjectId[] ICadDatabase.Purge() => throw new NotSupportedException();
-	void ICadDatabase.SaveAs(string fileName) => throw new NotSupportedException();
+	CadDbEntryBase<T> ICadDatabase.NewEntry<T>() where T : class => new StubEntry<T>(this);
+	double ICadDatabase.GetLtScale() => LtScale;
+	void ICadDatabase.SetLtScale(double value) => LtScale = value > 0 ? value : throw new ArgumentOutOfRangeException(nameof(value));
+	ObjectId[] ICadDatabase.Purge() => Purge();
+	void ICadDatabase.SaveAs(string fileName)
+	{
+		Write(fileName);
+		FileName = fileName;
+		Saves++;
+	}
 	int ICadDatabase.CountHardReferences(ObjectId[] ids) => throw new NotSupportedException();
 	string ICadDatabase.ClassDxfName(CadObjectDescriptor @class) => throw new NotSupportedException();
 	void ICadDatabase.CloseInput(bool bCloseFile) => throw new NotSupportedException();
-	ICadDatabase ICadDatabase.Wblock(ObjectId[] outObjIds, CadPoint3D basePoint) => throw new NotSupportedException();
-	ICadDatabase ICadDatabase.Wblock(ObjectId blockId) => throw new NotSupportedException();
-	ICadDatabase ICadDatabase.Wblock() => throw new NotSupportedException();
-	ObjectId ICadDatabase.Insert(string pBlockName, ICadDatabase pDb, bool preserveSourceDatabase) => throw new NotSupportedException();
-	void ICadDatabase.Insert(CadMatrix3D xform, ICadDatabase pDb, bool preserveSourceDatabase) => throw new NotSupportedException();
-	ObjectId ICadDatabase.Insert(string pSourceBlockName, string pDestinationBlockName, ICadDatabase pDb, bool preserveSourceDatabase) => throw new NotSupportedException();
-	void ICadDatabase.DeepCloneObjects(IReadOnlyList<ObjectId> objectIds, ObjectId owner, ICadDatabase destinationDatabase, bool sortByDrawOrder, bool deferXlation) => throw new NotSupportedException();
-	void ICadDatabase.WblockCloneObjects(IReadOnlyList<ObjectId> objectIds, ObjectId owner, ICadDatabase destinationDatabase, DuplicateRecordCloning duplicateRecordCloning, bool sortByDrawOrder, bool deferXlation) => throw new NotSupportedException();
-	IDbIdMapping ICadDatabase.AbortDeepClone() => throw new NotSupportedException();
-	void ICadDatabase.Audit(IDbAuditInfo pInfo) => throw new NotSupportedException();
+	ICadDatabase ICadDatabase.Wblock(ObjectId[] outObjIds, CadPoint3D basePoint) => Wblock(outObjIds.Select(Find), basePoint);
+	ICadDatabase ICadDatabase.Wblock(ObjectId blockId) => Wblock(OwnedBy(blockId), CadPoint3D.Zero);
+	ICadDatabase ICadDatabase.Wblock() => CopyAll();
+	ObjectId ICadDatabase.Insert(string pBlockName, ICadDatabase pDb, bool preserveSourceDatabase) => InsertBlock(pBlockName, (StubDatabase)pDb, ((StubDatabase)pDb).ModelSpaceId);
+	void ICadDatabase.Insert(CadMatrix3D xform, ICadDatabase pDb, bool preserveSourceDatabase)
+		=> ((StubDatabase)pDb).CopyObjects(((StubDatabase)pDb).OwnedBy(((StubDatabase)pDb).ModelSpaceId), this, ModelSpaceId, xform);
+	ObjectId ICadDatabase.Insert(string pSourceBlockName, string pDestinationBlockName, ICadDatabase pDb, bool preserveSourceDatabase)
+		=> InsertBlock(pDestinationBlockName, (StubDatabase)pDb, ((StubDatabase)pDb).FindRecord(((StubDatabase)pDb).BlockTableId, pSourceBlockName)?.Id ?? throw new KeyNotFoundException(pSourceBlockName));
+	void ICadDatabase.DeepCloneObjects(IReadOnlyList<ObjectId> objectIds, ObjectId owner, ICadDatabase destinationDatabase, bool sortByDrawOrder, bool deferXlation)
+		=> DeepClone(objectIds, owner, (StubDatabase)destinationDatabase);
+	void ICadDatabase.WblockCloneObjects(IReadOnlyList<ObjectId> objectIds, ObjectId owner, ICadDatabase destinationDatabase, DuplicateRecordCloning duplicateRecordCloning, bool sortByDrawOrder, bool deferXlation)
+		=> DeepClone(objectIds, owner, (StubDatabase)destinationDatabase);
+	IDbIdMapping ICadDatabase.AbortDeepClone() => AbortDeepClone();
+	void ICadDatabase.Audit(IDbAuditInfo pInfo) => Audit();
 	void ICadDatabase.RestoreOriginalXrefSymbols() => throw new NotSupportedException();
 	void ICadDatabase.RestoreForwardingXrefSymbols() => throw new NotSupportedException();
 	void ICadDatabase.SetThumbnailBitmap(nint pBmp) => throw new NotSupportedException();
@@ -54,20 +72,26 @@ internal sealed class StubDatabase(StubCadHost host) : ICadDatabase
 	void ICadDatabase.SetDetailViewStyle(ObjectId objectId) => throw new NotSupportedException();
 	void ICadDatabase.SetSectionViewStyle(ObjectId objectId) => throw new NotSupportedException();
 	void ICadDatabase.SetVisualStyle(DatabaseVisualStyle style) => throw new NotSupportedException();
-	bool ICadDatabase.TryDisableUndoRecording(bool disable) => throw new NotSupportedException();
+	bool ICadDatabase.TryDisableUndoRecording(bool disable)
+	{
+		if (IsUndoRecording != disable)
+			return false;
+		IsUndoRecording = !disable;
+		return true;
+	}
 	void ICadDatabase.SortByDrawOrder(ObjectId[] ids) => throw new NotSupportedException();
-	ObjectId ICadDatabaseReadOnly.GetDbBlockTableId() => throw new NotSupportedException();
-	ObjectId ICadDatabaseReadOnly.GetCurrentSpaceId() => throw new NotSupportedException();
-	ObjectId ICadDatabaseReadOnly.GetCurrentTextStyleId() => throw new NotSupportedException();
-	ObjectId ICadDatabaseReadOnly.GetLayerTableId() => throw new NotSupportedException();
-	ObjectId ICadDatabaseReadOnly.GetTextStyleTableId() => throw new NotSupportedException();
-	ObjectId ICadDatabaseReadOnly.GetLineTypeTableId() => throw new NotSupportedException();
-	ObjectId ICadDatabaseReadOnly.GetLineTypeContinuousId() => throw new NotSupportedException();
+	ObjectId ICadDatabaseReadOnly.GetDbBlockTableId() => BlockTableId;
+	ObjectId ICadDatabaseReadOnly.GetCurrentSpaceId() => ModelSpaceId;
+	ObjectId ICadDatabaseReadOnly.GetCurrentTextStyleId() => FindRecord(TextStyleTableId, "Standard")?.Id ?? default;
+	ObjectId ICadDatabaseReadOnly.GetLayerTableId() => LayerTableId;
+	ObjectId ICadDatabaseReadOnly.GetTextStyleTableId() => TextStyleTableId;
+	ObjectId ICadDatabaseReadOnly.GetLineTypeTableId() => LineTypeTableId;
+	ObjectId ICadDatabaseReadOnly.GetLineTypeContinuousId() => FindRecord(LineTypeTableId, "Continuous")?.Id ?? default;
 	ObjectId ICadDatabaseReadOnly.GetViewTableId() => throw new NotSupportedException();
 	ObjectId ICadDatabaseReadOnly.GetUCSTableId() => throw new NotSupportedException();
 	ObjectId ICadDatabaseReadOnly.GetViewportTableId() => throw new NotSupportedException();
 	ObjectId ICadDatabaseReadOnly.GetRegAppTableId() => throw new NotSupportedException();
-	ObjectId ICadDatabaseReadOnly.GetDimStyleTableId() => throw new NotSupportedException();
+	ObjectId ICadDatabaseReadOnly.GetDimStyleTableId() => DimStyleTableId;
 	ObjectId ICadDatabaseReadOnly.GetMlStyleDictionaryId() => throw new NotSupportedException();
 	ObjectId ICadDatabaseReadOnly.GetGroupDictionaryId() => throw new NotSupportedException();
 	ObjectId ICadDatabaseReadOnly.GetLayoutDictionaryId() => throw new NotSupportedException();
@@ -76,20 +100,20 @@ internal sealed class StubDatabase(StubCadHost host) : ICadDatabase
 	ObjectId ICadDatabaseReadOnly.GetVisualStyleDictionaryId() => throw new NotSupportedException();
 	ObjectId ICadDatabaseReadOnly.GetColorDictionaryId() => throw new NotSupportedException();
 	ObjectId ICadDatabaseReadOnly.GetScaleListDictionaryId() => throw new NotSupportedException();
-	ObjectId ICadDatabaseReadOnly.GetNamedObjectsDictionaryId() => throw new NotSupportedException();
+	ObjectId ICadDatabaseReadOnly.GetNamedObjectsDictionaryId() => NamedObjectsId;
 	ObjectId ICadDatabaseReadOnly.ActiveViewportId() => throw new NotSupportedException();
 	ObjectId ICadDatabaseReadOnly.GetSectionManager() => throw new NotSupportedException();
-	ObjectId ICadDatabaseReadOnly.LayerZero() => throw new NotSupportedException();
+	ObjectId ICadDatabaseReadOnly.LayerZero() => FindRecord(LayerTableId, "0").Id;
 	ObjectId ICadDatabaseReadOnly.GlobalMaterial() => throw new NotSupportedException();
 	ObjectId ICadDatabaseReadOnly.ByLayerMaterial() => throw new NotSupportedException();
 	ObjectId ICadDatabaseReadOnly.ByBlockMaterial() => throw new NotSupportedException();
-	int ICadDatabaseReadOnly.ApproxNumObjects() => throw new NotSupportedException();
-	int ICadDatabaseReadOnly.NumberOfSaves() => throw new NotSupportedException();
+	int ICadDatabaseReadOnly.ApproxNumObjects() => Objects.Count(o => !o.Erased);
+	int ICadDatabaseReadOnly.NumberOfSaves() => Saves;
 	DbDwgVersion ICadDatabaseReadOnly.LastSavedAsVersion() => throw new NotSupportedException();
 	DbDwgVersion ICadDatabaseReadOnly.OriginalFileVersion() => throw new NotSupportedException();
 	DbDwgVersion ICadDatabaseReadOnly.OriginalFileSavedByVersion() => throw new NotSupportedException();
-	void ICadDatabaseReadOnly.AddDatabaseReactor(IDatabaseReactor databaseReactor) => throw new NotSupportedException();
-	void ICadDatabaseReadOnly.RemoveDatabaseReactor(IDatabaseReactor databaseReactor) => throw new NotSupportedException();
+	void ICadDatabaseReadOnly.AddDatabaseReactor(IDatabaseReactor databaseReactor) => _host.ObjectReactors.Add(this, databaseReactor);
+	void ICadDatabaseReadOnly.RemoveDatabaseReactor(IDatabaseReactor databaseReactor) => _host.ObjectReactors.Remove(this, databaseReactor);
 	IFileDependencyManager ICadDatabaseReadOnly.FileDependencyManager() => throw new NotSupportedException();
 	ObjectId ICadDatabaseReadOnly.XrefBlockId() => throw new NotSupportedException();
 	nint ICadDatabaseReadOnly.ThumbnailBitmap() => throw new NotSupportedException();
@@ -101,7 +125,7 @@ internal sealed class StubDatabase(StubCadHost host) : ICadDatabase
 	DateTime ICadDatabaseReadOnly.Tduupdate() => throw new NotSupportedException();
 	DbHandle ICadDatabaseReadOnly.Handseed() => throw new NotSupportedException();
 	IDbDimStyleTableRecord ICadDatabaseReadOnly.GetDimstyleData() => throw new NotSupportedException();
-	string ICadDatabaseReadOnly.GetFilename() => throw new NotSupportedException();
+	string ICadDatabaseReadOnly.GetFilename() => FileName ?? "";
 	bool ICadDatabaseReadOnly.IsPartiallyOpened() => throw new NotSupportedException();
 	IDbLayerStateManager ICadDatabaseReadOnly.GetLayerStateManager() => throw new NotSupportedException();
 	IDbObjectContextManager ICadDatabaseReadOnly.ObjectContextManager() => throw new NotSupportedException();

@@ -11,6 +11,8 @@ namespace Galmeria.Cad.Stub;
 internal sealed class StubDocManager(StubCadHost host) : IDocManager, ICurrentDocumentSwitcher
 {
 	private readonly List<StubDocument> _documents = [];
+	private readonly List<StubDatabase> _databases = [];
+	private bool _activationEnabled = true;
 	private int _created;
 
 	internal StubDocument Active { get; private set; }
@@ -29,6 +31,7 @@ internal sealed class StubDocManager(StubCadHost host) : IDocManager, ICurrentDo
 	internal StubDatabase NewDatabase()
 	{
 		var database = new StubDatabase(host);
+		_databases.Add(database);
 		host.Gate.DatabaseProvider.AddDatabase(database);
 		host.Gate.EditorReactor.DatabaseConstructed(database);
 		return database;
@@ -36,7 +39,7 @@ internal sealed class StubDocManager(StubCadHost host) : IDocManager, ICurrentDo
 
 	internal void Activate(StubDocument document)
 	{
-		if (document == Active)
+		if (document == Active || !_activationEnabled && Active != null)
 			return;
 		host.Gate.DocManagerReactor.DocumentToBeActivated(document);
 		if (Active != null)
@@ -52,7 +55,9 @@ internal sealed class StubDocManager(StubCadHost host) : IDocManager, ICurrentDo
 		host.Gate.DocManagerReactor.DocumentToBeDestroyed(document);
 		_documents.Remove(document);
 		host.Gate.EditorReactor.DatabaseToBeDestroyed(document.Database);
+		host.ObjectReactors.DatabaseGoodbye(document.Database);
 		host.Gate.DatabaseProvider.RemoveDatabase(document.Database.Id);
+		_databases.Remove(document.Database);
 		host.Gate.DocManagerReactor.DocumentDestroyed(document.FileName);
 		if (Active == document)
 		{
@@ -62,27 +67,104 @@ internal sealed class StubDocManager(StubCadHost host) : IDocManager, ICurrentDo
 		}
 	}
 
+	/// <summary>An object of any database of the host, by its id.</summary>
+	internal StubDbObject FindObject(ObjectId id) => _databases.Select(d => d.Find(id)).FirstOrDefault(o => o != null);
+
+	/// <summary>A new database of the host read from a drawing file.</summary>
+	internal StubDatabase ReadDatabase(string path)
+	{
+		var database = NewDatabase();
+		database.Read(path);
+		database.FileName = path;
+		return database;
+	}
+
+	private StubDatabase FromTemplate(string templateName) => File.Exists(templateName) ? ReadDatabase(templateName) : NewDatabase();
+
+	internal void DeleteDatabase(StubDatabase database)
+	{
+		if (!_databases.Remove(database))
+			return;
+		host.Gate.EditorReactor.DatabaseToBeDestroyed(database);
+		host.ObjectReactors.DatabaseGoodbye(database);
+		host.Gate.DatabaseProvider.RemoveDatabase(database.Id);
+	}
+
+	/// <summary>The host command OPEN file: a new document with the drawing read from the file.</summary>
+	internal StubDocument OpenFile(string path)
+	{
+		var database = ReadDatabase(path);
+		return NewDocument(database, path);
+	}
+
+	/// <summary>The host command SAVE file: the active document's drawing written to the file.</summary>
+	internal void SaveActive(string path)
+	{
+		((ICadDatabase)Active.Database).SaveAs(path);
+		Active.FileName = path;
+	}
+
+	/// <summary>The document that is current for the cookie's scope; the previous one again at its end.</summary>
+	private sealed class CurrentDocumentCookie : ICurrentDocumentCookie
+	{
+		private readonly StubDocManager _manager;
+		private readonly StubDocument _previous;
+
+		internal CurrentDocumentCookie(StubDocManager manager, StubDocument document)
+		{
+			_manager = manager;
+			_previous = manager.Active;
+			manager.Active = document;
+		}
+
+		public void Dispose()
+		{
+			if (_manager._documents.Contains(_previous))
+				_manager.Active = _previous;
+		}
+	}
+
 	ICadDocument IDocManager.Document(ICadDatabase database) => _documents.FirstOrDefault(d => d.Database == database);
 	IReadOnlyList<ICadDocument> IDocManager.GetDocuments() => _documents.ToList();
 	int IDocManager.DocumentCount() => _documents.Count;
 	ICadDocument IDocManager.ActiveDocument() => Active;
 	bool IDocManager.IsApplicationContext() => host.ActiveCommand == null;
-	void IDocManager.ExecuteInApplicationContext(ApplicationContextDelegate applicationContextDelegate) => throw new NotSupportedException();
-	void IDocManager.SendStringToExecute(string @string, bool activate, bool wrapUpInactiveDoc, bool echoString, bool setFocus) => throw new NotSupportedException();
-	void IDocManager.DisableDocumentActivation() => throw new NotSupportedException();
-	void IDocManager.EnableDocumentActivation() => throw new NotSupportedException();
-	bool IDocManager.IsDocumentActivationEnabled() => throw new NotSupportedException();
-	ICadDocument IDocManager.AppContextNewDocument(string templateName) => throw new NotSupportedException();
-	bool IDocManager.TryAppContextOpenDocument(string drawingName, out ICadDocument document) => throw new NotSupportedException();
+	void IDocManager.ExecuteInApplicationContext(ApplicationContextDelegate applicationContextDelegate)
+	{
+		using var current = Active == null ? null : new CadDocumentCookie(Active, false);
+		applicationContextDelegate(new ApplicationState(current));
+	}
+	void IDocManager.SendStringToExecute(string @string, bool activate, bool wrapUpInactiveDoc, bool echoString, bool setFocus)
+		=> ((ICadCommandLineManagerInternal)host).TrySendStringToExecute(@string, activate, wrapUpInactiveDoc, echoString);
+	void IDocManager.DisableDocumentActivation() => _activationEnabled = false;
+	void IDocManager.EnableDocumentActivation() => _activationEnabled = true;
+	bool IDocManager.IsDocumentActivationEnabled() => _activationEnabled;
+	ICadDocument IDocManager.AppContextNewDocument(string templateName) => NewDocument(FromTemplate(templateName));
+	bool IDocManager.TryAppContextOpenDocument(string drawingName, out ICadDocument document)
+	{
+		document = File.Exists(drawingName) ? OpenFile(drawingName) : null;
+		return document != null;
+	}
 	void IDocManager.AppContextOpenDocument(IDocOpenParams parameters) => throw new NotSupportedException();
-	bool IDocManager.TryOpenDatabase(string filePath, out ICadDatabase database) => throw new NotSupportedException();
-	void IDocManager.DeleteDatabase(ICadDatabase database) => throw new NotSupportedException();
-	bool IDocManager.TryNewDocument() => throw new NotSupportedException();
-	bool IDocManager.TryNewDocument(string filePath, string templateName) => throw new NotSupportedException();
+	bool IDocManager.TryOpenDatabase(string filePath, out ICadDatabase database)
+	{
+		database = File.Exists(filePath) ? ReadDatabase(filePath) : null;
+		return database != null;
+	}
+	void IDocManager.DeleteDatabase(ICadDatabase database) => DeleteDatabase((StubDatabase)database);
+	bool IDocManager.TryNewDocument() => NewDocument() != null;
+	bool IDocManager.TryNewDocument(string filePath, string templateName) => NewDocument(FromTemplate(templateName), filePath) != null;
 	void IDocManager.OpenDocument() => throw new NotSupportedException();
-	void IDocManager.ZoomTo(ICadDocument document, DbExtents dbExtents, double scale) => throw new NotSupportedException();
-	CadDatabaseId IDocManager.OpenOrCreateDatabase(string path) => throw new NotSupportedException();
-	void IDocManager.WriteDatabase(ICadDatabase database, string path) => throw new NotSupportedException();
+	void IDocManager.ZoomTo(ICadDocument document, DbExtents dbExtents, double scale) => ((StubDocument)document).Reactors.ZoomTo(dbExtents, scale);
+	CadDatabaseId IDocManager.OpenOrCreateDatabase(string path)
+	{
+		if (File.Exists(path))
+			return ReadDatabase(path).Id;
+		var database = NewDatabase();
+		((ICadDatabase)database).SaveAs(path);
+		return database.Id;
+	}
+	void IDocManager.WriteDatabase(ICadDatabase database, string path) => ((StubDatabase)database).Write(path);
 
-	ICurrentDocumentCookie ICurrentDocumentSwitcher.WorkWith(ICadDocument document) => throw new NotSupportedException();
+	ICurrentDocumentCookie ICurrentDocumentSwitcher.WorkWith(ICadDocument document) => new CurrentDocumentCookie(this, (StubDocument)document);
 }

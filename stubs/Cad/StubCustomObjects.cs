@@ -1,0 +1,327 @@
+// Stand-in CAD host: the add-ins' custom entity and object classes. Not a CAD system. The host
+// registers the classes, creates them with their CadContext and a controller, and calls their
+// hooks at the moments a host would: draw, grips, osnaps, extents, transform, erase, copy, filing.
+using System.Reflection;
+using System.Runtime.InteropServices;
+using Galmeria.CadInterop;
+using Galmeria.CadInterop.Objects;
+using Galmeria.CadInterop.Objects.CustomObjects;
+using Galmeria.CadInterop.Objects.Primitives;
+using Galmeria.CadInterop.Objects.Primitives.MText;
+
+namespace Galmeria.Cad.Stub;
+
+/// <summary>
+/// The host's register of custom classes. A class it can't construct (abstract, or without a
+/// constructor taking the <see cref="ICadContext"/>) is refused: the register answers null.
+/// </summary>
+internal sealed class StubCustomObjects(StubCadHost host) : ICadDbObjectInheritorRegister
+{
+	private readonly Dictionary<Type, CadObjectDescriptor> _descriptors = [];
+	private readonly Dictionary<object, CadDbEntityDelegates> _delegates = new(ReferenceEqualityComparer.Instance);
+	private MTextCreator _mTextCreator;
+	private nint _lastHandle;
+
+	/// <summary>The host's own MText measuring, shared by all entities as the host's one creator.</summary>
+	internal MTextCreator MTextCreator => _mTextCreator ??= new MTextCreator(new StubMTextCreator());
+
+	CadObjectDescriptor ICadDbObjectInheritorRegister.AddCadDbEntityInheritor<T>() => Register(typeof(T));
+
+	CadObjectDescriptor ICadDbObjectInheritorRegister.AddCadDbObjectInheritor<T>() => Register(typeof(T));
+
+	private CadObjectDescriptor Register(Type type)
+	{
+		if (type.IsAbstract || FindConstructor(type) == null)
+			return null;
+		if (!_descriptors.TryGetValue(type, out var descriptor))
+			_descriptors.Add(type, descriptor = new CadObjectDescriptor(NextHandle()));
+		return descriptor;
+	}
+
+	internal nint NextHandle() => ++_lastHandle;
+
+	internal bool IsRegistered(CadObjectDescriptor descriptor) => _descriptors.ContainsValue(descriptor);
+
+	/// <summary>The registered class that a descriptor stands for.</summary>
+	internal Type ClassOf(CadObjectDescriptor descriptor)
+		=> _descriptors.FirstOrDefault(p => p.Value == descriptor).Key
+			?? throw new ArgumentException("The descriptor is not one of a registered class.", nameof(descriptor));
+
+	internal T CreateEntity<T>() where T : CadDbEntityBase => (T)CreateEntity(typeof(T));
+
+	internal T CreateObject<T>() where T : CadDbObjectBase => (T)CreateObject(typeof(T));
+
+	/// <summary>Creates an instance of a registered entity class with its context and controller.</summary>
+	internal CadDbEntityBase CreateEntity(Type type)
+	{
+		var environment = host.Gate.EnvironmentInternalProvider.CadEnvironment;
+		var context = new CadDbEntityBase.CadContext(host.Gate.DeserializationReactorManager, MTextCreator,
+			environment.OpenCadObjectService, environment.DocManager, environment.Mc3DPartsManipulator,
+			host.Gate.DatabaseProvider, environment.McFlattenService);
+		var entity = (CadDbEntityBase)Construct(type, typeof(CadDbEntityBase), context);
+		entity.DbEntityController = new StubEntityController(this, entity);
+		_delegates.Add(entity, new CadDbEntityDelegates(entity));
+		return entity;
+	}
+
+	/// <summary>Creates an instance of a registered object class with its context and controller.</summary>
+	internal CadDbObjectBase CreateObject(Type type)
+	{
+		var @object = (CadDbObjectBase)Construct(type, typeof(CadDbObjectBase),
+			new CadDbObjectBase.CadContext(host.Gate.DeserializationReactorManager));
+		@object.DbObjectController = new StubObjectController(this, @object);
+		return @object;
+	}
+
+	private object Construct(Type type, Type baseType, ICadContext context)
+	{
+		if (!baseType.IsAssignableFrom(type) || !_descriptors.ContainsKey(type))
+			throw new InvalidOperationException($"{type} is not a registered {baseType.Name} class.");
+		try
+		{
+			return FindConstructor(type)!.Invoke([context]);
+		}
+		catch (TargetInvocationException e) when (e.InnerException != null)
+		{
+			throw e.InnerException;
+		}
+	}
+
+	private static ConstructorInfo FindConstructor(Type type)
+		=> type.GetConstructor(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance, [typeof(ICadContext)]);
+
+	/// <summary>A regen: attributes, world draw, and the viewport draw when the world draw did not finish it.</summary>
+	internal StubDrawing Regen(CadDbEntityBase entity, ViewProps viewProps)
+	{
+		var drawing = new StubDrawing { Attributes = entity.SubSetAttributesInternal() };
+		if ((drawing.Attributes & DrawableAttributes.DrawableIsInvisible) != 0)
+			return drawing;
+		drawing.WorldDrawDone = entity.SubWorldDrawInternal(drawing);
+		entity.SubSetSelectionMarkersToWorldInternal(drawing);
+		if (!drawing.WorldDrawDone)
+		{
+			entity.SubViewportDrawInternal(drawing, viewProps);
+			entity.SubSetSelectionMarkersToViewportInternal(drawing);
+			drawing.ViewportDrawn = true;
+		}
+		return drawing;
+	}
+
+	/// <summary>Asks an entity whether a view change needs a regen, through the native callback.</summary>
+	internal bool WantRegen(CadDbEntityBase entity, ViewProps viewProps)
+	{
+		var pointer = (nint)typeof(CadDbEntityDelegates)
+			.GetProperty(nameof(CadDbEntityDelegates.WantRegenCallbackPtr), BindingFlags.NonPublic | BindingFlags.Static)!
+			.GetValue(null)!;
+		var callback = Marshal.GetDelegateForFunctionPointer<WantRegenCallback>(pointer);
+		return callback(_delegates[entity].EntityPtr, viewProps) != 0;
+	}
+
+	[UnmanagedFunctionPointer(CallingConvention.Cdecl)]
+	private delegate int WantRegenCallback(nint entity, ViewProps viewProps);
+
+	/// <summary>Moves, rotates or scales an entity, as the host's MOVE or ROTATE would.</summary>
+	internal void TransformBy(CadDbEntityBase entity, CadMatrix3D transform)
+	{
+		Controller(entity).AssertWriteEnabled();
+		entity.SubTransformByInternal(transform);
+		Controller(entity).RecordGraphicsModified();
+	}
+
+	/// <summary>A copy of the same class that copies its state from the source, as COPY does.</summary>
+	internal CadDbEntityBase Copy(CadDbEntityBase source)
+	{
+		var copy = CreateEntity(source.GetType());
+		copy.CopyFromInternal(source);
+		return copy;
+	}
+
+	internal CadDbObjectBase Copy(CadDbObjectBase source)
+	{
+		var copy = CreateObject(source.GetType());
+		copy.CopyFromInternal(source);
+		return copy;
+	}
+
+	/// <summary>Writes an entity or object to a DWG filer.</summary>
+	internal StubDbFiler DwgOut(ICadDbObjectInternal dbObject)
+	{
+		var filer = new StubDbFiler(dbObject.GetType());
+		if (dbObject is CadDbEntityBase entity)
+			entity.DwgOutFieldsInternal(filer);
+		else
+			((CadDbObjectBase)dbObject).DwgOutFieldsInternal(filer);
+		return filer;
+	}
+
+	/// <summary>Reads an instance of the filer's class back, as opening a drawing does.</summary>
+	internal object DwgIn(StubDbFiler filer)
+	{
+		if (typeof(CadDbEntityBase).IsAssignableFrom(filer.Class))
+		{
+			var entity = CreateEntity(filer.Class);
+			entity.DwgInFieldsInternal(filer);
+			return entity;
+		}
+		var @object = CreateObject(filer.Class);
+		@object.DwgInFieldsInternal(filer);
+		return @object;
+	}
+
+	/// <summary>The host drops an entity: its MText cookies are released and its callback handle freed.</summary>
+	internal void Destroy(CadDbEntityBase entity)
+	{
+		entity.DisposeInternal();
+		if (_delegates.Remove(entity, out var delegates))
+			delegates.Dispose();
+	}
+
+	private static StubObjectController Controller(CadDbEntityBase entity) => (StubObjectController)entity.DbEntityController;
+}
+
+/// <summary>What one regen of an entity did; the host's world and viewport draw.</summary>
+internal sealed class StubDrawing : IGiWorldDraw, IGiViewportDraw, IGsMarkerController, IGiViewport, IGiSubEntityTraits,
+	IGiContext, IGiViewportGeometry
+{
+	public DrawableAttributes Attributes { get; init; }
+	public bool WorldDrawDone { get; set; }
+	public bool ViewportDrawn { get; set; }
+	IGiViewport IGiViewportDraw.Viewport() => this;
+	IGiSubEntityTraits IGiViewportDraw.SubEntityTraits() => this;
+	IGiContext IGiViewportDraw.Context() => this;
+	IGiViewportGeometry IGiViewportDraw.ViewportGeometry() => this;
+}
+
+/// <summary>The host's DWG filer of one class: what it holds is the add-in's own affair.</summary>
+internal sealed class StubDbFiler(Type @class) : IDbFiler
+{
+	internal Type Class { get; } = @class;
+}
+
+/// <summary>
+/// The host side of a custom object: open count, erase state, database, and the native wrapper.
+/// </summary>
+internal class StubObjectController(StubCustomObjects objects, object owner) : IDbObjectController, INativeObjectWrapper
+{
+	private readonly nint _nativeInstance = objects.NextHandle();
+	private bool _isErased;
+
+	/// <summary>Set by the database when the object is appended.</summary>
+	internal ObjectId Id { get; set; }
+	internal ObjectId Owner { get; set; }
+	internal ICadDatabase Database { get; set; }
+	internal bool UndoRecordingDisabled { get; private set; }
+	internal int GraphicsModifiedCount { get; private set; }
+
+	public ObjectId ObjectId => Id;
+	public bool IsOpen => OpenCount > 0;
+	public int OpenCount { get; private set; }
+	public INativeObjectWrapper NativeObject => this;
+	nint INativeObjectWrapper.NativeInstance => _nativeInstance;
+
+	public CadDatabaseCookie GetDatabase()
+		=> new(Database ?? throw new InvalidOperationException("The object is in no database."));
+
+	public void WasOpened() => OpenCount++;
+
+	public void Close()
+	{
+		if (OpenCount == 0)
+			throw new InvalidOperationException("The object is not open.");
+		OpenCount--;
+	}
+
+	public ObjectId OwnerId() => Owner;
+
+	/// <summary>A new object, not yet in a database, is open for write to its maker.</summary>
+	public void AssertReadEnabled()
+	{
+		if (Database != null && !IsOpen)
+			throw new InvalidOperationException("The object is not open for read.");
+	}
+
+	public void AssertWriteEnabled(bool autoUndo = true, bool recordModified = true)
+	{
+		AssertReadEnabled();
+		if (_isErased)
+			throw new InvalidOperationException("The object was erased.");
+	}
+
+	/// <summary>PreErase may refuse; then SubErase runs and the state changes.</summary>
+	public void Erase(bool erasing)
+	{
+		if (erasing == _isErased)
+			return;
+		var proceed = owner switch
+		{
+			CadDbEntityBase entity => entity.PreEraseInternal(erasing),
+			CadDbObjectBase @object => @object.PreEraseInternal(erasing),
+			_ => true,
+		};
+		if (!proceed)
+			return;
+		if (owner is CadDbEntityBase e)
+			e.SubEraseInternal(erasing);
+		else if (owner is CadDbObjectBase o)
+			o.SubEraseInternal(erasing);
+		_isErased = erasing;
+	}
+
+	public bool IsErased() => _isErased;
+
+	public bool TryDisableUndoRecording(bool disable)
+	{
+		UndoRecordingDisabled = disable;
+		return true;
+	}
+
+	public bool IsAProxy() => false;
+
+	public void RecordGraphicsModified(bool graphicsModified = true)
+	{
+		if (graphicsModified)
+			GraphicsModifiedCount++;
+	}
+}
+
+/// <summary>The host side of a custom entity: its properties, and the queries that call the entity's hooks.</summary>
+internal sealed class StubEntityController(StubCustomObjects objects, CadDbEntityBase entity)
+	: StubObjectController(objects, entity), IDbEntityController
+{
+	private Color _color;
+	private LineWeight _lineWeight;
+	private string _layer = "0";
+	private ObjectId _layerId;
+
+	public DbExtents GetGeomExtents()
+		=> entity.SubGetGeomExtentsInternal() ?? throw new InvalidOperationException("The entity has no extents.");
+
+	public CadPoint3D[] GetGripPoints() => entity.SubGetGripPointsInternal();
+
+	public CadPoint3D[] GetOsnapPoints(OsnapMode osnapMode, GsMarker gsSelectionMark, CadPoint3D pickPoint, CadPoint3D lastPoint, CadMatrix3D viewXform)
+		=> entity.SubGetOsnapPointsInternal(osnapMode, gsSelectionMark, pickPoint, lastPoint, viewXform);
+
+	public void MoveGripPointsAt(int[] indices, CadVector3D offset)
+	{
+		AssertWriteEnabled();
+		entity.SubMoveGripPointsAtInternal(indices, offset);
+		RecordGraphicsModified();
+	}
+
+	public Color Color() => _color;
+	public void SetColor(Color color) => _color = color;
+	internal Transparency Transparency { get; private set; }
+	public void SetTransparency(Transparency transparency) => Transparency = transparency;
+	public ObjectId LayerId() => _layerId;
+	public string Layer() => _layer;
+	public void SetLayer(ObjectId layerId, bool doSubEntities = true, bool allowHiddenLayer = false) => _layerId = layerId;
+
+	public void SetLayer(string layerName, bool doSubEntities = true, bool allowHiddenLayer = false)
+	{
+		entity.OnSetLayerInternal(layerName, doSubEntities, allowHiddenLayer);
+		_layer = layerName;
+	}
+
+	public LineWeight LineWeight() => _lineWeight;
+	public void SetLineWeight(LineWeight lineWeight, bool doSubEntities = true) => _lineWeight = lineWeight;
+}

@@ -1,0 +1,161 @@
+// Stand-in CAD host: entity to mesh, licence, environment variables, parametric parts and flatten. Not a CAD system.
+using Galmeria.CadInterop.Objects;
+using Galmeria.CadInterop.Objects.Primitives;
+using Galmeria.CadInterop.ParametricModeling;
+using Galmeria.CadInterop.Services;
+
+namespace Galmeria.Cad.Stub;
+
+/// <summary>Entity to mesh.</summary>
+internal sealed class StubMeshConverter : IEntityToMeshConverter
+{
+	bool IEntityToMeshConverter.TryConvert(ICadDbEntity entity, IFaceterSettings faceterSettings, out Mesh mesh) => throw new NotSupportedException();
+	bool IEntityToMeshConverter.TryConvert(IDbFace face, out Mesh mesh) => throw new NotSupportedException();
+	bool IEntityToMeshConverter.TryConvert(IDbPolygonMesh polygonMesh, out Mesh mesh) => throw new NotSupportedException();
+	bool IEntityToMeshConverter.TryConvert(IDbPolyFaceMesh polyFaceMesh, out Mesh mesh) => throw new NotSupportedException();
+	bool IEntityToMeshConverter.TryConvert(IDb3DSolid solid, IFaceterSettings faceterSettings, out Mesh mesh) => throw new NotSupportedException();
+	bool IEntityToMeshConverter.TryConvert(IDbSurface surface, IFaceterSettings faceterSettings, out Mesh mesh) => throw new NotSupportedException();
+	bool IEntityToMeshConverter.TryConvert(IDbRegion region, IFaceterSettings faceterSettings, out Mesh mesh) => throw new NotSupportedException();
+	bool IEntityToMeshConverter.TryConvert(IDbSubDMesh subDMesh, out Mesh mesh) => throw new NotSupportedException();
+	IReadOnlyList<Mesh> IEntityToMeshConverter.Convert(IDbBlockReference blockReference, IFaceterSettings faceterSettings) => throw new NotSupportedException();
+}
+
+/// <summary>The licence server of the stand-in: it always refuses.</summary>
+internal sealed class StubProtectionManager : IProtectionManager
+{
+	bool IProtectionManager.InitializeLicense(ApplicationInformation applicationInformation, LicenseFeature productFeatures, LicenseFeature bimFeature) => false;
+}
+
+/// <summary>Environment variables, kept in a dictionary.</summary>
+internal sealed class StubEnvironmentVariables : IEnvironmentVariablesManager
+{
+	private readonly Dictionary<string, string> _variables = new() { ["LEGACYCODESEARCH"] = "0", ["ACAD"] = "" };
+
+	bool IEnvironmentVariablesManager.LegacyCodeSearch() => _variables["LEGACYCODESEARCH"] == "1";
+	void IEnvironmentVariablesManager.SetLegacyCodeSearch(bool value) => _variables["LEGACYCODESEARCH"] = value ? "1" : "0";
+	void IEnvironmentVariablesManager.SetSupportFileSearchPaths(string paths) => _variables["ACAD"] = paths;
+	string IEnvironmentVariablesManager.GetSupportFileSearchPaths() => _variables["ACAD"];
+}
+
+/// <summary>
+/// Parametric 3D parts, kept in memory (<see cref="StubPart"/>): restoring a part from its bytes
+/// creates one in a block table record, with an entity id of its own.
+/// </summary>
+internal sealed class StubPartsManipulator(StubCadHost host) : IMc3DPartsManipulator
+{
+	private readonly List<StubPart> _parts = [];
+
+	/// <summary>A new anonymous block in the active drawing.</summary>
+	private ObjectId NewBlockTableRecord()
+	{
+		var database = host.Documents.Active.Database;
+		var record = new StubBlockTableRecord();
+		record.Set("Name", $"*U{database.Objects.Count}");
+		((StubBlockTable)database.Find(database.BlockTableId)).AddRecord(record);
+		return record.Id;
+	}
+
+	private StubPart Part(Guid partId) => _parts.Find(p => p.Id == partId) ?? throw new ArgumentException($"No part {partId}.", nameof(partId));
+
+	private StubPart FirstIn(ObjectId blockTableRecordId) => _parts.Find(p => p.BlockTableRecordId == blockTableRecordId);
+
+	bool IMc3DPartsManipulator.Save3DPartToBytes(ObjectId entityId, out byte[] data, out Color color, out Transparency transparency, out ParametricModelingImportResult importResult)
+	{
+		var part = _parts.Find(p => p.EntityId == entityId);
+		data = part?.ToBytes();
+		color = part?.Color ?? default;
+		transparency = part?.Transparency ?? default;
+		importResult = part?.ImportResult();
+		return part != null;
+	}
+
+	bool IMc3DPartsManipulator.Restore3DPartFromBytes(byte[] data, out ObjectId blockTableRecordId, out ParametricModelingImportResult importResult)
+	{
+		blockTableRecordId = StubPart.Parse(data) == null ? default : NewBlockTableRecord();
+		return ((IMc3DPartsManipulator)this).Restore3DPartFromBytes(data, blockTableRecordId, out importResult);
+	}
+
+	bool IMc3DPartsManipulator.Restore3DPartFromBytes(byte[] data, ObjectId blockTableRecordId, out ParametricModelingImportResult importResult)
+	{
+		var record = host.Documents.Active?.Database.Find(blockTableRecordId) as StubBlockTableRecord;
+		var part = record == null ? null : StubPart.Parse(data);
+		importResult = part?.ImportResult();
+		if (part == null)
+			return false;
+		part.BlockTableRecordId = blockTableRecordId;
+		part.EntityId = record.Database.Append(new StubPartEntity().Set("PartId", part.Id.ToString()), blockTableRecordId).Id;
+		part.Rebuild();
+		_parts.Add(part);
+		return true;
+	}
+
+	bool IMc3DPartsManipulator.TryGetVariable(ObjectId blockTableRecordId, Guid variableId, out Variable variable)
+	{
+		variable = FirstIn(blockTableRecordId)?.GetVariable(variableId);
+		return variable != null;
+	}
+
+	bool IMc3DPartsManipulator.TrySetVariableExpression(ObjectId blockTableRecordId, Guid variableId, string expression)
+		=> FirstIn(blockTableRecordId)?.TrySetExpression(variableId, expression) == true;
+
+	bool IMc3DPartsManipulator.TryGetPlanarSketch(Guid sketchId, out PlanarSketch planarSketch)
+	{
+		planarSketch = _parts.SelectMany(p => p.Sketches).Select(s => s.Sketch).FirstOrDefault(s => s.ObjectId == sketchId);
+		return planarSketch != null;
+	}
+
+	Guid IMc3DPartsManipulator.GetFirstMcPartIdInBlockTableRecord(ObjectId blockTableRecordId) => FirstIn(blockTableRecordId)?.Id ?? Guid.Empty;
+	ObjectId IMc3DPartsManipulator.ConvertId(Guid partId) => _parts.Find(p => p.Id == partId)?.EntityId ?? default;
+	void IMc3DPartsManipulator.RebuildContent(Guid partId) => Part(partId).Rebuild();
+	bool IMc3DPartsManipulator.TryConvertToMeshes(Guid partId, out IReadOnlyList<Mesh> meshes) => throw new NotSupportedException();
+	DbExtents IMc3DPartsManipulator.GetGeomExtents(Guid partId) => Part(partId).Extents();
+	CadPoint3D[] IMc3DPartsManipulator.GetGripPoints(Guid partId) => throw new NotSupportedException();
+	CadPoint3D[] IMc3DPartsManipulator.GetOsnapPoints(Guid partId, OsnapMode osnapMode, GsMarker gsSelectionMark, CadPoint3D pickPoint, CadPoint3D lastPoint, CadMatrix3D viewXform) => throw new NotSupportedException();
+
+	bool IMc3DPartsManipulator.TryGetSurfaceArea(Guid partId, out double area)
+	{
+		area = _parts.Find(p => p.Id == partId)?.SurfaceArea() ?? 0;
+		return area != 0;
+	}
+
+	void IMc3DPartsManipulator.WorldDraw(IGiWorldDraw giWorldDraw, Guid partId) => throw new NotSupportedException();
+}
+
+/// <summary>The entity of a parametric part in its block.</summary>
+internal sealed class StubPartEntity : StubEntity;
+
+/// <summary>
+/// Flattening: the edges of the entities are projected along the plane's normal onto the plane,
+/// and each projected edge that is not a point, and not already there, is written into the block
+/// as a line. (The stand-in hides nothing but the edges that fall together.)
+/// </summary>
+internal sealed class StubFlattenService(StubCadHost host) : IMcFlattenService
+{
+	private const int CircleSegments = 32;
+
+	bool IMcFlattenService.TryCalculateHiddenEdges(CadPoint3D pointOnPlainInWCS, CadVector3D planeNormalInWCS, ObjectId entityIdForProjection, ObjectId outBlockTableRecordId)
+		=> ((IMcFlattenService)this).TryCalculateHiddenEdges(pointOnPlainInWCS, planeNormalInWCS, [entityIdForProjection], outBlockTableRecordId);
+
+	bool IMcFlattenService.TryCalculateHiddenEdges(CadPoint3D pointOnPlainInWCS, CadVector3D planeNormalInWCS, ObjectId[] entitiesIdsForProjection, ObjectId outBlockTableRecordId)
+	{
+		var entities = entitiesIdsForProjection.Select(id => StubEntityGeometry.Find(host, id)).ToList();
+		if (StubEntityGeometry.Find(host, outBlockTableRecordId) is not StubBlockTableRecord record || entities.Any(e => e is not StubEntity)
+			|| Geometry.Length(planeNormalInWCS) == 0)
+			return false;
+		var normal = Geometry.Unit(planeNormalInWCS);
+		CadPoint3D Project(CadPoint3D p) => Geometry.Add(p, Geometry.Scale(normal, -Geometry.Dot(Geometry.Vector(pointOnPlainInWCS, p), normal)));
+		var written = new List<(CadPoint3D, CadPoint3D)>();
+		foreach (var (start, end) in entities.SelectMany(e => StubEntityGeometry.Edges(e, CircleSegments)).ToList())
+		{
+			var (a, b) = (Project(start), Project(end));
+			if (Geometry.Distance(a, b) < 1e-9 || written.Any(w => Same(w, (a, b))))
+				continue;
+			written.Add((a, b));
+			record.Database.Append(new StubLine().Set("Start", a).Set("End", b), record.Id);
+		}
+		return true;
+	}
+
+	private static bool Same((CadPoint3D A, CadPoint3D B) x, (CadPoint3D A, CadPoint3D B) y)
+		=> Geometry.Distance(x.A, y.A) + Geometry.Distance(x.B, y.B) < 1e-9 || Geometry.Distance(x.A, y.B) + Geometry.Distance(x.B, y.A) < 1e-9;
+}

@@ -1,0 +1,90 @@
+// Stand-in CAD host: the reactors of the host's objects and databases, and the moments that raise
+// them. Not a CAD system.
+using Galmeria.CadInterop.Objects;
+using Galmeria.CadInterop.Objects.Primitives;
+using Galmeria.CadInterop.Reactors.DatabaseReactors;
+using Galmeria.CadInterop.Reactors.ObjectReactors;
+
+namespace Galmeria.Cad.Stub;
+
+/// <summary>
+/// The dispatchers that a host makes for each object and each database that has reactors. The
+/// object model calls the moments (appended, opened for write, modified, erased, closed, the
+/// database going away); each reaches the object's reactors, then its database's.
+/// </summary>
+internal sealed class StubObjectReactors(StubCadHost host)
+{
+	private readonly Dictionary<ObjectId, DbObjectReactorInternal> _objects = [];
+	private readonly Dictionary<CadDatabaseId, DatabaseReactorInternal> _databases = [];
+
+	internal void Add(ICadDbObjectReadOnly dbObject, IDbObjectReactor reactor)
+	{
+		if (dbObject.ObjectId.IsNull)
+			throw new InvalidOperationException("Only an object of a database can have reactors.");
+		if (!_objects.TryGetValue(dbObject.ObjectId, out var reactors))
+			_objects.Add(dbObject.ObjectId, reactors = new DbObjectReactorInternal(host.Gate.EnvironmentInternalProvider, host.Logger));
+		reactors.AddReactor(reactor);
+	}
+
+	internal void Remove(ICadDbObjectReadOnly dbObject, IDbObjectReactor reactor)
+	{
+		if (!_objects.TryGetValue(dbObject.ObjectId, out var reactors))
+			throw new ArgumentException("The object has no reactors.");
+		reactors.RemoveReactor(reactor);
+		if (reactors.IsEmpty())
+			_objects.Remove(dbObject.ObjectId);
+	}
+
+	internal void Add(ICadDatabaseReadOnly database, IDatabaseReactor reactor)
+	{
+		if (!_databases.TryGetValue(database.Id, out var reactors))
+			_databases.Add(database.Id, reactors = new DatabaseReactorInternal(host.Gate.EnvironmentInternalProvider, host.Logger));
+		reactors.AddDatabaseReactor(reactor);
+	}
+
+	internal void Remove(ICadDatabaseReadOnly database, IDatabaseReactor reactor)
+	{
+		if (!_databases.TryGetValue(database.Id, out var reactors))
+			throw new ArgumentException("The database has no reactors.");
+		reactors.RemoveDatabaseReactor(reactor);
+	}
+
+	internal void Appended(ICadDatabase database, ICadDbObjectReadOnly dbObject)
+		=> Database(database)?.ObjectAppended(database, dbObject);
+
+	internal void OpenedForModify(ICadDatabase database, ICadDbObjectReadOnly dbObject)
+	{
+		Object(dbObject)?.OpenedForModify(dbObject);
+		Database(database)?.ObjectOpenedForModify(database, dbObject);
+	}
+
+	internal void Modified(ICadDatabase database, ICadDbObjectReadOnly dbObject)
+	{
+		Object(dbObject)?.Modified(dbObject);
+		Database(database)?.ObjectModified(database, dbObject);
+	}
+
+	internal void Erased(ICadDatabase database, ICadDbObjectReadOnly dbObject, bool erased)
+	{
+		Object(dbObject)?.Erased(dbObject, erased);
+		Database(database)?.ObjectErased(database, dbObject, erased);
+	}
+
+	internal void Closed(ObjectId id)
+	{
+		if (_objects.TryGetValue(id, out var reactors))
+			reactors.ObjectClosed(id);
+	}
+
+	/// <summary>The database goes away: its reactors say goodbye and are dropped.</summary>
+	internal void DatabaseGoodbye(ICadDatabase database)
+	{
+		if (!_databases.Remove(database.Id, out var reactors))
+			return;
+		reactors.Goodbye(database);
+		reactors.Dispose();
+	}
+
+	private DbObjectReactorInternal Object(ICadDbObjectReadOnly dbObject) => _objects.GetValueOrDefault(dbObject.ObjectId);
+	private DatabaseReactorInternal Database(ICadDatabaseReadOnly database) => _databases.GetValueOrDefault(database.Id);
+}

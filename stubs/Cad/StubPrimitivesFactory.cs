@@ -1,0 +1,110 @@
+// Stand-in CAD host: the primitives factory and the database's entries. Not a CAD system.
+using Galmeria.CadInterop.Objects;
+using Galmeria.CadInterop.Objects.CustomObjects;
+using Galmeria.CadInterop.Objects.Primitives;
+using Galmeria.CadInterop.Objects.Primitives.Dimensions;
+using Galmeria.CadInterop.Objects.Primitives.Entries;
+using Galmeria.CadInterop.Objects.Primitives.Hatch;
+using Galmeria.CadInterop.Objects.Primitives.MText;
+using Galmeria.CadInterop.Objects.Primitives.PlotSettings;
+
+namespace Galmeria.Cad.Stub;
+
+/// <summary>Makes one stand-in object per Create* call, keeping its arguments as fields.</summary>
+internal sealed class StubPrimitivesFactory : ICadPrimitivesFactoryInternal
+{
+	private static T Make<T>(params (string Name, object Value)[] fields) where T : StubDbObject, new()
+	{
+		var @object = new T();
+		foreach (var (name, value) in fields)
+			@object.Set(name, value);
+		return @object;
+	}
+
+	T ICadPrimitivesFactoryInternal.CreateObject<T>() => throw new NotSupportedException();
+	T ICadPrimitivesFactoryInternal.CreateEntity<T>() => throw new NotSupportedException();
+	CadDbEntityBase ICadPrimitivesFactoryInternal.CreateEntity(Type type) => throw new NotSupportedException();
+	IDbCircleInternal ICadPrimitivesFactoryInternal.CreateCircle() => Make<StubCircle>(("Center", CadPoint3D.Zero), ("Normal", CadVector3D.ZAxis), ("Radius", 0.0));
+	IDbCircleInternal ICadPrimitivesFactoryInternal.CreateCircle(CadPoint3D center, CadVector3D normal, double radius)
+		=> Make<StubCircle>(("Center", center), ("Normal", normal), ("Radius", radius));
+	IDbEllipseInternal ICadPrimitivesFactoryInternal.CreateEllipse() => Make<StubEllipse>();
+	IDbEllipseInternal ICadPrimitivesFactoryInternal.CreateEllipse(CadPoint3D center, CadVector3D unitNormal, CadVector3D majorAxis, double radiusRatio, double startAngle, double endAngle)
+		=> Make<StubEllipse>(("Center", center), ("Normal", unitNormal), ("MajorAxis", majorAxis), ("RadiusRatio", radiusRatio), ("StartAngle", startAngle), ("EndAngle", endAngle));
+	IDbArcInternal ICadPrimitivesFactoryInternal.CreateArc() => Make<StubArc>();
+	IDbArcInternal ICadPrimitivesFactoryInternal.CreateArc(CadPoint3D center, CadVector3D normal, double radius, double startAngle, double endAngle)
+		=> Make<StubArc>(("Center", center), ("Normal", normal), ("Radius", radius), ("StartAngle", startAngle), ("EndAngle", endAngle));
+	IDbArcInternal ICadPrimitivesFactoryInternal.CreateArc(CadPoint3D center, double radius, double startAngle, double endAngle)
+		=> Make<StubArc>(("Center", center), ("Normal", CadVector3D.ZAxis), ("Radius", radius), ("StartAngle", startAngle), ("EndAngle", endAngle));
+	IDbLineInternal ICadPrimitivesFactoryInternal.CreateLine() => Make<StubLine>(("Start", CadPoint3D.Zero), ("End", CadPoint3D.Zero));
+	IDbLineInternal ICadPrimitivesFactoryInternal.CreateLine(CadPoint3D start, CadPoint3D end) => Make<StubLine>(("Start", start), ("End", end));
+	IDbSplineInternal ICadPrimitivesFactoryInternal.CreateSpline() => Make<StubSpline>();
+	IDbSplineInternal ICadPrimitivesFactoryInternal.CreateSpline(int degree, bool rational, bool closed, bool periodic, CadPoint3D[] controlPoints, double[] knots, double[] weights, double controlPtTol, double knotTol)
+		=> Make<StubSpline>(("Degree", degree), ("Rational", rational), ("Closed", closed), ("Periodic", periodic), ("ControlPoints", controlPoints),
+			("Knots", knots), ("Weights", weights), ("ControlPointTolerance", controlPtTol), ("KnotTolerance", knotTol));
+	IDbSplineInternal ICadPrimitivesFactoryInternal.CreateSpline(CadPoint3D[] fitPoints, CadVector3D[] startTangent, CadVector3D[] endTangent, KnotParametrization knotParam, int degree, double fitTolerance)
+		=> throw new NotSupportedException();
+	IDbPolylineInternal ICadPrimitivesFactoryInternal.CreatePolyline() => Make<StubPolyline>(("Vertices", Array.Empty<CadPoint3D>()));
+	IDb2DPolylineInternal ICadPrimitivesFactoryInternal.Create2DPolyline() => throw new NotSupportedException();
+	IDb2DPolylineInternal ICadPrimitivesFactoryInternal.Create2DPolyline(Poly2DType type, CadPoint3D[] vertices, double elevation, bool closed, double defStartWidth, double defEndWidth, double[] bulges, int[] vertexIdentifiers)
+		=> throw new NotSupportedException();
+	IDb3DPolylineInternal ICadPrimitivesFactoryInternal.Create3DPolyline() => throw new NotSupportedException();
+	IDb3DPolylineInternal ICadPrimitivesFactoryInternal.Create3DPolyline(Poly3DType type, CadPoint3D[] vertices, bool closed) => throw new NotSupportedException();
+	IDb3DSolidInternal ICadPrimitivesFactoryInternal.Create3DSolid() => throw new NotSupportedException();
+	IDbTextInternal ICadPrimitivesFactoryInternal.CreateText() => Make<StubText>(("Position", CadPoint3D.Zero), ("Text", ""));
+	IDbTextInternal ICadPrimitivesFactoryInternal.CreateText(CadPoint3D position, string text, ObjectId style, double height, double rotation, CadVector3D normal)
+		=> Make<StubText>(("Position", position), ("Text", text), ("TextStyle", style), ("Height", height), ("Rotation", rotation), ("Normal", normal));
+	IDbPolyFaceMeshInternal ICadPrimitivesFactoryInternal.CreatePolyFaceMesh() => throw new NotSupportedException();
+	IDbSubDMeshInternal ICadPrimitivesFactoryInternal.CreateSubDMesh() => throw new NotSupportedException();
+	IDbSubDMeshInternal ICadPrimitivesFactoryInternal.CreateSubDMesh(IReadOnlyList<CadPoint3D> vertces, IReadOnlyList<int> indices) => throw new NotSupportedException();
+	IDbFaceInternal ICadPrimitivesFactoryInternal.CreateFace() => throw new NotSupportedException();
+	IDbAttributeInternal ICadPrimitivesFactoryInternal.CreateAttribute() => throw new NotSupportedException();
+	IDbBlockTableInternal ICadPrimitivesFactoryInternal.CreateBlockTable() => Make<StubBlockTable>();
+	IDbBlockTableRecordInternal ICadPrimitivesFactoryInternal.CreateBlockTableRecord(string name) => Make<StubBlockTableRecord>(("Name", name));
+	IDbLineTypeTableInternal ICadPrimitivesFactoryInternal.CreateLineTypeTable() => Make<StubLineTypeTable>();
+	IDbDictionaryInternal ICadPrimitivesFactoryInternal.CreateDictionary() => Make<StubDictionary>();
+	IDbHatchInternal ICadPrimitivesFactoryInternal.CreateHatch() => throw new NotSupportedException();
+	IDbPointInternal ICadPrimitivesFactoryInternal.CreatePoint(CadPoint3D point) => Make<StubPoint>(("Position", point));
+	IDbBlockReferenceInternal ICadPrimitivesFactoryInternal.CreateBlockReference(ObjectId blockTableRecordId, CadMatrix3D transformation)
+		=> Make<StubBlockReference>(("BlockTableRecord", blockTableRecordId), ("Transformation", transformation));
+	IDbPolygonMeshInternal ICadPrimitivesFactoryInternal.CreatePolygonMesh() => throw new NotSupportedException();
+	IDbRegionInternal ICadPrimitivesFactoryInternal.CreateRegion() => throw new NotSupportedException();
+	IDbMTextInternal ICadPrimitivesFactoryInternal.CreateMText() => Make<StubMText>(("Contents", ""));
+
+	/// <summary>An MText from its data; none when the text is empty, as the host makes none.</summary>
+	IDbMTextInternal ICadPrimitivesFactoryInternal.TryCreateMText(MTextData mTextData)
+	{
+		if (string.IsNullOrEmpty(mTextData.Text))
+			return null;
+		var mText = Make<StubMText>(("Contents", mTextData.Text), ("TextStyle", mTextData.TextStyleId), ("TextHeight", mTextData.TextHeight),
+			("Location", mTextData.Location), ("Normal", mTextData.Normal), ("Direction", mTextData.Direction), ("Attachment", mTextData.AttachmentPoint),
+			("BackgroundFillOn", mTextData.BackgroundFill));
+		if (mTextData.Width is { } width)
+			mText.Set("Width", width);
+		if (mTextData.BackgroundScaleFactor is { } factor)
+			mText.Set("BackgroundScaleFactor", factor);
+		return mText;
+	}
+
+	IDbPlotSettingsInternal ICadPrimitivesFactoryInternal.CreatePlotSettings() => throw new NotSupportedException();
+	IDbAttributeDefinitionInternal ICadPrimitivesFactoryInternal.CreateAttributeDefinition() => throw new NotSupportedException();
+	IDbDimStyleTableInternal ICadPrimitivesFactoryInternal.CreateDimStyleTable() => Make<StubDimStyleTable>();
+	IDbLayerTableInternal ICadPrimitivesFactoryInternal.CreateLayerTable() => Make<StubLayerTable>();
+	IDbTextStyleTableInternal ICadPrimitivesFactoryInternal.CreateTextStyleTable() => Make<StubTextStyleTable>();
+	IDbLayoutInternal ICadPrimitivesFactoryInternal.CreateLayout() => throw new NotSupportedException();
+	IDbOrdinateDimensionInternal ICadPrimitivesFactoryInternal.CreateOrdinateDimension() => throw new NotSupportedException();
+	IDbRotatedDimensionInternal ICadPrimitivesFactoryInternal.CreateRotatedDimension() => throw new NotSupportedException();
+	IDbLayerTableRecordInternal ICadPrimitivesFactoryInternal.CreateLayerTableRecord(string name) => Make<StubLayerTableRecord>(("Name", name));
+	IDbTextStyleTableRecordInternal ICadPrimitivesFactoryInternal.CreateTextStyleTableRecord(string name) => Make<StubTextStyleTableRecord>(("Name", name));
+	IDb3DPolylineVertexInternal ICadPrimitivesFactoryInternal.Create3DPolylineVertex(CadPoint3D position) => throw new NotSupportedException();
+	IDbSurfaceInternal ICadPrimitivesFactoryInternal.CreateSurface() => throw new NotSupportedException();
+	IDbPolyFaceMeshVertexInternal ICadPrimitivesFactoryInternal.CreatePolyFaceMeshVertex(CadPoint3D position) => throw new NotSupportedException();
+	IDbFaceRecordInternal ICadPrimitivesFactoryInternal.CreateFaceRecord(short firstVertex, short secondVertex, short thirdVertex) => throw new NotSupportedException();
+	IDbPolygonMeshVertexInternal ICadPrimitivesFactoryInternal.CreatePolygonMeshVertex(CadPoint3D position) => throw new NotSupportedException();
+	IDbViewportTableRecordInternal ICadPrimitivesFactoryInternal.CreateViewportTableRecord() => throw new NotSupportedException();
+}
+
+/// <summary>An entry of a database: Append puts its object where its kind belongs (entities in model space).</summary>
+internal sealed class StubEntry<T>(StubDatabase database) : CadDbEntryBase<T>(database.Factory) where T : class, ICadDbObject
+{
+	private protected override void AppendToOwner(T @object) => database.AppendNew((StubDbObject)(object)@object);
+}

@@ -1,0 +1,316 @@
+using Galmeria.Cad.Stub;
+using Galmeria.CadInterop.CadPalettes;
+using Galmeria.CadInterop.Context;
+using Galmeria.CadInterop.CustomGrip;
+using Galmeria.CadInterop.CustomOsnapMode;
+using Galmeria.CadInterop.EditorContextMenu;
+using Galmeria.CadInterop.Objects;
+using Galmeria.CadInterop.Objects.CustomObjects;
+using Galmeria.CadInterop.Objects.Primitives;
+using Galmeria.CadInterop.Objects.Primitives.MText;
+using Galmeria.CadInterop.Reactors.ObjectReactors;
+using Xunit;
+
+namespace Galmeria.CadInterop.Tests;
+
+/// <summary>Jobs E1-E5: custom entities and objects, osnap modes, context menus, palettes, MText.</summary>
+public class CustomObjectTests
+{
+	/// <summary>An add-in's entity: a rectangle that labels itself with its size, measured as MText.</summary>
+	public sealed class Rect(ICadContext context) : CadDbEntityBase(context)
+	{
+		public CadPoint3D Min, Max;
+		public bool Dirty = true;
+		public MTextCookie Label;
+		public readonly List<string> Calls = [];
+		public Func<CadPoint3D[]> Grips;
+
+		protected override bool DoNeedInvalidateGraphicParts() => Dirty;
+		protected override void InvalidateGraphicParts(GraphicController graphicController)
+		{
+			Label = graphicController.MTextCreator.TryCreate(new MTextData($"{Max.X - Min.X} x {Max.Y - Min.Y}", new ObjectId(1)) { TextHeight = 2 });
+			Dirty = false;
+		}
+		protected override DrawableAttributes SubSetAttributes() => DrawableAttributes.DrawableIsAnEntity;
+		protected override bool SubWorldDraw(IGiWorldDraw giWorldDraw, GraphicController graphicController) => false;
+		protected override void SubSetSelectionMarkersToWorld(IGsMarkerController gsMarkerController) { }
+		protected override void SubViewportDraw(IGiViewportDraw giViewportDraw, ViewProps viewProps, GraphicController graphicController)
+			=> Calls.Add("viewport");
+		protected override void SubSetSelectionMarkersToViewport(IGsMarkerController gsMarkerController) { }
+		protected override void DwgInFields(IDbFiler filer) => Calls.Add("in");
+		protected override void DwgOutFields(IDbFiler filer) => Calls.Add("out");
+		protected override void DxfInFields(IDbFiler filer) { }
+		protected override void DxfOutFields(IDbFiler filer) { }
+		protected override void SubErase(bool erasing) => Calls.Add("erase");
+		protected override bool PreErase(bool erasing) => true;
+		public override void CopyFrom(ICadDbObject obj) => (Min, Max) = (((Rect)obj).Min, ((Rect)obj).Max);
+		protected override void SubTransformBy(CadMatrix3D m)
+		{
+			CadPoint3D At(CadPoint3D p) => new(m[0, 0] * p.X + m[0, 1] * p.Y + m[0, 2] * p.Z + m[0, 3],
+				m[1, 0] * p.X + m[1, 1] * p.Y + m[1, 2] * p.Z + m[1, 3], m[2, 0] * p.X + m[2, 1] * p.Y + m[2, 2] * p.Z + m[2, 3]);
+			(Min, Max, Dirty) = (At(Min), At(Max), true);
+		}
+		protected override CadPoint3D[] SubGetGripPoints(GraphicController graphicController)
+			=> Grips?.Invoke() ?? [Min, new(Max.X, Min.Y, 0), Max, new(Min.X, Max.Y, 0)];
+		protected override ICustomGripData[] SubGetCustomGripPoints(GraphicController graphicController, double viewUnitSize, int gripSize, CadVector3D viewDirection, int bitFlags) => [];
+		protected override void SubMoveGripPointsAt(GraphicController graphicController, ICustomGripData[] gripAppData, CadVector3D offset, int bitFlags) { }
+		protected override void SubMoveGripPointsAt(int[] indices, CadVector3D offset) { }
+		protected override DbExtents SubGetGeomExtents(GraphicController graphicController) => new(Min, Max);
+		protected override CadPoint3D[] SubGetOsnapPoints(GraphicController graphicController, OsnapMode osnapMode, GsMarker gsSelectionMark, CadPoint3D pickPoint, CadPoint3D lastPoint, CadMatrix3D viewXform)
+			=> osnapMode == OsnapMode.Center ? [Center] : [];
+		public CadPoint3D Center => new((Min.X + Max.X) / 2, (Min.Y + Max.Y) / 2, 0);
+		protected override bool SubGetDynamicUCSPE(out GetDynamicUCSPEResult dynamicUCSPEResult, CadPlane viewPlane)
+		{
+			dynamicUCSPEResult = default;
+			return false;
+		}
+		protected override FullSubentityPath[] SubGetSubentityPathsAtGsMarker(SubentityType type, GsMarker gsMark, CadPoint3D pickPoint, CadMatrix3D xform) => [];
+		protected override GsMarker[] SubGetGsMarkersAtSubentityPath(FullSubentityPath fullSubentityPath) => [];
+		protected override void SubTransformSubentityPathsBy(FullSubentityPath[] fullSubentityPaths, CadMatrix3D xform) { }
+		protected override DbExtents SubGetSubentityPathGeomExtents(FullSubentityPath fullSubentityPath) => null;
+		protected override void DragStatus(GraphicController graphicController, EntityDragStatus entityDragStatus) { }
+		protected override void OnSetLayer(string layerName, bool doSubEntities, bool allowHiddenLayer) { }
+	}
+
+	/// <summary>An add-in's non-graphic object.</summary>
+	public sealed class Note(ICadContext context) : CadDbObjectBase(context)
+	{
+		public string Text = "";
+		protected override void DwgInFields(IDbFiler filer) { }
+		protected override void DwgOutFields(IDbFiler filer) { }
+		protected override void DxfInFields(IDbFiler filer) { }
+		protected override void DxfOutFields(IDbFiler filer) { }
+		protected override void SubErase(bool erasing) { }
+		protected override bool PreErase(bool erasing) => Text.Length == 0;
+		protected override void CopyFrom(ICadDbObject obj) => Text = ((Note)obj).Text;
+	}
+
+	public abstract class Unmakeable(ICadContext context) : CadDbObjectBase(context);
+
+	private sealed class ForeignContext : ICadContext;
+
+	private sealed class Deserialized : IDbObjectDeserializationReactor
+	{
+		public readonly List<object> Objects = [];
+		public void ObjectDeserialized(CadEnvironment cadEnvironment, CadDbObjectBase cadDbObjectBase) => Objects.Add(cadDbObjectBase);
+		public void ObjectDeserialized(CadEnvironment cadEnvironment, CadDbEntityBase cadDbEntityBase) => Objects.Add(cadDbEntityBase);
+	}
+
+	/// <summary>Starts the host with the Rect class registered by the add-in; later add-in work runs through its executor.</summary>
+	private static StubCadHost Start(out CadObjectDescriptor rect, out IDispatcherCadContextExecutor executor, InitHook more = null)
+	{
+		CadObjectDescriptor descriptor = null;
+		IDispatcherCadContextExecutor dispatcher = null;
+		var host = TestAddIn.Start(p =>
+		{
+			descriptor = p.CadEnvironment.CadDbObjectInheritorRegister.AddCadDbEntityInheritor(typeof(Rect));
+			dispatcher = p.DispatcherCadContextExecutor;
+			more?.Invoke(p);
+		});
+		(rect, executor) = (descriptor, dispatcher);
+		return host;
+	}
+
+	private static T OnHost<T>(StubCadHost host, Func<T> work)
+	{
+		T result = default;
+		host.Dispatcher.Execute(() => result = work());
+		return result;
+	}
+
+	[Fact]
+	public void A_registered_entity_is_created_by_the_host_which_calls_its_hooks()
+	{
+		var reactor = new Deserialized();
+		CadObjectDescriptor note = null;
+		using var host = Start(out var descriptor, out _, p =>
+		{
+			note = p.CadEnvironment.CadDbObjectInheritorRegister.AddCadDbObjectInheritor(typeof(Note));
+			p.CadEnvironment.DbObjectDeserializationReactorManager.AddDeserializationReactor(reactor);
+		});
+		TestAddIn.OnUninit = p => p.CadEnvironment.DbObjectDeserializationReactorManager.RemoveDeserializationReactor(reactor);
+		Assert.NotSame(descriptor, note);
+		var views = new ViewProps(CadMatrix3D.Identity, default, default, default, 1);
+
+		var rect = OnHost(host, () => host.CustomObjects.CreateEntity<Rect>());
+		(rect.Min, rect.Max) = (new CadPoint3D(0, 0, 0), new CadPoint3D(4, 2, 0));
+		Assert.True(OnHost(host, () => host.CustomObjects.WantRegen(rect, views)));
+		var drawing = OnHost(host, () => host.CustomObjects.Regen(rect, views));
+		Assert.Equal(DrawableAttributes.DrawableIsAnEntity, drawing.Attributes);
+		Assert.True(drawing.ViewportDrawn);
+		Assert.NotNull(rect.Label);
+		Assert.False(OnHost(host, () => host.CustomObjects.WantRegen(rect, views)));
+
+		Assert.Equal(new CadPoint3D(4, 0, 0), rect.GetGripPoints()[1]);
+		Assert.Equal([new CadPoint3D(2, 1, 0)], rect.GetOsnapPoints(OsnapMode.Center, new GsMarker(0), default, default, CadMatrix3D.Identity));
+		host.Dispatcher.Execute(() => host.CustomObjects.TransformBy(rect, new CadMatrix3D([1, 0, 0, 10, 0, 1, 0, 5, 0, 0, 1, 0, 0, 0, 0, 1])));
+		Assert.Equal(new CadPoint3D(14, 7, 0), rect.GetGeomExtents().MaxPoint);
+
+		var copy = (Rect)OnHost(host, () => host.CustomObjects.Copy(rect));
+		Assert.Equal((rect.Min, rect.Max), (copy.Min, copy.Max));
+		var read = (Rect)OnHost(host, () => host.CustomObjects.DwgIn(host.CustomObjects.DwgOut(rect)));
+		Assert.Equal(["viewport", "out"], rect.Calls);
+		Assert.Equal(["in"], read.Calls);
+		Assert.Same(read, Assert.Single(reactor.Objects));
+
+		rect.Erase();
+		Assert.True(rect.IsErased());
+		Assert.Contains("erase", rect.Calls);
+
+		var kept = OnHost(host, () => host.CustomObjects.CreateObject<Note>());
+		kept.Text = "keep me";
+		kept.Erase();
+		Assert.False(kept.IsErased());
+		Assert.Equal("keep me", ((Note)OnHost(host, () => host.CustomObjects.Copy(kept))).Text);
+		host.Dispatcher.Execute(() => host.CustomObjects.Destroy(rect));
+	}
+
+	[Fact]
+	public void A_class_the_host_cannot_make_is_refused_and_a_foreign_context_is_rejected()
+	{
+		Exception refused = null;
+		using var host = TestAddIn.Start(p =>
+		{
+			try
+			{
+				p.CadEnvironment.CadDbObjectInheritorRegister.AddCadDbObjectInheritor(typeof(Unmakeable));
+			}
+			catch (Exception e)
+			{
+				refused = e;
+			}
+		});
+
+		Assert.IsType<ArgumentNullException>(refused);
+		Assert.Throws<ArgumentException>(() => new Rect(new ForeignContext()));
+	}
+
+	[Fact]
+	public void An_exception_in_a_hook_reaches_UnhandledException_and_a_handled_one_gives_the_fallback()
+	{
+		var seen = new List<Exception>();
+		CadUnhandledExceptionEventHandler handler = (_, e) =>
+		{
+			seen.Add((Exception)e.ExceptionObject);
+			e.IsHandled = true;
+		};
+		using var host = Start(out _, out _, p => p.CadEnvironment.UnhandledException += handler);
+		try
+		{
+			var rect = OnHost(host, () => host.CustomObjects.CreateEntity<Rect>());
+			rect.Grips = () => throw new InvalidOperationException("no grips");
+
+			Assert.Empty(rect.GetGripPoints());
+			Assert.Equal("no grips", Assert.Single(seen).Message);
+		}
+		finally
+		{
+			CadApplication.UnhandledException -= handler;
+		}
+	}
+
+	[Fact]
+	public void MText_is_measured_from_its_text_and_released_with_the_entity()
+	{
+		using var host = Start(out _, out _);
+		var measure = (string text, double? width) =>
+		{
+			var cookie = host.CustomObjects.MTextCreator.TryCreate(new MTextData(text, new ObjectId(1)) { TextHeight = 2, Width = width });
+			return (cookie.ActualWidth(), cookie.ActualHeight(), cookie.GetBoundingPoints());
+		};
+		var (oneWidth, oneHeight, box) = measure("ab", null);
+		var (twoWidth, _, _) = measure("abcd", null);
+		var (wrappedWidth, wrappedHeight, _) = measure("ab cd", oneWidth + 0.1);
+
+		Assert.Equal(2 * oneWidth, twoWidth, 9);
+		Assert.Equal(oneWidth, wrappedWidth, 9);
+		Assert.True(wrappedHeight > oneHeight);
+		Assert.Equal(oneWidth, box[1].X - box[0].X, 9);
+		Assert.Equal(oneHeight, box[0].Y - box[2].Y, 9);
+		Assert.Null(host.CustomObjects.MTextCreator.TryCreate(new MTextData("", new ObjectId(1))));
+
+		var rect = OnHost(host, () => host.CustomObjects.CreateEntity<Rect>());
+		rect.GetGripPoints();
+		host.Dispatcher.Execute(() => host.CustomObjects.Destroy(rect));
+		Assert.Throws<ObjectDisposedException>(() => rect.Label.ActualWidth());
+	}
+
+	private sealed class RectMenu : IEditorUIContextMenu
+	{
+		public readonly List<uint> Chosen = [];
+		public IContextMenu GetContextMenu(CadEnvironment cadEnvironment, ObjectId[] objIds)
+		{
+			var menu = cadEnvironment.ContextMenuFactory.Create();
+			menu.AppendMenuItem(1, "Flip");
+			menu.AppendPopupMenuItem("More").AppendMenuItem(2, "Grow");
+			return menu;
+		}
+		public IContextMenu GetContextMenu(CadEnvironment cadEnvironment, ObjectId[] objIds, FullSubentityPath[][] fullSubentPaths)
+			=> GetContextMenu(cadEnvironment, objIds);
+		public void OnCommand(CadEnvironment cadEnvironment, uint cmdIndex) => Chosen.Add(cmdIndex);
+	}
+
+	[Fact]
+	public void A_context_menu_attached_to_a_class_is_shown_on_a_right_click_and_runs_the_chosen_item()
+	{
+		var menu = new RectMenu();
+		MenuDescriptor attached = null;
+		using var host = Start(out var rect, out var executor);
+		executor.Execute(e => attached = e.EditorUIContextMenuManager.AddMenu(rect, menu), CancellationToken.None);
+		var entity = OnHost(host, () => host.CustomObjects.CreateEntity<Rect>());
+
+		var shown = Assert.Single(OnHost(host, () => host.ContextMenus.RightClick(entity)));
+		Assert.Equal([(1u, "Flip")], shown.Items);
+		host.Dispatcher.Execute(() => host.ContextMenus.Choose(shown, "Grow"));
+		Assert.Equal([2u], menu.Chosen);
+
+		executor.Execute(e => e.EditorUIContextMenuManager.RemoveMenu(attached), CancellationToken.None);
+		Assert.Empty(OnHost(host, () => host.ContextMenus.RightClick(entity)));
+	}
+
+	[Fact]
+	public void A_palette_set_is_created_by_name_through_the_host()
+	{
+		ICadPaletteSet set = null;
+		var parameters = new CadPaletteSetParameters();
+		using var host = TestAddIn.Start(p => set = p.CadEnvironment.CadPaletteManager.CreatePaletteSet("Tools", parameters));
+
+		Assert.Same(host.Palettes.Sets["Tools"], set);
+		Assert.Same(parameters, host.Palettes.Sets["Tools"].Parameters);
+	}
+
+	private sealed class CenterMode : ICustomOsnapMode, ICustomOsnapInfo, IGlyph
+	{
+		public CadPoint3D? Glyph;
+		public string Name => "RCEN";
+		public string Tooltip => "Rect centre";
+		public ICustomOsnapInfo CustomOsnapInfo => this;
+		IGlyph ICustomOsnapMode.Glyph => this;
+		public CadPoint3D[] GetOsnapPoints(CadEnvironment cadEnvironment, CadDbEntityBase pickedObject, GsMarker gsSelectionMark, CadPoint3D pickPoint, CadPoint3D lastPoint, CadMatrix3D viewXform)
+			=> [((Rect)pickedObject).Center, ((Rect)pickedObject).Max];
+		public void SetLocation(CadEnvironment cadEnvironment, CadPoint3D point) => Glyph = point;
+		public void SubViewportDraw(CadEnvironment cadEnvironment, IGiViewportDraw viewportDraw) { }
+	}
+
+	[Fact]
+	public void A_custom_osnap_mode_of_a_class_snaps_only_while_it_is_on()
+	{
+		var mode = new CenterMode();
+		using var host = Start(out var rect, out var executor);
+		executor.Execute(e =>
+		{
+			e.CustomOsnapManager.AddCustomOsnapMode(rect, mode);
+			e.CustomOsnapActivator.ActivateOsnapMode("RCEN");
+		}, CancellationToken.None);
+		var entity = OnHost(host, () => host.CustomObjects.CreateEntity<Rect>());
+		entity.Max = new CadPoint3D(4, 2, 0);
+
+		Assert.Equal(("Rect centre", new CadPoint3D(2, 1, 0)), OnHost(host, () => host.Osnaps.Snap(entity, new CadPoint3D(1.5, 1, 0), default)));
+		Assert.Equal(new CadPoint3D(2, 1, 0), mode.Glyph);
+
+		executor.Execute(e => e.CustomOsnapActivator.DeactivateOsnapMode("RCEN"), CancellationToken.None);
+		Assert.Null(OnHost(host, () => host.Osnaps.Snap(entity, default, default)));
+		executor.Execute(e => e.CustomOsnapManager.RemoveCustomOsnapMode(mode), CancellationToken.None);
+		Assert.Empty(host.Osnaps.Active);
+	}
+}

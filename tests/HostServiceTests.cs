@@ -1,0 +1,136 @@
+using System.Text;
+using Galmeria.CadInterop.Context;
+using Galmeria.CadInterop.Objects;
+using Galmeria.CadInterop.Objects.Primitives;
+using Galmeria.CadInterop.Objects.Primitives.Entries;
+using Galmeria.CadInterop.ParametricModeling;
+using Galmeria.CadInterop.Services;
+using Xunit;
+
+namespace Galmeria.CadInterop.Tests;
+
+/// <summary>Jobs F1-F5: the host services that add-ins reach through their CadEnvironment.</summary>
+public class HostServiceTests
+{
+	private static ObjectId Append<T>(CadDbEntryBase<T> entry) where T : class, ICadDbObject
+	{
+		using (entry)
+			return entry.Append().ObjectId;
+	}
+
+	[Fact]
+	public void Licence_is_refused_by_the_stand_in_and_a_null_feature_is_rejected()
+	{
+		bool? licensed = null;
+		Exception rejected = null;
+		using var host = TestAddIn.Start(p =>
+		{
+			var protection = p.CadEnvironment.ProtectionManager;
+			var application = new ApplicationInformation("Test", "1.0", "", "1.0.0");
+			var feature = new LicenseFeature("Product", "1.0");
+			licensed = protection.InitializeLicense(application, feature, feature);
+			try
+			{
+				protection.InitializeLicense(application, feature, null);
+			}
+			catch (ArgumentNullException e)
+			{
+				rejected = e;
+			}
+		});
+
+		Assert.False(licensed);
+		Assert.Equal("bimFeature", ((ArgumentNullException)rejected).ParamName);
+	}
+
+	[Fact]
+	public void Environment_variables_keep_legacy_code_search_and_add_a_support_path_only_once()
+	{
+		bool legacy = false;
+		IReadOnlyList<string> paths = null;
+		using var host = TestAddIn.Start(p =>
+		{
+			var variables = p.CadEnvironment.EnvironmentVariablesManager;
+			variables.SetLegacyCodeSearch(true);
+			legacy = variables.LegacyCodeSearch();
+			variables.AddSupportFileSearchPath(@"C:\Support");
+			variables.AddSupportFileSearchPath(@"C:\Fonts");
+			variables.AddSupportFileSearchPath(@"C:\Support");
+			paths = variables.GetSupportFileSearchPaths();
+		});
+
+		Assert.True(legacy);
+		Assert.Equal([@"C:\Support", @"C:\Fonts"], paths);
+	}
+
+	[Fact]
+	public void A_part_restored_from_bytes_takes_a_new_expression_rebuilds_and_saves_back()
+	{
+		var widthId = Guid.NewGuid();
+		var data = Encoding.UTF8.GetBytes($"""
+			PART Plate
+			VAR {widthId}|Width|plate width|4
+			VAR {Guid.NewGuid()}|Thickness|plate thickness|Width / 2
+			SKETCH Base|0,0,1|1,0,0|0,1,0|Thickness
+			POLYLINE 0,0,0|4,0,0|4,3,0|0,3,0
+			""");
+		ParametricModelingImportResult restored = null, saved = null;
+		Variable width = null;
+		PlanarSketch sketch = null;
+		bool rejected = true, sameSketch = false;
+		DbExtents extents = null;
+		double area = 0;
+		byte[] bytes = null;
+		using var host = TestAddIn.Start(p =>
+		{
+			var parts = p.CadEnvironment.Mc3DPartsManipulator;
+			Assert.True(parts.Restore3DPartFromBytes(data, out var recordId, out restored));
+			var partId = parts.GetFirstMcPartIdInBlockTableRecord(recordId);
+			rejected = parts.TrySetVariableExpression(recordId, widthId, "Width + 1");
+			Assert.True(parts.TrySetVariableExpression(recordId, widthId, "2 * (1 + 2)"));
+			Assert.True(parts.TryGetVariable(recordId, widthId, out width));
+			sameSketch = parts.TryGetPlanarSketch(restored.PlanarSketches[0].ObjectId, out sketch);
+			parts.RebuildContent(partId);
+			extents = parts.GetGeomExtents(partId);
+			Assert.True(parts.TryGetSurfaceArea(partId, out area));
+			Assert.True(parts.Save3DPartToBytes(parts.ConvertId(partId), out bytes, out _, out _, out saved));
+		});
+
+		Assert.Equal(("Plate", 4.0, 2.0), (restored.PartName, restored.Variables[0].Value, restored.Variables[1].Value));
+		Assert.False(rejected);
+		Assert.Equal(("2 * (1 + 2)", 6.0), (width.Expression, width.Value));
+		Assert.True(sameSketch);
+		Assert.Equal(4, ((PolylinePlanarSketchContour)sketch.Contours[0]).Points.Count);
+		Assert.Equal(new CadPoint3D(4, 3, 3), extents.MaxPoint);
+		Assert.Equal(2 * 12 + 14 * 3, area, 9);
+		Assert.Contains("|2 * (1 + 2)", Encoding.UTF8.GetString(bytes));
+		Assert.Equal(restored.PartId, saved.PartId);
+	}
+
+	[Fact]
+	public void Flatten_writes_the_projected_edges_into_the_block_dropping_points_and_edges_that_fall_together()
+	{
+		IDispatcherCadContextExecutor executor = null;
+		using var host = TestAddIn.Start(p => executor = p.DispatcherCadContextExecutor);
+		var database = host.Documents.Active.Database;
+		ObjectId block = default;
+		var done = false;
+		executor.Execute(environment =>
+		{
+			Assert.True(environment.CadDatabaseProvider.TryProvide(database.Id, out var db));
+			block = Append(db.NewEntry<IDbBlockTableRecord>().CreateBlockTableRecord("Flat"));
+			ObjectId[] lines =
+			[
+				Append(db.NewEntry<IDbLine>().CreateLine(new CadPoint3D(0, 0, 0), new CadPoint3D(4, 0, 5))),
+				Append(db.NewEntry<IDbLine>().CreateLine(new CadPoint3D(4, 0, 3), new CadPoint3D(0, 0, 3))),
+				Append(db.NewEntry<IDbLine>().CreateLine(new CadPoint3D(1, 1, 0), new CadPoint3D(1, 1, 9))),
+				Append(db.NewEntry<IDbLine>().CreateLine(new CadPoint3D(0, 0, 1), new CadPoint3D(0, 2, 7))),
+			];
+			done = environment.McFlattenService.TryCalculateHiddenEdges(new CadPoint3D(0, 0, -1), CadVector3D.ZAxis, lines, block);
+		}, CancellationToken.None);
+
+		Assert.True(done);
+		Assert.Equal([(new CadPoint3D(0, 0, -1), new CadPoint3D(4, 0, -1)), (new CadPoint3D(0, 0, -1), new CadPoint3D(0, 2, -1))],
+			database.OwnedBy(block).Select(line => (line.Get<CadPoint3D>("Start"), line.Get<CadPoint3D>("End"))));
+	}
+}
