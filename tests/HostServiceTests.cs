@@ -133,4 +133,52 @@ public class HostServiceTests
 		Assert.Equal([(new CadPoint3D(0, 0, -1), new CadPoint3D(4, 0, -1)), (new CadPoint3D(0, 0, -1), new CadPoint3D(0, 2, -1))],
 			database.OwnedBy(block).Select(line => (line.Get<CadPoint3D>("Start"), line.Get<CadPoint3D>("End"))));
 	}
+
+	private sealed class FaceterSettings(double deviation) : IFaceterSettings
+	{
+		public int Reads;
+		public double GetFaceterDevSurface(CadEnvironment environment)
+		{
+			Reads++;
+			return deviation;
+		}
+		public double GetFaceterDevNormal(CadEnvironment environment) => deviation;
+	}
+
+	[Fact]
+	public void Meshable_entities_and_those_of_a_block_reference_become_meshes_and_a_solid_without_geometry_does_not()
+	{
+		IDispatcherCadContextExecutor executor = null;
+		using var host = TestAddIn.Start(p => executor = p.DispatcherCadContextExecutor);
+		var database = host.Documents.Active.Database;
+		var settings = new FaceterSettings(0.1);
+		Mesh direct = null;
+		IReadOnlyList<Mesh> inBlock = null;
+		bool solidMeshed = true, refused = true;
+		executor.Execute(environment =>
+		{
+			Assert.True(environment.CadDatabaseProvider.TryProvide(database.Id, out var db));
+			var converter = environment.EntityToMeshConverter;
+			CadPoint3D[] square = [new(0, 0, 0), new(1, 0, 0), new(1, 1, 0), new(0, 1, 0)];
+			using var meshEntry = db.NewEntry<IDbSubDMesh>().CreateSubDMesh(square, [4, 0, 1, 2, 3]);
+			var subDMesh = meshEntry.Append();
+			using var solidEntry = db.NewEntry<IDb3DSolid>().Create3DSolid();
+			solidMeshed = converter.TryConvert(solidEntry.Append(), settings, out _);
+			Assert.True(converter.TryConvert(subDMesh, out direct));
+			refused = converter.TryConvert((ICadDbEntity)subDMesh, new FaceterSettings(0), out _);
+
+			var block = db.Insert("Box", db);
+			using var referenceEntry = db.NewEntry<IDbBlockReference>().CreateBlockReference(block,
+				new CadMatrix3D([1, 0, 0, 10, 0, 1, 0, 0, 0, 0, 1, 0, 0, 0, 0, 1]));
+			inBlock = converter.Convert(referenceEntry.Append(), settings);
+		}, CancellationToken.None);
+
+		Assert.False(solidMeshed);
+		Assert.False(refused);
+		Assert.Equal([new(0, 0, 0), new(1, 0, 0), new(1, 1, 0), new(0, 1, 0)], direct.Vertices);
+		Assert.Equal([4, 0, 1, 2, 3], direct.Faces);
+		var moved = Assert.Single(inBlock);
+		Assert.Equal([new(10, 0, 0), new(11, 0, 0), new(11, 1, 0), new(10, 1, 0)], moved.Vertices);
+		Assert.Equal(2, settings.Reads);
+	}
 }

@@ -1,3 +1,4 @@
+using Galmeria.Cad.Stub;
 using Galmeria.CadInterop.Jiging;
 using Galmeria.CadInterop.Objects;
 using Galmeria.CadInterop.Objects.Primitives;
@@ -40,7 +41,7 @@ public class InputTests
 	}
 
 	/// <summary>Starts the host and runs the command the given number of times.</summary>
-	private static Galmeria.Cad.Stub.StubCadHost RunCommands(CommandBody body, int times, params string[] answers)
+	private static StubCadHost RunCommands(CommandBody body, int times, params string[] answers)
 	{
 		var command = new Command(body);
 		var host = TestAddIn.Start(p => p.CadEnvironment.EditorReactorRegistrator.Registrate(command), answers);
@@ -113,15 +114,17 @@ public class InputTests
 			using var jig = e.JigFactory.Create<IDbCircle>();
 			var centre = jig.AcquirePoint(out var point, out _, e.DocManager.ActiveDocument(), new DragPrompt("Centre: "),
 				JigCursorType.Crosshair, 0, (circle, p, _) => samples.Add(p));
-			var radius = jig.AcquireDistance(out var distance, point, new DragPrompt("Radius: "), JigCursorType.RubberBand, 0,
+			var radius = jig.AcquireDistance(out _, point, new DragPrompt("Radius: "), JigCursorType.RubberBand, 0,
 				(circle, d) => samples.Add(d));
-			results.AddRange([centre.DragStatus, radius.DragStatus]);
-			if (radius.DragStatus == DragStatus.Normal)
+			var angle = jig.AcquireAngle(out _, point, new DragPrompt("Start angle: "), JigCursorType.RubberBand, 0,
+				(circle, a) => samples.Add(a));
+			results.AddRange([centre.DragStatus, radius.DragStatus, angle.DragStatus]);
+			if (angle.DragStatus == DragStatus.Normal)
 				appended.Add(jig.Append());
-		}, 2, "2,3", "Centre", "@3,4", "1,1", "\u0003");
+		}, 2, "2,3", "Centre", "@3,4", "2,10", "1,1", "\u0003");
 
-		Assert.Equal(new object[] { new CadPoint3D(2, 3, 0), 5.0, new CadPoint3D(1, 1, 0) }, samples);
-		Assert.Equal(new[] { DragStatus.Normal, DragStatus.Normal, DragStatus.Normal, DragStatus.Cancel }, results);
+		Assert.Equal(new object[] { new CadPoint3D(2, 3, 0), 5.0, Math.PI / 2, new CadPoint3D(1, 1, 0) }, samples);
+		Assert.Equal(new[] { DragStatus.Normal, DragStatus.Normal, DragStatus.Normal, DragStatus.Normal, DragStatus.Cancel, DragStatus.Cancel }, results);
 		var database = host.Documents.Active.Database;
 		var inModelSpace = database.OwnedBy(database.ModelSpaceId).ToList();
 		Assert.Equal(appended, inModelSpace.Select(o => o.Id));
@@ -142,18 +145,24 @@ public class InputTests
 	{
 		var found = new List<ObjectId[]>();
 		ObjectId[] all = null;
+		ObjectId reference = default, nested = default;
 		RunCommand(e =>
 		{
 			all = [
 				Add<IDbLine>(e, n => n.CreateLine(new CadPoint3D(0, 0, 0), new CadPoint3D(2, 0, 0))),
 				Add<IDbCircle>(e, n => n.CreateCircle(new CadPoint3D(5, 5, 0), CadVector3D.ZAxis, 1)),
 				Add<IDbLine>(e, n => n.CreateLine(new CadPoint3D(10, 0, 0), new CadPoint3D(10, 10, 0))),
+				Add<IDbBlockTableRecord>(e, n => n.CreateBlockTableRecord("Door")),
 			];
+			// A block whose line a reference places at (20, 0).
+			nested = ((StubDocument)e.DocManager.ActiveDocument().Document).Database
+				.Append(new StubLine().Set("Start", CadPoint3D.Zero).Set("End", new CadPoint3D(1, 1, 0)), all[3]).Id;
+			reference = Add<IDbBlockReference>(e, n => n.CreateBlockReference(all[3], new CadMatrix3D([1, 0, 0, 20, 0, 1, 0, 0, 0, 0, 1, 0, 0, 0, 0, 1])));
 			var selection = e.DocManager.ActiveDocument().SelectionSetManager;
 			Assert.True(selection.SelectOneTopLevelEntity("Pick: ", out var one));
 			Assert.True(selection.SelectOneAnyLevelEntity("Pick: ", out var item));
 			Assert.True(selection.SelectManyTopLevelEntities("Select: ", false, out var many));
-			found.AddRange([[one], [item.Id], many.ToList().ToArray()]);
+			found.AddRange([[one], [item.Id], item.SubentityPaths.Single().ObjectIds.ToArray(), many.ToList().ToArray()]);
 			Assert.True(selection.InBoxSelection("Corner: ", false, out var box));
 			Assert.True(selection.InWindowSelection(new CadPoint3D(-1, -1, 0), new CadPoint3D(7, 7, 0), out var window));
 			Assert.True(selection.CrossingSelection(new CadPoint3D(1, -1, 0), new CadPoint3D(4.5, 4.5, 0), out var crossing));
@@ -164,10 +173,10 @@ public class InputTests
 			selection.SetSelectionSet(fence);
 			selection.GetSelectionSet(out var current);
 			found.AddRange(new[] { box, window, crossing, windowPolygon, crossingPolygon, current }.Select(Ids));
-		}, "5,5.5", "1,0", "1,0", "3,3 7,7", "", "11,5", "9,-1");
+		}, "5,5.5", "20.5,0.5", "1,0", "3,3 7,7", "", "11,5", "9,-1");
 
 		var (line, circle, upright) = (all[0], all[1], all[2]);
-		Assert.Equal(new ObjectId[][] { [circle], [line], [line, circle], [upright], [line, circle], [line, circle], [line], [line, circle], [circle, upright] }, found);
+		Assert.Equal(new ObjectId[][] { [circle], [reference], [reference, nested], [line, circle], [upright], [line, circle], [line, circle], [line], [line, circle], [circle, upright] }, found);
 	}
 
 	[Fact]
@@ -178,12 +187,12 @@ public class InputTests
 		{
 			Add<IDbLine>(e, n => n.CreateLine(new CadPoint3D(0, 0, 0), new CadPoint3D(2, 0, 0)));
 			var selection = e.DocManager.ActiveDocument().SelectionSetManager;
-			results.Add(selection.SelectOneTopLevelEntity("Pick: ", out var one) || !one.IsNull);
 			results.Add(selection.SelectManyTopLevelEntities("Select: ", false, out _));
 			results.Add(selection.SelectManyAnyLevelEntities("Select: ", true, out var allowed) && allowed.Items.IsEmpty);
 			results.Add(selection.InWindowSelection(new CadPoint3D(5, 5, 0), new CadPoint3D(9, 9, 0), out var window) || !window.Items.IsEmpty);
-		}, "50,50", "\u0003", "", "");
+			results.Add(selection.SelectOneTopLevelEntity("Pick: ", out var one) || !one.IsNull);
+		}, "", "", "50,50", "\u0003");
 
-		Assert.Equal(new object[] { false, false, true, false }, results);
+		Assert.Equal(new object[] { false, true, false, false }, results);
 	}
 }

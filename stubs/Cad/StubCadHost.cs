@@ -65,7 +65,7 @@ public sealed class StubCadHost : IDisposable, ICadCommandLineManagerInternal, I
 		Gate = new Gate(configuration, new StubCommandManager(), CustomObjects, ContextMenus,
 			Documents, ContextMenus, new StubInput(this), this, new StubObjectServices(this), new StubInput(this),
 			Palettes, Osnaps, Osnaps, Documents, new StubObjectServices(this), this,
-			new StubMeshConverter(), new StubProtectionManager(), new StubEnvironmentVariables(), new StubPartsManipulator(this),
+			new StubMeshConverter(this), new StubProtectionManager(), new StubEnvironmentVariables(), new StubPartsManipulator(this),
 			new StubFlattenService(this), this, this);
 		Documents.NewDocument();
 		Gate.Start(addInAssemblies);

@@ -201,11 +201,36 @@ internal abstract partial class StubEntity : StubDbObject, ICadDbEntity
 	void ICadDbEntity.GetPlane(CadPlane plane, Planarity planarity) => throw new NotSupportedException();
 	void ICadDbEntity.SetDatabaseDefaults() => Set("Layer", "0");
 	void ICadDbEntity.SetDatabaseDefaults(CadDatabaseCookie database) => Set("Layer", "0");
-	DbExtents ICadDbEntity.GetGeomExtents() => throw new NotSupportedException();
+	DbExtents ICadDbEntity.GetGeomExtents() => Extents();
 	CadPoint3D[] ICadDbEntity.GetGripPoints() => throw new NotSupportedException();
 	CadPoint3D[] ICadDbEntity.GetOsnapPoints(OsnapMode osnapMode, GsMarker gsSelectionMark, CadPoint3D pickPoint, CadPoint3D lastPoint, CadMatrix3D viewXform) => throw new NotSupportedException();
 	void ICadDbEntity.MoveGripPointsAt(int[] indices, CadVector3D offset) => throw new NotSupportedException();
 	void ICadDbEntity.RecordGraphicsModified(bool graphicsModified) { }
+
+	/// <summary>
+	/// The box of the entity's points: a circle's or an arc's points on the curve (an arc from its
+	/// ends and the quadrant points it passes, in its plane taken as XY), else all its point fields.
+	/// </summary>
+	internal DbExtents Extents()
+	{
+		List<CadPoint3D> points;
+		if (Fields.TryGetValue("Radius", out var value) && value is double radius)
+		{
+			var center = Get<CadPoint3D>("Center");
+			var (start, end) = Fields.ContainsKey("EndAngle") ? (Get<double>("StartAngle"), Get<double>("EndAngle")) : (0, 2 * Math.PI);
+			var sweep = ((end - start) % (2 * Math.PI) + 2 * Math.PI) % (2 * Math.PI);
+			var angles = new List<double> { start, start + (sweep == 0 ? 2 * Math.PI : sweep) };
+			for (var quadrant = Math.Ceiling(start / (Math.PI / 2)) * (Math.PI / 2); quadrant < angles[1]; quadrant += Math.PI / 2)
+				angles.Add(quadrant);
+			points = angles.Select(a => new CadPoint3D(center.X + radius * Math.Cos(a), center.Y + radius * Math.Sin(a), center.Z)).ToList();
+		}
+		else
+			points = Fields.Values.SelectMany(v => v switch { CadPoint3D p => [p], CadPoint3D[] many => many, _ => Array.Empty<CadPoint3D>() }).ToList();
+		if (points.Count == 0)
+			throw new InvalidOperationException($"The {Kind} has no extents.");
+		return new DbExtents(new CadPoint3D(points.Min(p => p.X), points.Min(p => p.Y), points.Min(p => p.Z)),
+			new CadPoint3D(points.Max(p => p.X), points.Max(p => p.Y), points.Max(p => p.Z)));
+	}
 }
 
 internal sealed class StubCircle : StubEntity, IDbCircleInternal;

@@ -72,7 +72,7 @@ internal sealed class StubDocument(StubCadHost host, StubDatabase database, stri
 	void ISelectionSetManagerInternal.RemoveReactor(ISelectionSetReactor selectionSetReactor) => Reactors.SelectionReactors.RemoveReactor(selectionSetReactor);
 	void ISelectionSetManager.GetSelectionSet(out SelectionSet selectionSet) => selectionSet = Reactors.Selection;
 	void ISelectionSetManager.SetSelectionSet(SelectionSet selectionSet) => Reactors.SetSelection(selectionSet, Database);
-	bool ISelectionSetManager.SelectOne(string prompt, bool isCadContext, bool anyLevel, out SelectionItem selectionItem) => new StubSelection(host, Database).SelectOne(prompt, out selectionItem);
+	bool ISelectionSetManager.SelectOne(string prompt, bool isCadContext, bool anyLevel, out SelectionItem selectionItem) => new StubSelection(host, Database).SelectOne(prompt, anyLevel, out selectionItem);
 	bool ISelectionSetManager.SelectMany(string prompt, bool allowEmpty, bool isCadContext, bool anyLevel, out SelectionSet selectionSet) => new StubSelection(host, Database).SelectMany(prompt, allowEmpty, out selectionSet);
 	bool ISelectionSetManager.InBoxSelection(string prompt, bool allowEmpty, bool isCadContext, out SelectionSet selectionSet) => new StubSelection(host, Database).InBox(prompt, allowEmpty, out selectionSet);
 	bool ISelectionSetManager.InWindowSelection(CadPoint3D min, CadPoint3D max, bool isCadContext, out SelectionSet selectionSet) => new StubSelection(host, Database).Window(min, max, out selectionSet);

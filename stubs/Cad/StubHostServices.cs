@@ -1,4 +1,5 @@
 // Stand-in CAD host: entity to mesh, licence, environment variables, parametric parts and flatten. Not a CAD system.
+using Galmeria.CadInterop;
 using Galmeria.CadInterop.Objects;
 using Galmeria.CadInterop.Objects.Primitives;
 using Galmeria.CadInterop.ParametricModeling;
@@ -6,18 +7,60 @@ using Galmeria.CadInterop.Services;
 
 namespace Galmeria.Cad.Stub;
 
-/// <summary>Entity to mesh.</summary>
-internal sealed class StubMeshConverter : IEntityToMeshConverter
+/// <summary>
+/// Entity to mesh: an entity with vertices and faces gives them as a mesh; faceter settings, where
+/// given, are read and must be positive (flat facets deviate from nothing, so they change no
+/// facet). An entity without geometry, or of another kind, gives false.
+/// </summary>
+internal sealed class StubMeshConverter(StubCadHost host) : IEntityToMeshConverter
 {
-	bool IEntityToMeshConverter.TryConvert(ICadDbEntity entity, IFaceterSettings faceterSettings, out Mesh mesh) => throw new NotSupportedException();
-	bool IEntityToMeshConverter.TryConvert(IDbFace face, out Mesh mesh) => throw new NotSupportedException();
-	bool IEntityToMeshConverter.TryConvert(IDbPolygonMesh polygonMesh, out Mesh mesh) => throw new NotSupportedException();
-	bool IEntityToMeshConverter.TryConvert(IDbPolyFaceMesh polyFaceMesh, out Mesh mesh) => throw new NotSupportedException();
-	bool IEntityToMeshConverter.TryConvert(IDb3DSolid solid, IFaceterSettings faceterSettings, out Mesh mesh) => throw new NotSupportedException();
-	bool IEntityToMeshConverter.TryConvert(IDbSurface surface, IFaceterSettings faceterSettings, out Mesh mesh) => throw new NotSupportedException();
-	bool IEntityToMeshConverter.TryConvert(IDbRegion region, IFaceterSettings faceterSettings, out Mesh mesh) => throw new NotSupportedException();
-	bool IEntityToMeshConverter.TryConvert(IDbSubDMesh subDMesh, out Mesh mesh) => throw new NotSupportedException();
-	IReadOnlyList<Mesh> IEntityToMeshConverter.Convert(IDbBlockReference blockReference, IFaceterSettings faceterSettings) => throw new NotSupportedException();
+	private static bool TryMesh(ICadDbEntity entity, CadMatrix3D transformation, out Mesh mesh)
+	{
+		mesh = null;
+		if (entity is not (StubSubDMesh or StubFace or StubPolygonMesh or StubPolyFaceMesh or Stub3DSolid or StubSurface or StubRegion))
+			return false;
+		var @object = (StubDbObject)entity;
+		var vertices = @object.Get<CadPoint3D[]>("Vertices");
+		var faces = @object.Get<int[]>("Faces");
+		if (vertices is not { Length: > 0 } || faces is not { Length: > 0 })
+			return false;
+		for (var i = 0; i < faces.Length; i += faces[i] + 1)
+			if (faces[i] < 3 || i + faces[i] >= faces.Length || faces.Skip(i + 1).Take(faces[i]).Any(k => k < 0 || k >= vertices.Length))
+				return false;
+		mesh = new Mesh(vertices.Select(p => StubEntityGeometry.Transform(transformation, p)).ToArray(), faces.ToArray());
+		return true;
+	}
+
+	private bool SettingsAllowFaceting(IFaceterSettings settings)
+	{
+		using var environment = new CadEnvironment(host.Gate.EnvironmentInternalProvider.CadEnvironment, new ConsoleLogger(host.Output));
+		return settings.GetFaceterDevSurface(environment) > 0 && settings.GetFaceterDevNormal(environment) > 0;
+	}
+
+	bool IEntityToMeshConverter.TryConvert(ICadDbEntity entity, IFaceterSettings faceterSettings, out Mesh mesh)
+	{
+		mesh = null;
+		return SettingsAllowFaceting(faceterSettings) && TryMesh(entity, CadMatrix3D.Identity, out mesh);
+	}
+
+	bool IEntityToMeshConverter.TryConvert(IDbFace face, out Mesh mesh) => TryMesh(face, CadMatrix3D.Identity, out mesh);
+	bool IEntityToMeshConverter.TryConvert(IDbPolygonMesh polygonMesh, out Mesh mesh) => TryMesh(polygonMesh, CadMatrix3D.Identity, out mesh);
+	bool IEntityToMeshConverter.TryConvert(IDbPolyFaceMesh polyFaceMesh, out Mesh mesh) => TryMesh(polyFaceMesh, CadMatrix3D.Identity, out mesh);
+	bool IEntityToMeshConverter.TryConvert(IDb3DSolid solid, IFaceterSettings faceterSettings, out Mesh mesh) => ((IEntityToMeshConverter)this).TryConvert((ICadDbEntity)solid, faceterSettings, out mesh);
+	bool IEntityToMeshConverter.TryConvert(IDbSurface surface, IFaceterSettings faceterSettings, out Mesh mesh) => ((IEntityToMeshConverter)this).TryConvert((ICadDbEntity)surface, faceterSettings, out mesh);
+	bool IEntityToMeshConverter.TryConvert(IDbRegion region, IFaceterSettings faceterSettings, out Mesh mesh) => ((IEntityToMeshConverter)this).TryConvert((ICadDbEntity)region, faceterSettings, out mesh);
+	bool IEntityToMeshConverter.TryConvert(IDbSubDMesh subDMesh, out Mesh mesh) => TryMesh(subDMesh, CadMatrix3D.Identity, out mesh);
+
+	/// <summary>One mesh per meshable entity of the block, placed by the reference's transformation.</summary>
+	IReadOnlyList<Mesh> IEntityToMeshConverter.Convert(IDbBlockReference blockReference, IFaceterSettings faceterSettings)
+	{
+		var reference = (StubDbObject)blockReference;
+		if (!SettingsAllowFaceting(faceterSettings))
+			return [];
+		var transformation = reference.Get<CadMatrix3D>("Transformation");
+		return reference.Database.OwnedBy(reference.Get<ObjectId>("BlockTableRecord")).OfType<ICadDbEntity>()
+			.Select(entity => TryMesh(entity, transformation, out var mesh) ? mesh : null).Where(mesh => mesh != null).ToList();
+	}
 }
 
 /// <summary>The licence server of the stand-in: it always refuses.</summary>

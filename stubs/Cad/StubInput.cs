@@ -29,6 +29,11 @@ internal sealed class StubInput(StubCadHost host) : IInputManager, IJigFactory
 	bool IInputManager.TryGetAngle(string prompt, bool isCadContext, out double angle)
 		=> TryAsk(prompt, answer => TryParseAngle(answer, null), out angle);
 
+	/// <summary>
+	/// Keyword for one of the space-separated words (any case), FreeInput for other text when
+	/// arbitrary input is allowed (else the prompt again), None for an empty line (the prompt again
+	/// with NoEmptyInput), Cancel for a null line or Ctrl+C.
+	/// </summary>
 	KeyWordStatus IInputManager.TryGetKeyWord(string prompt, string keyWords, TextInputOptions flags, bool isCadContext, out string keyWord)
 	{
 		var words = (keyWords ?? "").Split(' ', StringSplitOptions.RemoveEmptyEntries);

@@ -11,8 +11,9 @@ namespace Galmeria.Cad.Stub;
 /// Drives one jig: each drag shows its prompt and reads one line of the command line. A keyword of
 /// the prompt ends the drag with that keyword, a null line or Ctrl+C cancels it, an empty line is a
 /// null answer when the controls accept one; any other answer is the input that the jig's Acquire
-/// call reads, and the sampler sees it once. An answer that is no number or point, or that the
-/// Acquire call can't use, gets the prompt again.
+/// call reads, and the sampler sees it once. An answer that is no number or point gets the prompt
+/// again; so does one that the Acquire call can't use (a number for a point, a refused distance):
+/// it reports Other, after which the jig has still called the sampler, with NaN.
 /// </summary>
 internal sealed class StubJigController(StubCadHost host, ICadDbEntity entity) : IJigController
 {
@@ -79,6 +80,11 @@ internal sealed class StubJigController(StubCadHost host, ICadDbEntity entity) :
 		monitorData = new MonitorData();
 		if (!StubInput.TryParsePoint(_answer, basePoint, out point))
 			return DragStatus.Other;
+		// The point goes through the document's point filter and monitors as a prompt's does.
+		var stubDocument = (StubDocument)document.Document;
+		if (stubDocument.Reactors.ProcessInputPoint(basePoint ?? point, point, new StubSelection(host, stubDocument.Database).At(point)) is not { } filtered)
+			return DragStatus.Other;
+		point = filtered;
 		monitorData = StubInput.MakeMonitorData(host, document, point, basePoint != null);
 		return DragStatus.Normal;
 	}

@@ -37,11 +37,24 @@ internal sealed class StubPart
 
 	internal sealed record CircleOutline(CadPoint3D Center, double Radius, CadVector3D Normal);
 
+	/// <summary>The part the bytes describe; null when they describe none or it does not evaluate.</summary>
 	internal static StubPart Parse(byte[] data)
+	{
+		try
+		{
+			return ParseText(Encoding.UTF8.GetString(data));
+		}
+		catch (FormatException)
+		{
+			return null;
+		}
+	}
+
+	private static StubPart ParseText(string text)
 	{
 		StubPart part = null;
 		List<IPlanarSketchContour> contours = null;
-		foreach (var line in Encoding.UTF8.GetString(data).Split('\n', StringSplitOptions.RemoveEmptyEntries | StringSplitOptions.TrimEntries))
+		foreach (var line in text.Split('\n', StringSplitOptions.RemoveEmptyEntries | StringSplitOptions.TrimEntries))
 		{
 			var words = line.Split(' ', 2);
 			var fields = words.Length > 1 ? words[1].Split('|') : [];

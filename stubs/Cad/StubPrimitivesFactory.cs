@@ -49,14 +49,15 @@ internal sealed class StubPrimitivesFactory : ICadPrimitivesFactoryInternal
 		=> throw new NotSupportedException();
 	IDb3DPolylineInternal ICadPrimitivesFactoryInternal.Create3DPolyline() => throw new NotSupportedException();
 	IDb3DPolylineInternal ICadPrimitivesFactoryInternal.Create3DPolyline(Poly3DType type, CadPoint3D[] vertices, bool closed) => throw new NotSupportedException();
-	IDb3DSolidInternal ICadPrimitivesFactoryInternal.Create3DSolid() => throw new NotSupportedException();
+	IDb3DSolidInternal ICadPrimitivesFactoryInternal.Create3DSolid() => Make<Stub3DSolid>();
 	IDbTextInternal ICadPrimitivesFactoryInternal.CreateText() => Make<StubText>(("Position", CadPoint3D.Zero), ("Text", ""));
 	IDbTextInternal ICadPrimitivesFactoryInternal.CreateText(CadPoint3D position, string text, ObjectId style, double height, double rotation, CadVector3D normal)
 		=> Make<StubText>(("Position", position), ("Text", text), ("TextStyle", style), ("Height", height), ("Rotation", rotation), ("Normal", normal));
-	IDbPolyFaceMeshInternal ICadPrimitivesFactoryInternal.CreatePolyFaceMesh() => throw new NotSupportedException();
-	IDbSubDMeshInternal ICadPrimitivesFactoryInternal.CreateSubDMesh() => throw new NotSupportedException();
-	IDbSubDMeshInternal ICadPrimitivesFactoryInternal.CreateSubDMesh(IReadOnlyList<CadPoint3D> vertces, IReadOnlyList<int> indices) => throw new NotSupportedException();
-	IDbFaceInternal ICadPrimitivesFactoryInternal.CreateFace() => throw new NotSupportedException();
+	IDbPolyFaceMeshInternal ICadPrimitivesFactoryInternal.CreatePolyFaceMesh() => Make<StubPolyFaceMesh>();
+	IDbSubDMeshInternal ICadPrimitivesFactoryInternal.CreateSubDMesh() => Make<StubSubDMesh>();
+	IDbSubDMeshInternal ICadPrimitivesFactoryInternal.CreateSubDMesh(IReadOnlyList<CadPoint3D> vertces, IReadOnlyList<int> indices)
+		=> Make<StubSubDMesh>(("Vertices", vertces.ToArray()), ("Faces", indices.ToArray()));
+	IDbFaceInternal ICadPrimitivesFactoryInternal.CreateFace() => Make<StubFace>();
 	IDbAttributeInternal ICadPrimitivesFactoryInternal.CreateAttribute() => throw new NotSupportedException();
 	IDbBlockTableInternal ICadPrimitivesFactoryInternal.CreateBlockTable() => Make<StubBlockTable>();
 	IDbBlockTableRecordInternal ICadPrimitivesFactoryInternal.CreateBlockTableRecord(string name) => Make<StubBlockTableRecord>(("Name", name));
@@ -66,8 +67,8 @@ internal sealed class StubPrimitivesFactory : ICadPrimitivesFactoryInternal
 	IDbPointInternal ICadPrimitivesFactoryInternal.CreatePoint(CadPoint3D point) => Make<StubPoint>(("Position", point));
 	IDbBlockReferenceInternal ICadPrimitivesFactoryInternal.CreateBlockReference(ObjectId blockTableRecordId, CadMatrix3D transformation)
 		=> Make<StubBlockReference>(("BlockTableRecord", blockTableRecordId), ("Transformation", transformation));
-	IDbPolygonMeshInternal ICadPrimitivesFactoryInternal.CreatePolygonMesh() => throw new NotSupportedException();
-	IDbRegionInternal ICadPrimitivesFactoryInternal.CreateRegion() => throw new NotSupportedException();
+	IDbPolygonMeshInternal ICadPrimitivesFactoryInternal.CreatePolygonMesh() => Make<StubPolygonMesh>();
+	IDbRegionInternal ICadPrimitivesFactoryInternal.CreateRegion() => Make<StubRegion>();
 	IDbMTextInternal ICadPrimitivesFactoryInternal.CreateMText() => Make<StubMText>(("Contents", ""));
 
 	/// <summary>An MText from its data; none when the text is empty, as the host makes none.</summary>
@@ -96,7 +97,7 @@ internal sealed class StubPrimitivesFactory : ICadPrimitivesFactoryInternal
 	IDbLayerTableRecordInternal ICadPrimitivesFactoryInternal.CreateLayerTableRecord(string name) => Make<StubLayerTableRecord>(("Name", name));
 	IDbTextStyleTableRecordInternal ICadPrimitivesFactoryInternal.CreateTextStyleTableRecord(string name) => Make<StubTextStyleTableRecord>(("Name", name));
 	IDb3DPolylineVertexInternal ICadPrimitivesFactoryInternal.Create3DPolylineVertex(CadPoint3D position) => throw new NotSupportedException();
-	IDbSurfaceInternal ICadPrimitivesFactoryInternal.CreateSurface() => throw new NotSupportedException();
+	IDbSurfaceInternal ICadPrimitivesFactoryInternal.CreateSurface() => Make<StubSurface>();
 	IDbPolyFaceMeshVertexInternal ICadPrimitivesFactoryInternal.CreatePolyFaceMeshVertex(CadPoint3D position) => throw new NotSupportedException();
 	IDbFaceRecordInternal ICadPrimitivesFactoryInternal.CreateFaceRecord(short firstVertex, short secondVertex, short thirdVertex) => throw new NotSupportedException();
 	IDbPolygonMeshVertexInternal ICadPrimitivesFactoryInternal.CreatePolygonMeshVertex(CadPoint3D position) => throw new NotSupportedException();

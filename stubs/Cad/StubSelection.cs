@@ -2,6 +2,7 @@
 // looks only at the extents' rectangles in the XY plane.
 using Galmeria.CadInterop.Objects;
 using Galmeria.CadInterop.Objects.Primitives;
+using Nanosoft.Collections.WriteProtected.Constant.List;
 
 namespace Galmeria.Cad.Stub;
 
@@ -19,6 +20,12 @@ internal sealed class StubSelection(StubCadHost host, StubDatabase database)
 	{
 		public static Box Of(CadPoint3D a, CadPoint3D b)
 			=> new(Math.Min(a.X, b.X), Math.Min(a.Y, b.Y), Math.Max(a.X, b.X), Math.Max(a.Y, b.Y));
+
+		public static Box Of(IEnumerable<CadPoint3D> points)
+		{
+			var list = points.ToList();
+			return new(list.Min(p => p.X), list.Min(p => p.Y), list.Max(p => p.X), list.Max(p => p.Y));
+		}
 
 		public bool Contains(double x, double y) => x >= MinX && x <= MaxX && y >= MinY && y <= MaxY;
 		public bool Contains(Box other) => Contains(other.MinX, other.MinY) && Contains(other.MaxX, other.MaxY);
@@ -49,17 +56,52 @@ internal sealed class StubSelection(StubCadHost host, StubDatabase database)
 		}
 	}
 
-	/// <summary>The entities of the model space with the rectangles of their extents, in drawing order.</summary>
+	/// <summary>
+	/// The entities of the model space with the rectangles of their extents, in drawing order. An
+	/// entity without extents (one with no points yet) can't be selected.
+	/// </summary>
 	private IEnumerable<(ObjectId Id, Box Box)> Entities()
-		=> database.OwnedBy(database.ModelSpaceId).OfType<ICadDbEntity>()
-			.Select(e => (((IGiDrawable)e).ObjectId, e.GetGeomExtents()))
-			.Select(p => (p.Item1, Box.Of(p.Item2.MinPoint, p.Item2.MaxPoint)));
+		=> database.OwnedBy(database.ModelSpaceId).Select(o => (o.Id, Box: o is ICadDbEntity ? BoxOf(o) : null))
+			.Where(e => e.Box != null).Select(e => (e.Id, e.Box.Value));
+
+	/// <summary>
+	/// The rectangle of an entity's extents; a block reference's holds the rectangles of its block's
+	/// entities where it places them.
+	/// </summary>
+	private Box? BoxOf(StubDbObject entity)
+	{
+		if (entity is StubBlockReference)
+		{
+			var boxes = Nested(entity).Select(n => n.Box).ToList();
+			return boxes.Count == 0 ? null : Box.Of(boxes.SelectMany(b => b.Corners));
+		}
+		try
+		{
+			var extents = ((ICadDbEntity)entity).GetGeomExtents();
+			return Box.Of(extents.MinPoint, extents.MaxPoint);
+		}
+		catch (InvalidOperationException)
+		{
+			return null;
+		}
+	}
+
+	/// <summary>The entities of a block reference's block, with their rectangles where the reference places them.</summary>
+	private IEnumerable<(ObjectId Id, Box Box)> Nested(StubDbObject reference)
+	{
+		var transformation = reference.Get<CadMatrix3D>("Transformation");
+		foreach (var child in database.OwnedBy(reference.Get<ObjectId>("BlockTableRecord")))
+		{
+			if (BoxOf(child) is { } box)
+				yield return (child.Id, Box.Of(box.Corners.Select(c => StubEntityGeometry.Transform(transformation, c))));
+		}
+	}
 
 	/// <summary>The entities whose extents hold the point, the last drawn first.</summary>
 	internal ObjectId[] At(CadPoint3D point)
 		=> Entities().Where(e => e.Box.Contains(point.X, point.Y)).Select(e => e.Id).Reverse().ToArray();
 
-	internal static bool Result(IEnumerable<ObjectId> ids, bool allowEmpty, out SelectionSet selectionSet)
+	private static bool Result(IEnumerable<ObjectId> ids, bool allowEmpty, out SelectionSet selectionSet)
 	{
 		var list = ids.Distinct().ToList();
 		selectionSet = list.Count > 0 ? new SelectionSet(list) : SelectionSet.Empty;
@@ -83,15 +125,21 @@ internal sealed class StubSelection(StubCadHost host, StubDatabase database)
 	internal bool Fence(CadPoint3D[] fence, out SelectionSet selectionSet)
 		=> Result(Entities().Where(e => Edges(fence, false).Any(s => e.Box.IsCrossedBy(s.A, s.B))).Select(e => e.Id), false, out selectionSet);
 
-	/// <summary>Asks for a point and picks the entity under it that was drawn last.</summary>
-	internal bool SelectOne(string prompt, out SelectionItem selectionItem)
+	/// <summary>
+	/// Asks for a point and picks the entity under it that was drawn last. At any level, a block
+	/// reference's item has the path to the entity of its block under the point.
+	/// </summary>
+	internal bool SelectOne(string prompt, bool anyLevel, out SelectionItem selectionItem)
 	{
 		selectionItem = default;
 		while (Ask(prompt, out var answer))
 		{
 			if (StubInput.TryParsePoint(answer, null, out var point) && At(point) is [var id, ..])
 			{
-				selectionItem = new SelectionItem(id);
+				var nested = anyLevel && database.Find(id) is StubBlockReference reference
+					? Nested(reference).LastOrDefault(n => n.Box.Contains(point.X, point.Y)).Id : default;
+				selectionItem = nested.IsNull ? new SelectionItem(id)
+					: new SelectionItem(id, new[] { new FullSubentityPath([id, nested], SubentityType.Null, new GsMarker(0)) }.ToConstantList());
 				return true;
 			}
 			host.Output.WriteLine(StubInput.TryParsePoint(answer, null, out _) ? "Nothing found." : "Invalid input.");

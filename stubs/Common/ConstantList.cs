@@ -4,7 +4,7 @@ using System.Collections;
 namespace Nanosoft.Collections.WriteProtected.Constant.List;
 
 /// <summary>
-/// A list that can't be changed once built. A default instance is not valid.
+/// A list that can't be changed once built. A default instance is not valid and reads as empty.
 /// </summary>
 public readonly struct ConstantList<T> : IReadOnlyList<T>
 {
@@ -14,15 +14,18 @@ public readonly struct ConstantList<T> : IReadOnlyList<T>
 
 	public static ConstantList<T> Empty { get; } = new([]);
 
-	public bool IsValid => _items != null;
-	public bool IsEmpty => _items.Length == 0;
-	public int Count => _items.Length;
-	public T this[int index] => _items[index];
+	/// <summary>A default instance reads as empty.</summary>
+	private T[] Items => _items ?? [];
 
-	public IEnumerable<T> AsEnumerable() => _items;
-	public Enumerator GetEnumerator() => new(_items);
-	IEnumerator<T> IEnumerable<T>.GetEnumerator() => ((IEnumerable<T>)_items).GetEnumerator();
-	IEnumerator IEnumerable.GetEnumerator() => _items.GetEnumerator();
+	public bool IsValid => _items != null;
+	public bool IsEmpty => Items.Length == 0;
+	public int Count => Items.Length;
+	public T this[int index] => Items[index];
+
+	public IEnumerable<T> AsEnumerable() => Items;
+	public Enumerator GetEnumerator() => new(Items);
+	IEnumerator<T> IEnumerable<T>.GetEnumerator() => ((IEnumerable<T>)Items).GetEnumerator();
+	IEnumerator IEnumerable.GetEnumerator() => Items.GetEnumerator();
 
 	public struct Enumerator(T[] items)
 	{
