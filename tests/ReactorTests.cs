@@ -31,13 +31,13 @@ public class ReactorTests
 		public void CommandEnded(CadEnvironment cadEnvironment, string interName) => Log.Add($"Ended {interName}");
 		public void CommandCanceled(CadEnvironment cadEnvironment, string interName) => Log.Add($"Canceled {interName}");
 		public void CommandFailed(CadEnvironment cadEnvironment, string interName) => Log.Add($"Failed {interName}");
-		public void EndDwgOpen(CadEnvironment cadEnvironment, string filename, CadDatabaseCookie database) { }
+		public void EndDwgOpen(CadEnvironment cadEnvironment, string filename, CadDatabaseCookie database) => Log.Add("EndDwgOpen");
 		public void DatabaseToBeDestroyed(CadEnvironment cadEnvironment, CadDatabaseCookie database) => Log.Add("DatabaseToBeDestroyed");
 		public void DatabaseConstructed(CadEnvironment cadEnvironment, CadDatabaseCookie database) => Log.Add("DatabaseConstructed");
-		public void SaveComplete(CadEnvironment cadEnvironment, CadDatabaseCookie database, string actualName, bool isAutoSave) { }
+		public void SaveComplete(CadEnvironment cadEnvironment, CadDatabaseCookie database, string actualName, bool isAutoSave) => Log.Add("SaveComplete");
 		public void BeginQuit(CadEnvironment cadEnvironment) => Log.Add("BeginQuit");
 		public void InitialDwgFileOpenComplete(CadEnvironment cadEnvironment, CadDatabaseCookie database) { }
-		public void BeginSave(CadEnvironment cadEnvironment, CadDatabaseCookie database, string intendedName, bool isAutoSave) { }
+		public void BeginSave(CadEnvironment cadEnvironment, CadDatabaseCookie database, string intendedName, bool isAutoSave) => Log.Add("BeginSave");
 		public void BeginDeepClone(CadEnvironment cadEnvironment, CadDatabaseCookie databaseTo, DbIdMappingCookie idMapping) { }
 		public void AbortDeepClone(CadEnvironment cadEnvironment, DbIdMappingCookie idMapping) { }
 		public void EndDeepClone(CadEnvironment cadEnvironment, DbIdMappingCookie idMapping) { }
@@ -92,6 +92,7 @@ public class ReactorTests
 	public void Editor_reactors_hear_commands_end_be_cancelled_at_a_prompt_and_fail_and_the_databases_and_quit()
 	{
 		var reactor = new Recorder { Filter = _ => throw new InvalidOperationException("boom") };
+		var file = Path.GetTempFileName();
 		// The filter's exception reaches UnhandledException and, left unhandled, fails the command.
 		CadUnhandledExceptionEventHandler unhandled = (_, e) => e.IsHandled = false;
 		using var host = TestAddIn.Start(p =>
@@ -99,7 +100,7 @@ public class ReactorTests
 			p.CadEnvironment.UnhandledException += unhandled;
 			p.CadEnvironment.EditorReactorRegistrator.Registrate(reactor);
 			p.CadEnvironment.InputPointFilterRegister.SetInputPointFilter(p.CadEnvironment.DocManager.ActiveDocument(), reactor);
-		}, "LINE", "ID", "\u0003", "ID", "1,2", "NEW", "CLOSE", "QUIT");
+		}, "LINE", "ID", "\u0003", "ID", "1,2", "NEW", "CLOSE", $"SAVE {file}", $"OPEN {file}", "QUIT");
 
 		try
 		{
@@ -111,7 +112,8 @@ public class ReactorTests
 		}
 
 		Assert.Equal(["WillStart LINE", "Ended LINE", "WillStart ID", "Canceled ID", "WillStart ID", "Failed ID",
-			"DatabaseConstructed", "DatabaseToBeDestroyed", "BeginQuit"], reactor.Log);
+			"DatabaseConstructed", "DatabaseToBeDestroyed", "BeginSave", "SaveComplete", "DatabaseConstructed", "EndDwgOpen",
+			"BeginQuit"], reactor.Log);
 		Assert.Contains("Error: boom", host.Output.ToString());
 	}
 

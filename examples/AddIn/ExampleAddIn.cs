@@ -15,14 +15,24 @@ public sealed class ExampleAddIn : IEditorReactor
 
 	public void Uninit(UninitParameters parameters) => Console.WriteLine("Uninit");
 
-	public void CommandWillStart(CadEnvironment cadEnvironment, string interName) => Console.WriteLine($"Command {interName} starts");
+	/// <summary>PICK asks for a point, SEL for a selection; every command is printed.</summary>
+	public void CommandWillStart(CadEnvironment cadEnvironment, string interName)
+	{
+		Console.WriteLine($"Command {interName} starts");
+		var document = cadEnvironment.DocManager.ActiveDocument();
+		if (interName == "PICK" && cadEnvironment.InputManager.TryGetPoint(document, "Point: ", out var point, out _))
+			Console.WriteLine($"Point {point.X},{point.Y},{point.Z}");
+		if (interName == "SEL" && document.SelectionSetManager.SelectManyTopLevelEntities("Select objects: ", true, out var ids))
+			Console.WriteLine($"{ids.Count} object(s) selected");
+	}
+
 	public void CommandEnded(CadEnvironment cadEnvironment, string interName) => Console.WriteLine($"Command {interName} ended");
-	public void CommandCanceled(CadEnvironment cadEnvironment, string interName) { }
+	public void CommandCanceled(CadEnvironment cadEnvironment, string interName) => Console.WriteLine($"Command {interName} cancelled");
 	public void CommandFailed(CadEnvironment cadEnvironment, string interName) { }
 	public void EndDwgOpen(CadEnvironment cadEnvironment, string filename, CadDatabaseCookie database) { }
 	public void DatabaseToBeDestroyed(CadEnvironment cadEnvironment, CadDatabaseCookie database) { }
-	public void DatabaseConstructed(CadEnvironment cadEnvironment, CadDatabaseCookie database) { }
-	public void SaveComplete(CadEnvironment cadEnvironment, CadDatabaseCookie database, string actualName, bool isAutoSave) { }
+	public void DatabaseConstructed(CadEnvironment cadEnvironment, CadDatabaseCookie database) => Console.WriteLine("Database constructed");
+	public void SaveComplete(CadEnvironment cadEnvironment, CadDatabaseCookie database, string actualName, bool isAutoSave) => Console.WriteLine($"Saved {actualName}");
 	public void BeginQuit(CadEnvironment cadEnvironment) => Console.WriteLine("Quitting");
 	public void InitialDwgFileOpenComplete(CadEnvironment cadEnvironment, CadDatabaseCookie database) { }
 	public void BeginSave(CadEnvironment cadEnvironment, CadDatabaseCookie database, string intendedName, bool isAutoSave) { }

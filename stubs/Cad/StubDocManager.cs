@@ -94,14 +94,19 @@ internal sealed class StubDocManager(StubCadHost host) : IDocManager, ICurrentDo
 	internal StubDocument OpenFile(string path)
 	{
 		var database = ReadDatabase(path);
-		return NewDocument(database, path);
+		host.Gate.EditorReactor.EndDwgOpen(path, database);
+		var document = NewDocument(database, path);
+		host.Gate.EditorReactor.InitialDwgFileOpenComplete(database);
+		return document;
 	}
 
 	/// <summary>The host command SAVE file: the active document's drawing written to the file.</summary>
 	internal void SaveActive(string path)
 	{
+		host.Gate.EditorReactor.BeginSave(Active.Database, path, false);
 		((ICadDatabase)Active.Database).SaveAs(path);
 		Active.FileName = path;
+		host.Gate.EditorReactor.SaveComplete(Active.Database, path, false);
 	}
 
 	/// <summary>The document that is current for the cookie's scope; the previous one again at its end.</summary>

@@ -13,7 +13,7 @@ using System.Reflection;
 [assembly: System.Reflection.AssemblyCompanyAttribute("Galmeria.CadInterop")]
 [assembly: System.Reflection.AssemblyConfigurationAttribute("Debug")]
 [assembly: System.Reflection.AssemblyFileVersionAttribute("1.0.0.0")]
-[assembly: System.Reflection.AssemblyInformationalVersionAttribute("1.0.0+b08ae6cd483fd564446f7984c44d74f7e396d849")]
+[assembly: System.Reflection.AssemblyInformationalVersionAttribute("1.0.0+fe043369547ce282cc4727f592534439d0ff68c1")]
 [assembly: System.Reflection.AssemblyProductAttribute("Galmeria.CadInterop")]
 [assembly: System.Reflection.AssemblyTitleAttribute("Galmeria.CadInterop")]
 [assembly: System.Reflection.AssemblyVersionAttribute("1.0.0.0")]
