@@ -303,7 +303,6 @@ internal abstract class StubSymbolTable : StubDbObject, IDbSymbolTableInternal
 internal sealed class StubBlockTable : StubSymbolTable, IDbBlockTableInternal
 {
 	ObjectId IDbBlockTable.SpaceRecordId() => Database.ModelSpaceId;
-	void IDbBlockTableInternal.Add(IDbBlockTableRecord record) => AddRecord((StubDbObject)record);
 }
 
 internal sealed class StubLayerTable : StubSymbolTable, IDbLayerTableInternal;

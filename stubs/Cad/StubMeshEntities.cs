@@ -14,13 +14,6 @@ internal sealed class Stub3DSolid : StubEntity, IDb3DSolidInternal;
 internal sealed class StubSurface : StubEntity, IDbSurfaceInternal;
 internal sealed class StubRegion : StubEntity, IDbRegionInternal;
 
-internal sealed class StubPolygonMesh : StubEntity, IDbPolygonMeshInternal
-{
-	void IDbPolygonMeshInternal.AppendVertex(IDbPolygonMeshVertex vertex) => throw new NotSupportedException();
-}
+internal sealed class StubPolygonMesh : StubEntity, IDbPolygonMeshInternal;
 
-internal sealed class StubPolyFaceMesh : StubEntity, IDbPolyFaceMeshInternal
-{
-	void IDbPolyFaceMeshInternal.AppendVertex(IDbPolyFaceMeshVertex vertex) => throw new NotSupportedException();
-	void IDbPolyFaceMeshInternal.AppendFaceRecord(IDbFaceRecord faceRecord) => throw new NotSupportedException();
-}
+internal sealed class StubPolyFaceMesh : StubEntity, IDbPolyFaceMeshInternal;

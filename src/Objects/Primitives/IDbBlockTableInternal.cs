@@ -7,5 +7,4 @@ namespace Galmeria.CadInterop.Objects.Primitives;
 /// </summary>
 internal interface IDbBlockTableInternal : IDbBlockTable, ICadDbObjectInternal
 {
-    void Add([NotNull] IDbBlockTableRecord record);
 }

@@ -7,6 +7,4 @@ namespace Galmeria.CadInterop.Objects.Primitives;
 /// </summary>
 internal interface IDbPolyFaceMeshInternal : IDbPolyFaceMesh, ICadDbObjectInternal
 {
-    void AppendVertex([NotNull] IDbPolyFaceMeshVertex vertex);
-    void AppendFaceRecord([NotNull] IDbFaceRecord faceRecord);
 }

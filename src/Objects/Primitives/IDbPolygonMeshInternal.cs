@@ -7,5 +7,4 @@ namespace Galmeria.CadInterop.Objects.Primitives;
 /// </summary>
 internal interface IDbPolygonMeshInternal : IDbPolygonMesh, ICadDbObjectInternal
 {
-    void AppendVertex([NotNull] IDbPolygonMeshVertex vertex);
 }

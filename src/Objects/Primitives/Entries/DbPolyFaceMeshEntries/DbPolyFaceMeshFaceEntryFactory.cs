@@ -1,26 +1,6 @@
-using JetBrains.Annotations;
-using ThrowIf = Guard.ThrowIf;
-
 namespace Galmeria.CadInterop.Objects.Primitives.Entries.DbPolyFaceMeshEntries;
 
 /// <summary>
-/// Creates the entries that append face records to a polyface mesh.
+/// The factory of the entries that add face records to a polyface mesh. Its provider hands it out; nothing in the library creates entries through it yet.
 /// </summary>
-internal sealed class DbPolyFaceMeshFaceEntryFactory
-{
-    [NotNull]
-    private readonly ICadPrimitivesFactoryInternal _cadPrimitivesFactoryInternal;
-
-    internal DbPolyFaceMeshFaceEntryFactory([NotNull] ICadPrimitivesFactoryInternal cadPrimitivesFactoryInternal)
-    {
-        ThrowIf.Argument.IsNull(cadPrimitivesFactoryInternal);
-        _cadPrimitivesFactoryInternal = cadPrimitivesFactoryInternal;
-    }
-
-    [NotNull, Pure]
-    public CadDbEntryBase<T> Create<T>([NotNull] IDbPolyFaceMeshInternal polyFaceMeshInternal)
-        where T : class, IDbFaceRecord
-    {
-        return new DbPolyFaceMeshFaceEntry<T>(_cadPrimitivesFactoryInternal, polyFaceMeshInternal);
-    }
-}
+internal sealed class DbPolyFaceMeshFaceEntryFactory;

@@ -1,26 +1,6 @@
-using JetBrains.Annotations;
-using ThrowIf = Guard.ThrowIf;
-
 namespace Galmeria.CadInterop.Objects.Primitives.Entries.DbPolyFaceMeshEntries;
 
 /// <summary>
-/// Creates the entries that append vertices to a polyface mesh.
+/// The factory of the entries that add vertices to a polyface mesh. Its provider hands it out; nothing in the library creates entries through it yet.
 /// </summary>
-internal sealed class DbPolyFaceMeshVertexEntryFactory
-{
-    [NotNull]
-    private readonly ICadPrimitivesFactoryInternal _cadPrimitivesFactoryInternal;
-
-    internal DbPolyFaceMeshVertexEntryFactory([NotNull] ICadPrimitivesFactoryInternal cadPrimitivesFactoryInternal)
-    {
-        ThrowIf.Argument.IsNull(cadPrimitivesFactoryInternal);
-        _cadPrimitivesFactoryInternal = cadPrimitivesFactoryInternal;
-    }
-
-    [NotNull, Pure]
-    public CadDbEntryBase<T> Create<T>([NotNull] IDbPolyFaceMeshInternal polyFaceMeshInternal)
-        where T : class, IDbPolyFaceMeshVertex
-    {
-        return new DbPolyFaceMeshVertexEntry<T>(_cadPrimitivesFactoryInternal, polyFaceMeshInternal);
-    }
-}
+internal sealed class DbPolyFaceMeshVertexEntryFactory;
