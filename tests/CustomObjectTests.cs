@@ -37,8 +37,17 @@ public class CustomObjectTests
 		protected override void SubViewportDraw(IGiViewportDraw giViewportDraw, ViewProps viewProps, GraphicController graphicController)
 			=> Calls.Add("viewport");
 		protected override void SubSetSelectionMarkersToViewport(IGsMarkerController gsMarkerController) { }
-		protected override void DwgInFields(IDbFiler filer) => Calls.Add("in");
-		protected override void DwgOutFields(IDbFiler filer) => Calls.Add("out");
+		protected override void DwgInFields(IDbFiler filer)
+		{
+			Calls.Add("in");
+			(Min, Max) = (new(filer.ReadDouble(), filer.ReadDouble(), 0), new(filer.ReadDouble(), filer.ReadDouble(), 0));
+		}
+		protected override void DwgOutFields(IDbFiler filer)
+		{
+			Calls.Add("out");
+			foreach (var value in new[] { Min.X, Min.Y, Max.X, Max.Y })
+				filer.WriteDouble(value);
+		}
 		protected override void DxfInFields(IDbFiler filer) { }
 		protected override void DxfOutFields(IDbFiler filer) { }
 		protected override void SubErase(bool erasing) => Calls.Add("erase");
@@ -76,8 +85,8 @@ public class CustomObjectTests
 	public sealed class Note(ICadContext context) : CadDbObjectBase(context)
 	{
 		public string Text = "";
-		protected override void DwgInFields(IDbFiler filer) { }
-		protected override void DwgOutFields(IDbFiler filer) { }
+		protected override void DwgInFields(IDbFiler filer) => Text = filer.ReadString();
+		protected override void DwgOutFields(IDbFiler filer) => filer.WriteString(Text);
 		protected override void DxfInFields(IDbFiler filer) { }
 		protected override void DxfOutFields(IDbFiler filer) { }
 		protected override void SubErase(bool erasing) { }
@@ -151,6 +160,7 @@ public class CustomObjectTests
 		var read = (Rect)OnHost(host, () => host.CustomObjects.DwgIn(host.CustomObjects.DwgOut(rect)));
 		Assert.Equal(["viewport", "out"], rect.Calls);
 		Assert.Equal(["in"], read.Calls);
+		Assert.Equal((rect.Min, rect.Max), (read.Min, read.Max));
 		Assert.Same(read, Assert.Single(reactor.Objects));
 
 		rect.Erase();
@@ -163,6 +173,52 @@ public class CustomObjectTests
 		Assert.False(kept.IsErased());
 		Assert.Equal("keep me", ((Note)OnHost(host, () => host.CustomObjects.Copy(kept))).Text);
 		host.Dispatcher.Execute(() => host.CustomObjects.Destroy(rect));
+	}
+
+	/// <summary>E1 filing and D7: saved through the entity's own DwgOutFields, opened back through its DwgInFields.</summary>
+	[Fact]
+	public void Custom_objects_made_through_entries_keep_their_fields_when_the_drawing_is_saved_and_opened()
+	{
+		var reactor = new Deserialized();
+		var file = Path.Combine(Path.GetTempPath(), $"rect-{Guid.NewGuid():N}.dwg");
+		using var host = Start(out _, out var executor, p =>
+		{
+			p.CadEnvironment.CadDbObjectInheritorRegister.AddCadDbObjectInheritor(typeof(Note));
+			p.CadEnvironment.DbObjectDeserializationReactorManager.AddDeserializationReactor(reactor);
+		});
+		TestAddIn.OnUninit = p => p.CadEnvironment.DbObjectDeserializationReactorManager.RemoveDeserializationReactor(reactor);
+		executor.Execute(e =>
+		{
+			Assert.True(e.CadDatabaseProvider.TryProvide(host.Documents.Active.Database.Id, out var database));
+			using (var entry = database.NewEntry<Rect>().CreateEntity())
+			{
+				var made = entry.Append();
+				(made.Min, made.Max) = (new CadPoint3D(1, 2, 0), new CadPoint3D(5, 4, 0));
+			}
+			using (var entry = database.NewEntry<Note>().CreateObject())
+				entry.Append().Text = "north\twall";
+		}, CancellationToken.None);
+		try
+		{
+			host.Execute($"SAVE {file}");
+			host.Execute($"OPEN {file}");
+		}
+		finally
+		{
+			File.Delete(file);
+		}
+
+		Assert.Equal(2, reactor.Objects.Count);
+		var rect = reactor.Objects.OfType<Rect>().Single();
+		Assert.Equal((new CadPoint3D(1, 2, 0), new CadPoint3D(5, 4, 0)), (rect.Min, rect.Max));
+		Assert.Equal("north\twall", reactor.Objects.OfType<Note>().Single().Text);
+		executor.Execute(e =>
+		{
+			Assert.True(e.OpenCadObjectService.TryOpen<Rect>(rect.ObjectId, OpenMode.ForRead, out var opened));
+			Assert.Same(rect, opened);
+			Assert.Equal(host.Documents.Active.Database.ModelSpaceId, opened.OwnerId());
+			opened.Close();
+		}, CancellationToken.None);
 	}
 
 	[Fact]

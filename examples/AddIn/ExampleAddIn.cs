@@ -1,21 +1,30 @@
-// A small add-in for the example host: it says when it starts and stops and prints each command.
+// A small add-in for the example host: it says when it starts and stops, prints each command and
+// each Tag read from a drawing.
 using Galmeria.CadInterop;
+using Galmeria.CadInterop.Objects.CustomObjects;
 using Galmeria.CadInterop.Objects.Primitives;
 using Galmeria.CadInterop.Reactors.ApplicationReactors;
+using Galmeria.CadInterop.Reactors.ObjectReactors;
 
 namespace ExampleAddIn;
 
-public sealed class ExampleAddIn : IEditorReactor
+public sealed class ExampleAddIn : IEditorReactor, IDbObjectDeserializationReactor
 {
 	public void Init(InitParameters parameters)
 	{
 		parameters.CadEnvironment.EditorReactorRegistrator.Registrate(this);
+		parameters.CadEnvironment.CadDbObjectInheritorRegister.AddCadDbEntityInheritor(typeof(Tag));
+		parameters.CadEnvironment.DbObjectDeserializationReactorManager.AddDeserializationReactor(this);
 		Console.WriteLine($"Init: {parameters.CadEnvironment.DocManager.DocumentCount()} document(s) open");
 	}
 
-	public void Uninit(UninitParameters parameters) => Console.WriteLine("Uninit");
+	public void Uninit(UninitParameters parameters)
+	{
+		parameters.CadEnvironment.DbObjectDeserializationReactorManager.RemoveDeserializationReactor(this);
+		Console.WriteLine("Uninit");
+	}
 
-	/// <summary>PICK asks for a point, SEL for a selection; every command is printed.</summary>
+	/// <summary>PICK asks for a point, SEL for a selection, TAG puts a Tag in a drawing file; every command is printed.</summary>
 	public void CommandWillStart(CadEnvironment cadEnvironment, string interName)
 	{
 		Console.WriteLine($"Command {interName} starts");
@@ -24,7 +33,32 @@ public sealed class ExampleAddIn : IEditorReactor
 			Console.WriteLine($"Point {point.X},{point.Y},{point.Z}");
 		if (interName == "SEL" && document.SelectionSetManager.SelectManyTopLevelEntities("Select objects: ", true, out var ids))
 			Console.WriteLine($"{ids.Count} object(s) selected");
+		if (interName == "TAG")
+			AddTag(cadEnvironment, document);
 	}
+
+	/// <summary>Opens or creates the drawing file, appends a Tag to its model space and writes the file.</summary>
+	private static void AddTag(CadEnvironment cadEnvironment, CadDocumentCookie document)
+	{
+		Console.Write("Drawing file: ");
+		if (!cadEnvironment.InputManager.TryGetText(out var path)
+			|| !cadEnvironment.InputManager.TryGetPoint(document, "Point: ", out var point, out _))
+			return;
+		Console.Write("Text: ");
+		if (!cadEnvironment.InputManager.TryGetText(out var text)
+			|| !cadEnvironment.CadDatabaseProvider.TryProvide(cadEnvironment.DocManager.OpenOrCreateDatabase(path), out var database))
+			return;
+		using (var entry = database.NewEntry<Tag>().CreateEntity())
+		{
+			var tag = entry.Append();
+			(tag.Position, tag.Text) = (point, text);
+			Console.WriteLine($"{tag} added");
+		}
+		cadEnvironment.DocManager.WriteDatabase(database, path);
+	}
+
+	public void ObjectDeserialized(CadEnvironment cadEnvironment, CadDbEntityBase cadDbEntityBase) => Console.WriteLine($"Read {cadDbEntityBase}");
+	public void ObjectDeserialized(CadEnvironment cadEnvironment, CadDbObjectBase cadDbObjectBase) => Console.WriteLine($"Read {cadDbObjectBase}");
 
 	public void CommandEnded(CadEnvironment cadEnvironment, string interName) => Console.WriteLine($"Command {interName} ended");
 	public void CommandCanceled(CadEnvironment cadEnvironment, string interName) => Console.WriteLine($"Command {interName} cancelled");

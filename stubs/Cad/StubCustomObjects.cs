@@ -40,6 +40,10 @@ internal sealed class StubCustomObjects(StubCadHost host) : ICadDbObjectInherito
 
 	internal nint NextHandle() => ++_lastHandle;
 
+	/// <summary>The registered class of that full name, as a drawing file names it.</summary>
+	internal Type ClassNamed(string name)
+		=> _descriptors.Keys.FirstOrDefault(t => t.FullName == name) ?? throw new InvalidDataException($"No registered class {name}.");
+
 	internal bool IsRegistered(CadObjectDescriptor descriptor) => _descriptors.ContainsValue(descriptor);
 
 	/// <summary>The registered class that a descriptor stands for.</summary>
@@ -192,10 +196,53 @@ internal sealed class StubDrawing : IGiWorldDraw, IGiViewportDraw, IGsMarkerCont
 	IGiViewportGeometry IGiViewportDraw.ViewportGeometry() => this;
 }
 
-/// <summary>The host's DWG filer of one class: what it holds is the add-in's own affair.</summary>
-internal sealed class StubDbFiler(Type @class) : IDbFiler
+/// <summary>The host's DWG filer of one class: the values the object wrote, read back in the same order.</summary>
+internal sealed class StubDbFiler(Type @class, IEnumerable<object> values = null) : IDbFiler
 {
+	private readonly List<object> _values = values?.ToList() ?? [];
+	private int _read;
+
 	internal Type Class { get; } = @class;
+	internal IReadOnlyList<object> Values => _values;
+
+	public void WriteDouble(double value) => _values.Add(value);
+	public void WriteString(string value) => _values.Add(value ?? throw new ArgumentNullException(nameof(value)));
+	public double ReadDouble() => Read<double>();
+	public string ReadString() => Read<string>();
+
+	private T Read<T>()
+		=> _read < _values.Count && _values[_read] is T value
+			? (T)_values[_read++]
+			: throw new InvalidDataException($"{Class.Name} reads a {typeof(T).Name} where its filer holds {(_read < _values.Count ? _values[_read].GetType().Name : "nothing")}.");
+}
+
+/// <summary>
+/// A custom entity or object in a database. Saving files the instance through its DwgOutFields
+/// into the record's fields ("Class", then one field a value); opening makes the instance anew
+/// and reads them back through its DwgInFields.
+/// </summary>
+internal sealed class StubCustom : StubDbObject
+{
+	internal object Instance { get; private set; }
+
+	internal StubCustom Attach(object instance)
+	{
+		Instance = instance;
+		((StubObjectController)(instance is CadDbEntityBase entity ? entity.DbEntityController : ((CadDbObjectBase)instance).DbObjectController)).Record = this;
+		return this;
+	}
+
+	internal void Save(StubCustomObjects objects)
+	{
+		var filer = objects.DwgOut((ICadDbObjectInternal)Instance);
+		Fields.Clear();
+		Fields["Class"] = filer.Class.FullName;
+		for (var i = 0; i < filer.Values.Count; i++)
+			Fields[i.ToString(System.Globalization.CultureInfo.InvariantCulture)] = filer.Values[i];
+	}
+
+	internal void Load(StubCustomObjects objects)
+		=> Attach(objects.DwgIn(new StubDbFiler(objects.ClassNamed(Get<string>("Class")), Fields.Where(f => f.Key != "Class").Select(f => f.Value))));
 }
 
 /// <summary>
@@ -206,21 +253,19 @@ internal class StubObjectController(StubCustomObjects objects, object owner) : I
 	private readonly nint _nativeInstance = objects.NextHandle();
 	private bool _isErased;
 
-	/// <summary>Set by the database when the object is appended.</summary>
-	internal ObjectId Id { get; set; }
-	internal ObjectId Owner { get; set; }
-	internal ICadDatabase Database { get; set; }
+	/// <summary>The object's record, once it is in a database.</summary>
+	internal StubCustom Record { get; set; }
 	internal bool UndoRecordingDisabled { get; private set; }
 	internal int GraphicsModifiedCount { get; private set; }
 
-	public ObjectId ObjectId => Id;
+	public ObjectId ObjectId => Record?.Id ?? default;
 	public bool IsOpen => OpenCount > 0;
 	public int OpenCount { get; private set; }
 	public INativeObjectWrapper NativeObject => this;
 	nint INativeObjectWrapper.NativeInstance => _nativeInstance;
 
 	public CadDatabaseCookie GetDatabase()
-		=> new(Database ?? throw new InvalidOperationException("The object is in no database."));
+		=> new(Record?.Database ?? throw new InvalidOperationException("The object is in no database."));
 
 	public void WasOpened() => OpenCount++;
 
@@ -231,12 +276,12 @@ internal class StubObjectController(StubCustomObjects objects, object owner) : I
 		OpenCount--;
 	}
 
-	public ObjectId OwnerId() => Owner;
+	public ObjectId OwnerId() => Record?.Owner ?? default;
 
 	/// <summary>A new object, not yet in a database, is open for write to its maker.</summary>
 	public void AssertReadEnabled()
 	{
-		if (Database != null && !IsOpen)
+		if (Record != null && !IsOpen)
 			throw new InvalidOperationException("The object is not open for read.");
 	}
 
@@ -265,6 +310,8 @@ internal class StubObjectController(StubCustomObjects objects, object owner) : I
 		else if (owner is CadDbObjectBase o)
 			o.SubEraseInternal(erasing);
 		_isErased = erasing;
+		if (Record != null)
+			Record.Erased = erasing;
 	}
 
 	public bool IsErased() => _isErased;

@@ -24,6 +24,7 @@ internal sealed partial class StubDatabase : ICadDatabase
 	internal StubDatabase(StubCadHost host)
 	{
 		_host = host;
+		Factory = new StubPrimitivesFactory(host);
 		AddDefaults();
 	}
 

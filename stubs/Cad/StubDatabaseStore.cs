@@ -2,6 +2,7 @@
 // Not a CAD system.
 using System.Globalization;
 using System.Text;
+using Galmeria.CadInterop.Objects.CustomObjects;
 using Galmeria.CadInterop.Objects.Primitives;
 
 namespace Galmeria.Cad.Stub;
@@ -17,7 +18,7 @@ internal sealed partial class StubDatabase
 	private readonly List<StubDbObject> _objects = [];
 	private readonly Dictionary<ObjectId, StubDbObject> _byId = [];
 
-	internal StubPrimitivesFactory Factory { get; } = new();
+	internal StubPrimitivesFactory Factory { get; }
 	internal double LtScale { get; set; } = 1;
 	internal CadPoint3D InsertionBase { get; set; }
 	internal bool IsUndoRecording { get; set; } = true;
@@ -73,7 +74,7 @@ internal sealed partial class StubDatabase
 	{
 		switch (@object)
 		{
-			case StubEntity:
+			case StubEntity or StubCustom { Instance: CadDbEntityBase }:
 				Append(@object, ModelSpaceId);
 				break;
 			case StubBlockTableRecord:
@@ -246,6 +247,8 @@ internal sealed partial class StubDatabase
 	/// <summary>Writes the drawing file: a header line, then one line per object that is not erased.</summary>
 	internal void Write(string path)
 	{
+		foreach (var custom in _objects.OfType<StubCustom>().Where(o => !o.Erased))
+			custom.Save(_host.CustomObjects);
 		var text = new StringBuilder();
 		text.Append("StubDrawing\tLtScale=").Append(Encode(LtScale)).Append("\tInsertionBase=").AppendLine(Encode(InsertionBase));
 		foreach (var @object in _objects.Where(o => !o.Erased))
@@ -287,6 +290,8 @@ internal sealed partial class StubDatabase
 			@object.Owner = map.GetValueOrDefault(owner);
 			Remap(@object, map);
 		}
+		foreach (var custom in _objects.OfType<StubCustom>())
+			custom.Load(_host.CustomObjects);
 	}
 
 	private static Dictionary<string, object> ParseFields(IEnumerable<string> fields)

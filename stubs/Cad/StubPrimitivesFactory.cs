@@ -10,8 +10,11 @@ using Galmeria.CadInterop.Objects.Primitives.PlotSettings;
 
 namespace Galmeria.Cad.Stub;
 
-/// <summary>Makes one stand-in object per Create* call, keeping its arguments as fields.</summary>
-internal sealed class StubPrimitivesFactory : ICadPrimitivesFactoryInternal
+/// <summary>
+/// Makes one stand-in object per Create* call, keeping its arguments as fields; an add-in's
+/// registered class is made by the host's custom object register.
+/// </summary>
+internal sealed class StubPrimitivesFactory(StubCadHost host) : ICadPrimitivesFactoryInternal
 {
 	private static T Make<T>(params (string Name, object Value)[] fields) where T : StubDbObject, new()
 	{
@@ -21,9 +24,9 @@ internal sealed class StubPrimitivesFactory : ICadPrimitivesFactoryInternal
 		return @object;
 	}
 
-	T ICadPrimitivesFactoryInternal.CreateObject<T>() => throw new NotSupportedException();
-	T ICadPrimitivesFactoryInternal.CreateEntity<T>() => throw new NotSupportedException();
-	CadDbEntityBase ICadPrimitivesFactoryInternal.CreateEntity(Type type) => throw new NotSupportedException();
+	T ICadPrimitivesFactoryInternal.CreateObject<T>() => host.CustomObjects.CreateObject<T>();
+	T ICadPrimitivesFactoryInternal.CreateEntity<T>() => host.CustomObjects.CreateEntity<T>();
+	CadDbEntityBase ICadPrimitivesFactoryInternal.CreateEntity(Type type) => host.CustomObjects.CreateEntity(type);
 	IDbCircleInternal ICadPrimitivesFactoryInternal.CreateCircle() => Make<StubCircle>(("Center", CadPoint3D.Zero), ("Normal", CadVector3D.ZAxis), ("Radius", 0.0));
 	IDbCircleInternal ICadPrimitivesFactoryInternal.CreateCircle(CadPoint3D center, CadVector3D normal, double radius)
 		=> Make<StubCircle>(("Center", center), ("Normal", normal), ("Radius", radius));
@@ -104,8 +107,11 @@ internal sealed class StubPrimitivesFactory : ICadPrimitivesFactoryInternal
 	IDbViewportTableRecordInternal ICadPrimitivesFactoryInternal.CreateViewportTableRecord() => throw new NotSupportedException();
 }
 
-/// <summary>An entry of a database: Append puts its object where its kind belongs (entities in model space).</summary>
+/// <summary>
+/// An entry of a database: Append puts its object where its kind belongs (entities in model
+/// space); an add-in's custom object goes in with a record of its own.
+/// </summary>
 internal sealed class StubEntry<T>(StubDatabase database) : CadDbEntryBase<T>(database.Factory) where T : class, ICadDbObject
 {
-	private protected override void AppendToOwner(T @object) => database.AppendNew((StubDbObject)(object)@object);
+	private protected override void AppendToOwner(T @object) => database.AppendNew(@object as StubDbObject ?? new StubCustom().Attach(@object));
 }

@@ -23,9 +23,13 @@ internal sealed class StubObjectServices(StubCadHost host) : IOpenCadObjectServi
 	/// <summary>Opens an object of any database of the host by id, if it is of the type (and not erased, unless asked).</summary>
 	bool IOpenCadObjectService.TryOpen<T>(ObjectId id, OpenMode mode, bool openErasedOne, out T openedObject)
 	{
-		if (host.Documents.FindObject(id) is { } found && found is T typed && (openErasedOne || !found.Erased))
+		if (host.Documents.FindObject(id) is { } found && (found is StubCustom custom ? custom.Instance : found) is T typed
+			&& (openErasedOne || !found.Erased))
 		{
-			found.Open(mode);
+			if (found is StubCustom)
+				((ICadDbObjectInternal)typed).WasOpened();
+			else
+				found.Open(mode);
 			openedObject = typed;
 			return true;
 		}
