@@ -29,7 +29,10 @@ public sealed class Tag(ICadContext context) : CadDbEntityBase(context)
 	}
 
 	public override void CopyFrom(ICadDbObject obj) => (Position, Text) = (((Tag)obj).Position, ((Tag)obj).Text);
-	protected override void SubTransformBy(CadMatrix3D m) => Position = new CadPoint3D(Position.X + m[0, 3], Position.Y + m[1, 3], Position.Z + m[2, 3]);
+	protected override void SubTransformBy(CadMatrix3D m) => Position = new CadPoint3D(
+		m[0, 0] * Position.X + m[0, 1] * Position.Y + m[0, 2] * Position.Z + m[0, 3],
+		m[1, 0] * Position.X + m[1, 1] * Position.Y + m[1, 2] * Position.Z + m[1, 3],
+		m[2, 0] * Position.X + m[2, 1] * Position.Y + m[2, 2] * Position.Z + m[2, 3]);
 	protected override DbExtents SubGetGeomExtents(GraphicController graphicController) => new(Position, Position);
 	protected override CadPoint3D[] SubGetGripPoints(GraphicController graphicController) => [Position];
 	protected override void SubMoveGripPointsAt(int[] indices, CadVector3D offset) 

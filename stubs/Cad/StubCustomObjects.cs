@@ -211,9 +211,14 @@ internal sealed class StubDbFiler(Type @class, IEnumerable<object> values = null
 	public string ReadString() => Read<string>();
 
 	private T Read<T>()
-		=> _read < _values.Count && _values[_read] is T value
-			? (T)_values[_read++]
-			: throw new InvalidDataException($"{Class.Name} reads a {typeof(T).Name} where its filer holds {(_read < _values.Count ? _values[_read].GetType().Name : "nothing")}.");
+	{
+		if (_read < _values.Count && _values[_read] is T value)
+		{
+			_read++;
+			return value;
+		}
+		throw new InvalidDataException($"{Class.Name} reads a {typeof(T).Name} where its filer holds {(_read < _values.Count ? _values[_read].GetType().Name : "nothing")}.");
+	}
 }
 
 /// <summary>
