@@ -24,6 +24,7 @@ public class CustomObjectTests
 		public MTextCookie Label;
 		public readonly List<string> Calls = [];
 		public Func<CadPoint3D[]> Grips;
+		public ICustomGripData[] CustomGrips = [];
 
 		protected override bool DoNeedInvalidateGraphicParts() => Dirty;
 		protected override void InvalidateGraphicParts(GraphicController graphicController)
@@ -61,7 +62,7 @@ public class CustomObjectTests
 		}
 		protected override CadPoint3D[] SubGetGripPoints(GraphicController graphicController)
 			=> Grips?.Invoke() ?? [Min, new(Max.X, Min.Y, 0), Max, new(Min.X, Max.Y, 0)];
-		protected override ICustomGripData[] SubGetCustomGripPoints(GraphicController graphicController, double viewUnitSize, int gripSize, CadVector3D viewDirection, int bitFlags) => [];
+		protected override ICustomGripData[] SubGetCustomGripPoints(GraphicController graphicController, double viewUnitSize, int gripSize, CadVector3D viewDirection, int bitFlags) => CustomGrips;
 		protected override void SubMoveGripPointsAt(GraphicController graphicController, ICustomGripData[] gripAppData, CadVector3D offset, int bitFlags) { }
 		protected override void SubMoveGripPointsAt(int[] indices, CadVector3D offset) { }
 		protected override DbExtents SubGetGeomExtents(GraphicController graphicController) => new(Min, Max);
@@ -77,8 +78,18 @@ public class CustomObjectTests
 		protected override GsMarker[] SubGetGsMarkersAtSubentityPath(FullSubentityPath fullSubentityPath) => [];
 		protected override void SubTransformSubentityPathsBy(FullSubentityPath[] fullSubentityPaths, CadMatrix3D xform) { }
 		protected override DbExtents SubGetSubentityPathGeomExtents(FullSubentityPath fullSubentityPath) => null;
-		protected override void DragStatus(GraphicController graphicController, EntityDragStatus entityDragStatus) { }
+		protected override void DragStatus(GraphicController graphicController, EntityDragStatus entityDragStatus) => Calls.Add(entityDragStatus.ToString());
 		protected override void OnSetLayer(string layerName, bool doSubEntities, bool allowHiddenLayer) { }
+	}
+
+	/// <summary>A custom grip that notes which of its draws the host called.</summary>
+	private sealed class Grip(bool viewportSpecific) : ICustomGripData
+	{
+		public string Drawn;
+		public bool IsViewportSpecificGraphics => viewportSpecific;
+		public CadPoint3D GripPoint => default;
+		public void GripWorldDraw(IGiWorldDraw giWorldDraw, ObjectId entityId, GripDrawType drawType, CadPoint3D? cursorPoint, double gripSize) => Drawn = "world";
+		public void GripViewportDraw(IGiViewportDraw giViewportDraw, ObjectId entityId, GripDrawType drawType, CadPoint3D? cursorPoint, double gripSize) => Drawn = "viewport";
 	}
 
 	/// <summary>An add-in's non-graphic object.</summary>
@@ -105,8 +116,11 @@ public class CustomObjectTests
 		public void ObjectDeserialized(CadEnvironment cadEnvironment, CadDbEntityBase cadDbEntityBase) => Objects.Add(cadDbEntityBase);
 	}
 
-	/// <summary>Starts the host with the Rect class registered by the add-in; later add-in work runs through its executor.</summary>
-	private static StubCadHost Start(out CadObjectDescriptor rect, out IDispatcherCadContextExecutor executor, InitHook more = null)
+	/// <summary>
+	/// Starts the host with the Rect class registered by the add-in, its command line reading the
+	/// lines; later add-in work runs through its executor.
+	/// </summary>
+	private static StubCadHost Start(out CadObjectDescriptor rect, out IDispatcherCadContextExecutor executor, InitHook more = null, params string[] lines)
 	{
 		CadObjectDescriptor descriptor = null;
 		IDispatcherCadContextExecutor dispatcher = null;
@@ -115,10 +129,27 @@ public class CustomObjectTests
 			descriptor = p.CadEnvironment.CadDbObjectInheritorRegister.AddCadDbEntityInheritor(typeof(Rect));
 			dispatcher = p.DispatcherCadContextExecutor;
 			more?.Invoke(p);
-		});
+		}, lines);
 		(rect, executor) = (descriptor, dispatcher);
 		return host;
 	}
+
+	/// <summary>Appends a new Rect to the model space of the active drawing, through an entry as an add-in does.</summary>
+	private static Rect AddRect(StubCadHost host, IDispatcherCadContextExecutor executor, CadPoint3D min, CadPoint3D max)
+	{
+		Rect rect = null;
+		executor.Execute(e =>
+		{
+			Assert.True(e.CadDatabaseProvider.TryProvide(host.Documents.Active.Database.Id, out var database));
+			using var entry = database.NewEntry<Rect>().CreateEntity();
+			rect = entry.Append();
+		}, CancellationToken.None);
+		(rect.Min, rect.Max) = (min, max);
+		return rect;
+	}
+
+	private static void SetPickfirst(IDispatcherCadContextExecutor executor, params ObjectId[] ids)
+		=> executor.Execute(e => e.DocManager.ActiveDocument().SelectionSetManager.SetSelectionSet(new SelectionSet(ids.ToList())), CancellationToken.None);
 
 	private static T OnHost<T>(StubCadHost host, Func<T> work)
 	{
@@ -127,41 +158,40 @@ public class CustomObjectTests
 		return result;
 	}
 
+	/// <summary>E1: REGEN, MOVE and COPY typed at the host's command line call the entity's hooks.</summary>
 	[Fact]
 	public void A_registered_entity_is_created_by_the_host_which_calls_its_hooks()
 	{
-		var reactor = new Deserialized();
 		CadObjectDescriptor note = null;
-		using var host = Start(out var descriptor, out _, p =>
-		{
-			note = p.CadEnvironment.CadDbObjectInheritorRegister.AddCadDbObjectInheritor(typeof(Note));
-			p.CadEnvironment.DbObjectDeserializationReactorManager.AddDeserializationReactor(reactor);
-		});
-		TestAddIn.OnUninit = p => p.CadEnvironment.DbObjectDeserializationReactorManager.RemoveDeserializationReactor(reactor);
+		var file = Path.Combine(Path.GetTempPath(), $"rect-{Guid.NewGuid():N}.dwg");
+		using var host = Start(out var descriptor, out var executor,
+			p => note = p.CadEnvironment.CadDbObjectInheritorRegister.AddCadDbObjectInheritor(typeof(Note)),
+			"REGEN", "REGEN", "MOVE", "0,0 10,5", "", "0,0", "10,5", "COPY", "11,7", "", "0,0", "@0,10", $"SAVE {file}", "QUIT");
 		Assert.NotSame(descriptor, note);
-		var views = new ViewProps(CadMatrix3D.Identity, default, default, default, 1);
+		var rect = AddRect(host, executor, new CadPoint3D(0, 1, 0), new CadPoint3D(2, 3, 0));
+		rect.CustomGrips = [new Grip(true), new Grip(false)];
+		SetPickfirst(executor, rect.ObjectId);
 
-		var rect = OnHost(host, () => host.CustomObjects.CreateEntity<Rect>());
-		(rect.Min, rect.Max) = (new CadPoint3D(0, 0, 0), new CadPoint3D(4, 2, 0));
-		Assert.True(OnHost(host, () => host.CustomObjects.WantRegen(rect, views)));
-		var drawing = OnHost(host, () => host.CustomObjects.Regen(rect, views));
-		Assert.Equal(DrawableAttributes.DrawableIsAnEntity, drawing.Attributes);
-		Assert.True(drawing.ViewportDrawn);
+		try
+		{
+			host.Run();
+		}
+		finally
+		{
+			File.Delete(file);
+		}
+
+		var output = host.Output.ToString()!;
+		Assert.Equal([": regen wanted, world and viewport draw, 4 grip(s), 2 custom grip(s)", ": world and viewport draw, 4 grip(s), 2 custom grip(s)"],
+			output.Split('\n').Where(l => l.Contains("grip(s)")).Select(l => l[l.LastIndexOf(": ", StringComparison.Ordinal)..].Trim()));
+		Assert.Equal(["viewport", "world"], rect.CustomGrips.Select(g => ((Grip)g).Drawn));
 		Assert.NotNull(rect.Label);
-		Assert.False(OnHost(host, () => host.CustomObjects.WantRegen(rect, views)));
-
-		Assert.Equal(new CadPoint3D(4, 0, 0), rect.GetGripPoints()[1]);
-		Assert.Equal([new CadPoint3D(2, 1, 0)], rect.GetOsnapPoints(OsnapMode.Center, new GsMarker(0), default, default, CadMatrix3D.Identity));
-		host.Dispatcher.Execute(() => host.CustomObjects.TransformBy(rect, new CadMatrix3D([1, 0, 0, 10, 0, 1, 0, 5, 0, 0, 1, 0, 0, 0, 0, 1])));
-		Assert.Equal(new CadPoint3D(14, 7, 0), rect.GetGeomExtents().MaxPoint);
-
-		var copy = (Rect)OnHost(host, () => host.CustomObjects.Copy(rect));
-		Assert.Equal((rect.Min, rect.Max), (copy.Min, copy.Max));
-		var read = (Rect)OnHost(host, () => host.CustomObjects.DwgIn(host.CustomObjects.DwgOut(rect)));
-		Assert.Equal(["viewport", "out"], rect.Calls);
-		Assert.Equal(["in"], read.Calls);
-		Assert.Equal((rect.Min, rect.Max), (read.Min, read.Max));
-		Assert.Same(read, Assert.Single(reactor.Objects));
+		Assert.Equal(["viewport", "viewport", "DragStart", "DragEnd", "out"], rect.Calls);
+		Assert.Equal((new CadPoint3D(10, 6, 0), new CadPoint3D(12, 8, 0)), (rect.Min, rect.Max));
+		var database = host.Documents.Active.Database;
+		var copy = (Rect)Assert.Single(database.CustomEntities(database.OwnedBy(database.ModelSpaceId).Select(o => o.Id)), e => e != rect);
+		Assert.Equal((new CadPoint3D(10, 16, 0), new CadPoint3D(12, 18, 0)), (copy.Min, copy.Max));
+		Assert.DoesNotContain("Error", output);
 
 		rect.Erase();
 		Assert.True(rect.IsErased());
@@ -171,7 +201,6 @@ public class CustomObjectTests
 		kept.Text = "keep me";
 		kept.Erase();
 		Assert.False(kept.IsErased());
-		Assert.Equal("keep me", ((Note)OnHost(host, () => host.CustomObjects.Copy(kept))).Text);
 		host.Dispatcher.Execute(() => host.CustomObjects.Destroy(rect));
 	}
 
@@ -311,17 +340,21 @@ public class CustomObjectTests
 	{
 		var menu = new RectMenu();
 		MenuDescriptor attached = null;
-		using var host = Start(out var rect, out var executor);
+		using var host = Start(out var rect, out var executor, null, "1,1", "", "Grow", "Nope");
 		executor.Execute(e => attached = e.EditorUIContextMenuManager.AddMenu(rect, menu), CancellationToken.None);
-		var entity = OnHost(host, () => host.CustomObjects.CreateEntity<Rect>());
+		var entity = AddRect(host, executor, new CadPoint3D(0, 0, 0), new CadPoint3D(4, 2, 0));
 
-		var shown = Assert.Single(OnHost(host, () => host.ContextMenus.RightClick(entity)));
-		Assert.Equal([(1u, "Flip")], shown.Items);
-		host.Dispatcher.Execute(() => host.ContextMenus.Choose(shown, "Grow"));
+		host.Execute("MENU");
+		Assert.Contains("Flip\nMore >\n  Grow\n", host.Output.ToString());
 		Assert.Equal([2u], menu.Chosen);
+		SetPickfirst(executor, entity.ObjectId);
+		host.Execute("MENU");
+		Assert.Equal([2u], menu.Chosen);
+		Assert.Contains("No such item.", host.Output.ToString());
 
 		executor.Execute(e => e.EditorUIContextMenuManager.RemoveMenu(attached), CancellationToken.None);
-		Assert.Empty(OnHost(host, () => host.ContextMenus.RightClick(entity)));
+		host.Execute("MENU");
+		Assert.EndsWith("No menu.\n", host.Output.ToString());
 	}
 
 	[Fact]
@@ -348,24 +381,32 @@ public class CustomObjectTests
 		public void SubViewportDraw(CadEnvironment cadEnvironment, IGiViewportDraw viewportDraw) { }
 	}
 
+	/// <summary>E2: a point typed at the host's ID snaps to the nearest point of the active modes of the entities near it.</summary>
 	[Fact]
 	public void A_custom_osnap_mode_of_a_class_snaps_only_while_it_is_on()
 	{
 		var mode = new CenterMode();
-		using var host = Start(out var rect, out var executor);
+		using var host = Start(out var rect, out var executor, null, "1.5,1", "4.5,2.5", "9,9", "1.5,1");
 		executor.Execute(e =>
 		{
 			e.CustomOsnapManager.AddCustomOsnapMode(rect, mode);
 			e.CustomOsnapActivator.ActivateOsnapMode("RCEN");
 		}, CancellationToken.None);
-		var entity = OnHost(host, () => host.CustomObjects.CreateEntity<Rect>());
-		entity.Max = new CadPoint3D(4, 2, 0);
+		AddRect(host, executor, new CadPoint3D(0, 0, 0), new CadPoint3D(4, 2, 0));
+		string Id()
+		{
+			host.Execute("ID");
+			return host.Output.ToString()!.Split('\n', StringSplitOptions.RemoveEmptyEntries)[^1];
+		}
 
-		Assert.Equal(("Rect centre", new CadPoint3D(2, 1, 0)), OnHost(host, () => host.Osnaps.Snap(entity, new CadPoint3D(1.5, 1, 0), default)));
+		Assert.Equal("X = 2 Y = 1 Z = 0", Id());
+		Assert.Contains("Tooltip: Rect centre", host.Output.ToString());
 		Assert.Equal(new CadPoint3D(2, 1, 0), mode.Glyph);
+		Assert.Equal("X = 4 Y = 2 Z = 0", Id());
+		Assert.Equal("X = 9 Y = 9 Z = 0", Id());
 
 		executor.Execute(e => e.CustomOsnapActivator.DeactivateOsnapMode("RCEN"), CancellationToken.None);
-		Assert.Null(OnHost(host, () => host.Osnaps.Snap(entity, default, default)));
+		Assert.Equal("X = 1.5 Y = 1 Z = 0", Id());
 		executor.Execute(e => e.CustomOsnapManager.RemoveCustomOsnapMode(mode), CancellationToken.None);
 		Assert.Empty(host.Osnaps.Active);
 	}

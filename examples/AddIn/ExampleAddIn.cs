@@ -13,7 +13,7 @@ public sealed class ExampleAddIn : IEditorReactor, IDbObjectDeserializationReact
 	public void Init(InitParameters parameters)
 	{
 		parameters.CadEnvironment.EditorReactorRegistrator.Registrate(this);
-		parameters.CadEnvironment.CadDbObjectInheritorRegister.AddCadDbEntityInheritor(typeof(Tag));
+		TagUi.Register(parameters.CadEnvironment, parameters.CadEnvironment.CadDbObjectInheritorRegister.AddCadDbEntityInheritor(typeof(Tag)));
 		parameters.CadEnvironment.DbObjectDeserializationReactorManager.AddDeserializationReactor(this);
 		Console.WriteLine($"Init: {parameters.CadEnvironment.DocManager.DocumentCount()} document(s) open");
 	}
@@ -24,7 +24,10 @@ public sealed class ExampleAddIn : IEditorReactor, IDbObjectDeserializationReact
 		Console.WriteLine("Uninit");
 	}
 
-	/// <summary>PICK asks for a point, SEL for a selection, TAG puts a Tag in a drawing file; every command is printed.</summary>
+	/// <summary>
+	/// PICK asks for a point, SEL for a selection that becomes the pickfirst selection, TAG puts a Tag
+	/// in a drawing file; every command is printed.
+	/// </summary>
 	public void CommandWillStart(CadEnvironment cadEnvironment, string interName)
 	{
 		Console.WriteLine($"Command {interName} starts");
@@ -32,7 +35,10 @@ public sealed class ExampleAddIn : IEditorReactor, IDbObjectDeserializationReact
 		if (interName == "PICK" && cadEnvironment.InputManager.TryGetPoint(document, "Point: ", out var point, out _))
 			Console.WriteLine($"Point {point.X},{point.Y},{point.Z}");
 		if (interName == "SEL" && document.SelectionSetManager.SelectManyTopLevelEntities("Select objects: ", true, out var ids))
+		{
+			document.SelectionSetManager.SetSelectionSet(new SelectionSet(ids.ToList()));
 			Console.WriteLine($"{ids.Count} object(s) selected");
+		}
 		if (interName == "TAG")
 			AddTag(cadEnvironment, document);
 	}

@@ -4,6 +4,7 @@
 using System.Reflection;
 using System.Runtime.InteropServices;
 using Galmeria.CadInterop;
+using Galmeria.CadInterop.CustomGrip;
 using Galmeria.CadInterop.Objects;
 using Galmeria.CadInterop.Objects.CustomObjects;
 using Galmeria.CadInterop.Objects.Primitives;
@@ -94,8 +95,11 @@ internal sealed class StubCustomObjects(StubCadHost host) : ICadDbObjectInherito
 	private static ConstructorInfo FindConstructor(Type type)
 		=> type.GetConstructor(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance, [typeof(ICadContext)]);
 
-	/// <summary>A regen: attributes, world draw, and the viewport draw when the world draw did not finish it.</summary>
-	internal StubDrawing Regen(CadDbEntityBase entity, ViewProps viewProps)
+	/// <summary>
+	/// A regen: attributes, world draw, and the viewport draw when the world draw did not finish it;
+	/// with grips, an entity of the pickfirst selection also draws its grip points and custom grips.
+	/// </summary>
+	internal StubDrawing Regen(CadDbEntityBase entity, ViewProps viewProps, bool withGrips = false)
 	{
 		var drawing = new StubDrawing { Attributes = entity.SubSetAttributesInternal() };
 		if ((drawing.Attributes & DrawableAttributes.DrawableIsInvisible) != 0)
@@ -108,7 +112,27 @@ internal sealed class StubCustomObjects(StubCadHost host) : ICadDbObjectInherito
 			entity.SubSetSelectionMarkersToViewportInternal(drawing);
 			drawing.ViewportDrawn = true;
 		}
+		if (withGrips)
+			DrawGrips(entity, viewProps, drawing);
 		return drawing;
+	}
+
+	/// <summary>The host's grip size in pixels.</summary>
+	private const int GripSize = 5;
+
+	private static void DrawGrips(CadDbEntityBase entity, ViewProps viewProps, StubDrawing drawing)
+	{
+		drawing.Grips = entity.SubGetGripPointsInternal().Length;
+		var viewUnitSize = viewProps.PixelInUnitSquare.X / viewProps.WorldToEye[0, 0];
+		var grips = entity.SubGetCustomGripPointsInternal(viewUnitSize, GripSize, CadVector3D.ZAxis, 0);
+		foreach (var grip in grips)
+		{
+			if (grip.IsViewportSpecificGraphics)
+				grip.GripViewportDraw(drawing, entity.ObjectId, GripDrawType.WarmGrip, null, GripSize);
+			else
+				grip.GripWorldDraw(drawing, entity.ObjectId, GripDrawType.WarmGrip, null, GripSize);
+		}
+		drawing.CustomGrips = grips.Length;
 	}
 
 	/// <summary>Asks an entity whether a view change needs a regen, through the native callback.</summary>
@@ -124,26 +148,37 @@ internal sealed class StubCustomObjects(StubCadHost host) : ICadDbObjectInherito
 	[UnmanagedFunctionPointer(CallingConvention.Cdecl)]
 	private delegate int WantRegenCallback(nint entity, ViewProps viewProps);
 
-	/// <summary>Moves, rotates or scales an entity, as the host's MOVE or ROTATE would.</summary>
+	/// <summary>
+	/// Moves, rotates or scales an entity, as the host's MOVE does: the entity hears the drag start
+	/// and end around it, and is open for write while it changes.
+	/// </summary>
 	internal void TransformBy(CadDbEntityBase entity, CadMatrix3D transform)
 	{
+		entity.DragStatusInternal(EntityDragStatus.DragStart);
+		Controller(entity).WasOpened();
 		Controller(entity).AssertWriteEnabled();
 		entity.SubTransformByInternal(transform);
 		Controller(entity).RecordGraphicsModified();
+		Controller(entity).Close();
+		entity.DragStatusInternal(EntityDragStatus.DragEnd);
 	}
 
-	/// <summary>A copy of the same class that copies its state from the source, as COPY does.</summary>
-	internal CadDbEntityBase Copy(CadDbEntityBase source)
+	/// <summary>
+	/// A copy of the same class that copies its state from the source, as a deep clone does; an
+	/// entity's copy is then transformed, when a transform is given.
+	/// </summary>
+	internal object Copy(object source, CadMatrix3D? transform)
 	{
+		if (source is CadDbObjectBase @object)
+		{
+			var copyObject = CreateObject(source.GetType());
+			copyObject.CopyFromInternal(@object);
+			return copyObject;
+		}
 		var copy = CreateEntity(source.GetType());
-		copy.CopyFromInternal(source);
-		return copy;
-	}
-
-	internal CadDbObjectBase Copy(CadDbObjectBase source)
-	{
-		var copy = CreateObject(source.GetType());
-		copy.CopyFromInternal(source);
+		copy.CopyFromInternal((CadDbEntityBase)source);
+		if (transform is { } m)
+			copy.SubTransformByInternal(m);
 		return copy;
 	}
 
@@ -190,6 +225,13 @@ internal sealed class StubDrawing : IGiWorldDraw, IGiViewportDraw, IGsMarkerCont
 	public DrawableAttributes Attributes { get; init; }
 	public bool WorldDrawDone { get; set; }
 	public bool ViewportDrawn { get; set; }
+	public int? Grips { get; set; }
+	public int CustomGrips { get; set; }
+
+	/// <summary>What was drawn, in one plain line.</summary>
+	public override string ToString()
+		=> (Attributes & DrawableAttributes.DrawableIsInvisible) != 0 ? "invisible"
+			: (ViewportDrawn ? "world and viewport draw" : "world draw") + (Grips is { } grips ? $", {grips} grip(s), {CustomGrips} custom grip(s)" : "");
 	IGiViewport IGiViewportDraw.Viewport() => this;
 	IGiSubEntityTraits IGiViewportDraw.SubEntityTraits() => this;
 	IGiContext IGiViewportDraw.Context() => this;

@@ -103,6 +103,10 @@ internal sealed partial class StubDatabase
 
 	internal StubDbObject Find(ObjectId id) => _byId.GetValueOrDefault(id);
 
+	/// <summary>The instances of the custom entities among the ids.</summary>
+	internal IEnumerable<CadDbEntityBase> CustomEntities(IEnumerable<ObjectId> ids)
+		=> ids.Select(Find).OfType<StubCustom>().Select(c => c.Instance).OfType<CadDbEntityBase>();
+
 	/// <summary>The objects the owner holds that are not erased.</summary>
 	internal IEnumerable<StubDbObject> OwnedBy(ObjectId owner) => _objects.Where(o => o.Owner == owner && !o.Erased);
 
@@ -127,6 +131,9 @@ internal sealed partial class StubDatabase
 			var copy = (StubDbObject)Activator.CreateInstance(source.GetType(), true)!;
 			foreach (var (name, value) in source.Fields)
 				copy.Fields[name] = transform is { } m ? Transform(value, m) : value;
+			// A custom object's copy is a new instance of its class, filled by its CopyFrom hook.
+			if (source is StubCustom { Instance: { } instance })
+				((StubCustom)copy).Attach(_host.CustomObjects.Copy(instance, transform));
 			destination.Append(copy, copyOwner);
 			map[source.Id] = copy.Id;
 			copies.Add(copy);
@@ -147,13 +154,15 @@ internal sealed partial class StubDatabase
 				@object.Fields[name] = mapped;
 	}
 
-	private static object Transform(object value, CadMatrix3D m) => value switch
+	/// <summary>A point or points transformed; a matrix (a block reference's) comes after the transform.</summary>
+	internal static object Transform(object value, CadMatrix3D m) => value switch
 	{
 		CadPoint3D p => new CadPoint3D(
 			m[0, 0] * p.X + m[0, 1] * p.Y + m[0, 2] * p.Z + m[0, 3],
 			m[1, 0] * p.X + m[1, 1] * p.Y + m[1, 2] * p.Z + m[1, 3],
 			m[2, 0] * p.X + m[2, 1] * p.Y + m[2, 2] * p.Z + m[2, 3]),
 		CadPoint3D[] points => points.Select(p => (CadPoint3D)Transform(p, m)).ToArray(),
+		CadMatrix3D t => new CadMatrix3D(Enumerable.Range(0, 16).Select(k => Enumerable.Range(0, 4).Sum(j => m[k / 4, j] * t[j, k % 4])).ToArray()),
 		_ => value,
 	};
 

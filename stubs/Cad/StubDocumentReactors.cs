@@ -20,6 +20,7 @@ internal sealed class StubDocumentReactors(StubCadHost host, ICadDocument docume
 
 	private static nuint _lastViewId;
 	private readonly List<nuint> _views = [++_lastViewId];
+	private ViewProps? _view;
 
 	internal InputContextReactorInternal InputContext { get; } = new(host.Gate.EnvironmentInternalProvider, host.Logger);
 	internal InputPointMonitorInternal PointMonitors { get; } = new(host.Gate.EnvironmentInternalProvider, host.Logger);
@@ -41,28 +42,35 @@ internal sealed class StubDocumentReactors(StubCadHost host, ICadDocument docume
 			SelectionReactors.SelectionChanged(selectionSet, database);
 	}
 
-	private static IEnumerable<ObjectId> Ids(SelectionSet selectionSet)
+	/// <summary>The current view, the first one: the whole window until a zoom sets it.</summary>
+	internal ViewProps View => _view ??= new ViewProps(CadMatrix3D.Identity, new CadPoint2D(0, 0), new CadPoint2D(1, 1),
+		new CadPoint2D(1 / WindowWidth, 1 / WindowHeight), _views[0]);
+
+	internal static IEnumerable<ObjectId> Ids(SelectionSet selectionSet)
 		=> selectionSet.Items.IsValid ? selectionSet.Items.AsEnumerable().Select(i => i.Id) : [];
 
 	/// <summary>
-	/// What a host does with each input point of a prompt: the filter may move it or ask for
-	/// another, then the monitors add their tooltip texts, which the host shows (the stand-in writes
-	/// the tooltip to its output). Returns the point the prompt gives back, or null to prompt again.
+	/// What a host does with each input point of a prompt: the active custom osnap modes may snap
+	/// it, the filter may move it or ask for another, then the monitors add their tooltip texts,
+	/// which the host shows (the stand-in writes the tooltip to its output). Returns the point the
+	/// prompt gives back, or null to prompt again.
 	/// </summary>
 	internal CadPoint3D? ProcessInputPoint(CadPoint3D lastPoint, CadPoint3D rawPoint, ObjectId[] entitiesUnderCursor)
 	{
 		// The stand-in draws no graphics, so each entity under the cursor has the marker 0.
 		var markers = entitiesUnderCursor.Select(_ => new GsMarker(0)).ToArray();
 		UnderCursor = new EntitiesUnderCursorMonitorData(entitiesUnderCursor, markers);
+		var snap = host.Osnaps.Snap(((StubDocument)document).Database, rawPoint, lastPoint);
+		var (history, snapped) = snap is { } s ? (PointHistory.Osnapped, s.Point) : (PointHistory.None, rawPoint);
 		using var cookie = new CadDocumentCookie(document, true);
-		var filtered = PointFilter.ProcessInputPoint(new InputPointFilterParameters(null, cookie, true, PointHistory.None,
-			lastPoint, rawPoint, rawPoint, rawPoint, rawPoint, entitiesUnderCursor, markers, [], [], rawPoint, string.Empty));
+		var filtered = PointFilter.ProcessInputPoint(new InputPointFilterParameters(null, cookie, true, history,
+			lastPoint, rawPoint, rawPoint, rawPoint, snapped, entitiesUnderCursor, markers, [], [], snapped, snap?.Tooltip ?? string.Empty));
 		if (filtered.Retry)
 			return null;
-		var point = filtered.ChangedPoint ? filtered.NewPoint : rawPoint;
-		var tooltip = filtered.ChangedTooltipStr ? filtered.NewTooltipString : string.Empty;
-		var monitored = PointMonitors.MonitorInputPoint(new InputPointMonitorParameters(null, cookie, true, PointHistory.None,
-			lastPoint, rawPoint, rawPoint, rawPoint, rawPoint, entitiesUnderCursor, markers, [], [], point, tooltip));
+		var point = filtered.ChangedPoint ? filtered.NewPoint : snapped;
+		var tooltip = filtered.ChangedTooltipStr ? filtered.NewTooltipString : snap?.Tooltip ?? string.Empty;
+		var monitored = PointMonitors.MonitorInputPoint(new InputPointMonitorParameters(null, cookie, true, history,
+			lastPoint, rawPoint, rawPoint, rawPoint, snapped, entitiesUnderCursor, markers, [], [], point, tooltip));
 		if (monitored.AppendToTooltipString)
 			tooltip += monitored.AdditionalTooltipString;
 		if (tooltip.Length > 0)
@@ -100,6 +108,7 @@ internal sealed class StubDocumentReactors(StubCadHost host, ICadDocument docume
 		]);
 		var view = new ViewProps(worldToEye, new CadPoint2D(0, 0), new CadPoint2D(1, 1),
 			new CadPoint2D(1 / WindowWidth, 1 / WindowHeight), _views[0]);
+		_view = view;
 		using var cookie = new CadDocumentCookie(document, true);
 		host.Gate.ViewReactor.ViewUpdated(cookie, view);
 	}

@@ -1,6 +1,7 @@
 // Stand-in CAD host: selection of a document's entities by their extents. Not a CAD system: it
 // looks only at the extents' rectangles in the XY plane.
 using Galmeria.CadInterop.Objects;
+using Galmeria.CadInterop.Objects.CustomObjects;
 using Galmeria.CadInterop.Objects.Primitives;
 using Nanosoft.Collections.WriteProtected.Constant.List;
 
@@ -27,7 +28,8 @@ internal sealed class StubSelection(StubCadHost host, StubDatabase database)
 			return new(list.Min(p => p.X), list.Min(p => p.Y), list.Max(p => p.X), list.Max(p => p.Y));
 		}
 
-		public bool Contains(double x, double y) => x >= MinX && x <= MaxX && y >= MinY && y <= MaxY;
+		public bool Contains(double x, double y, double margin = 0)
+			=> x >= MinX - margin && x <= MaxX + margin && y >= MinY - margin && y <= MaxY + margin;
 		public bool Contains(Box other) => Contains(other.MinX, other.MinY) && Contains(other.MaxX, other.MaxY);
 		public bool Touches(Box other) => other.MinX <= MaxX && other.MaxX >= MinX && other.MinY <= MaxY && other.MaxY >= MinY;
 
@@ -57,19 +59,21 @@ internal sealed class StubSelection(StubCadHost host, StubDatabase database)
 	}
 
 	/// <summary>
-	/// The entities of the model space with the rectangles of their extents, in drawing order. An
-	/// entity without extents (one with no points yet) can't be selected.
+	/// The entities of the model space with the rectangles of their extents, in drawing order, custom
+	/// ones too. An entity without extents (one with no points yet) can't be selected.
 	/// </summary>
 	private IEnumerable<(ObjectId Id, Box Box)> Entities()
-		=> database.OwnedBy(database.ModelSpaceId).Select(o => (o.Id, Box: o is ICadDbEntity ? BoxOf(o) : null))
+		=> database.OwnedBy(database.ModelSpaceId).Select(o => (o.Id, Box: o is ICadDbEntity or StubCustom { Instance: CadDbEntityBase } ? BoxOf(o) : null))
 			.Where(e => e.Box != null).Select(e => (e.Id, e.Box.Value));
 
 	/// <summary>
 	/// The rectangle of an entity's extents; a block reference's holds the rectangles of its block's
-	/// entities where it places them.
+	/// entities where it places them; a custom entity's comes from its SubGetGeomExtents hook.
 	/// </summary>
 	private Box? BoxOf(StubDbObject entity)
 	{
+		if (entity is StubCustom custom)
+			return ((CadDbEntityBase)custom.Instance).SubGetGeomExtentsInternal() is { } own ? Box.Of(own.MinPoint, own.MaxPoint) : null;
 		if (entity is StubBlockReference)
 		{
 			var boxes = Nested(entity).Select(n => n.Box).ToList();
@@ -97,9 +101,9 @@ internal sealed class StubSelection(StubCadHost host, StubDatabase database)
 		}
 	}
 
-	/// <summary>The entities whose extents hold the point, the last drawn first.</summary>
-	internal ObjectId[] At(CadPoint3D point)
-		=> Entities().Where(e => e.Box.Contains(point.X, point.Y)).Select(e => e.Id).Reverse().ToArray();
+	/// <summary>The entities whose extents, grown by the margin, hold the point, the last drawn first.</summary>
+	internal ObjectId[] At(CadPoint3D point, double margin = 0)
+		=> Entities().Where(e => e.Box.Contains(point.X, point.Y, margin)).Select(e => e.Id).Reverse().ToArray();
 
 	private static bool Result(IEnumerable<ObjectId> ids, bool allowEmpty, out SelectionSet selectionSet)
 	{

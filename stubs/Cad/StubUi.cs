@@ -1,5 +1,5 @@
 // Stand-in CAD host: context menus, palette sets and custom osnap modes. Not a CAD system: a right
-// click, a chosen menu item and an osnap pick are host methods that a test calls.
+// click is the host command MENU, an osnap pick a point typed at a prompt.
 using Galmeria.CadInterop;
 using Galmeria.CadInterop.CadPalettes;
 using Galmeria.CadInterop.CustomOsnapMode;
@@ -40,24 +40,37 @@ internal sealed class StubContextMenus(StubCadHost host) : IContextMenuFactory, 
 		return handle;
 	}
 
-	/// <summary>A right click on a custom entity: each menu attached to its class gives its items.</summary>
-	internal IReadOnlyList<StubContextMenu> RightClick(CadDbEntityBase picked)
+	/// <summary>
+	/// A right click over custom entities: each menu attached to the class of one of them gives its
+	/// items for those of its class.
+	/// </summary>
+	internal IReadOnlyList<StubContextMenu> RightClick(IReadOnlyCollection<CadDbEntityBase> picked)
 	{
 		var menus = new List<StubContextMenu>();
 		foreach (var (@class, menu) in _attached.Values.ToList())
 		{
-			if (!host.CustomObjects.ClassOf(@class).IsInstanceOfType(picked))
+			var ids = picked.Where(host.CustomObjects.ClassOf(@class).IsInstanceOfType).Select(p => p.ObjectId).ToArray();
+			if (ids.Length == 0)
 				continue;
-			var shown = _detached[menu.GetContextMenu([picked.ObjectId])];
+			var shown = _detached[menu.GetContextMenu(ids)];
 			shown.Source = menu;
 			menus.Add(shown);
 		}
 		return menus;
 	}
 
-	/// <summary>The user chooses the item with this label, in the menu or one of its popups.</summary>
-	internal void Choose(StubContextMenu menu, string label)
-		=> menu.Source.OnCommand(menu.Find(label) ?? throw new ArgumentException($"The menu has no item {label}.", nameof(label)));
+	/// <summary>The user chooses the item with this label, in a menu or one of its popups; an unknown label runs nothing.</summary>
+	internal static bool Choose(IEnumerable<StubContextMenu> menus, string label)
+	{
+		foreach (var menu in menus)
+		{
+			if (menu.Find(label) is not { } index)
+				continue;
+			menu.Source.OnCommand(index);
+			return true;
+		}
+		return false;
+	}
 }
 
 /// <summary>A context menu: items with their command index, and popups.</summary>
@@ -84,6 +97,18 @@ internal sealed class StubContextMenu(StubContextMenus menus) : IContextMenuInte
 		var popup = new StubContextMenu(menus);
 		_popups.Add((label, popup));
 		return popup;
+	}
+
+	/// <summary>Shows the items, then each popup with its items below it.</summary>
+	internal void Print(TextWriter output, string indent = "")
+	{
+		foreach (var (_, label) in _items)
+			output.WriteLine(indent + label);
+		foreach (var (label, popup) in _popups)
+		{
+			output.WriteLine($"{indent}{label} >");
+			popup.Print(output, indent + "  ");
+		}
 	}
 
 	internal uint? Find(string label)
@@ -163,14 +188,25 @@ internal sealed class StubOsnaps(StubCadHost host) : ICustomOsnapManager, ICusto
 		=> _modes.Select(m => m.Internal).FirstOrDefault(m => m.Name == name)
 			?? throw new ArgumentException($"No osnap mode {name}.", nameof(name));
 
+	/// <summary>How far outside an entity's extents a typed point still snaps to it, in drawing units.</summary>
+	private const double PickBox = 1;
+
 	/// <summary>
-	/// The cursor near a custom entity: each active mode of its class gives points, the nearest to
-	/// the pick wins, and that mode's glyph is placed there and drawn.
+	/// A point typed at a prompt: while a mode is active, the custom entities near it are snapped
+	/// to; null when nothing snaps.
 	/// </summary>
-	internal (string Tooltip, CadPoint3D Point)? Snap(CadDbEntityBase entity, CadPoint3D pick, CadPoint3D last)
+	internal (string Tooltip, CadPoint3D Point)? Snap(StubDatabase database, CadPoint3D typed, CadPoint3D last)
+		=> _active.Count == 0 ? null : Snap(database.CustomEntities(new StubSelection(host, database).At(typed, PickBox)), typed, last);
+
+	/// <summary>
+	/// The cursor near custom entities: each active mode of an entity's class gives points, the
+	/// nearest to the pick wins, and that mode's glyph is placed there and drawn.
+	/// </summary>
+	private (string Tooltip, CadPoint3D Point)? Snap(IEnumerable<CadDbEntityBase> entities, CadPoint3D pick, CadPoint3D last)
 	{
 		(CustomOsnapModeInternal Mode, CadPoint3D Point, double Distance)? best = null;
-		foreach (var mode in _modes.Select(m => m.Internal).Where(m => _active.Contains(m.Name)))
+		var modes = _modes.Select(m => m.Internal).Where(m => _active.Contains(m.Name)).ToList();
+		foreach (var (entity, mode) in entities.SelectMany(e => modes.Select(m => (e, m))))
 		{
 			if (!host.CustomObjects.ClassOf(mode.EntityDescriptor).IsInstanceOfType(entity))
 				continue;
