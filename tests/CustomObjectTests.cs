@@ -48,8 +48,8 @@ public class CustomObjectTests
 			foreach (var value in new[] { Min.X, Min.Y, Max.X, Max.Y })
 				filer.WriteDouble(value);
 		}
-		protected override void DxfInFields(IDbFiler filer) { }
-		protected override void DxfOutFields(IDbFiler filer) { }
+		protected override void DxfInFields(IDbFiler filer) => Calls.Add("dxf in");
+		protected override void DxfOutFields(IDbFiler filer) => Calls.Add("dxf out");
 		protected override void SubErase(bool erasing) => Calls.Add("erase");
 		protected override bool PreErase(bool erasing) => true;
 		public override void CopyFrom(ICadDbObject obj) => (Min, Max) = (((Rect)obj).Min, ((Rect)obj).Max);
@@ -87,8 +87,8 @@ public class CustomObjectTests
 		public string Text = "";
 		protected override void DwgInFields(IDbFiler filer) => Text = filer.ReadString();
 		protected override void DwgOutFields(IDbFiler filer) => filer.WriteString(Text);
-		protected override void DxfInFields(IDbFiler filer) { }
-		protected override void DxfOutFields(IDbFiler filer) { }
+		protected override void DxfInFields(IDbFiler filer) => Text = $"{filer.ReadString()} in";
+		protected override void DxfOutFields(IDbFiler filer) => filer.WriteString($"{Text} out");
 		protected override void SubErase(bool erasing) { }
 		protected override bool PreErase(bool erasing) => Text.Length == 0;
 		protected override void CopyFrom(ICadDbObject obj) => Text = ((Note)obj).Text;
@@ -101,8 +101,17 @@ public class CustomObjectTests
 	private sealed class Deserialized : IDbObjectDeserializationReactor
 	{
 		public readonly List<object> Objects = [];
-		public void ObjectDeserialized(CadEnvironment cadEnvironment, CadDbObjectBase cadDbObjectBase) => Objects.Add(cadDbObjectBase);
-		public void ObjectDeserialized(CadEnvironment cadEnvironment, CadDbEntityBase cadDbEntityBase) => Objects.Add(cadDbEntityBase);
+		public readonly List<ObjectId> Ids = [];
+		public void ObjectDeserialized(CadEnvironment cadEnvironment, CadDbObjectBase cadDbObjectBase)
+		{
+			Objects.Add(cadDbObjectBase);
+			Ids.Add(cadDbObjectBase.ObjectId);
+		}
+		public void ObjectDeserialized(CadEnvironment cadEnvironment, CadDbEntityBase cadDbEntityBase)
+		{
+			Objects.Add(cadDbEntityBase);
+			Ids.Add(cadDbEntityBase.ObjectId);
+		}
 	}
 
 	/// <summary>Starts the host with the Rect class registered by the add-in; later add-in work runs through its executor.</summary>
@@ -175,12 +184,16 @@ public class CustomObjectTests
 		host.Dispatcher.Execute(() => host.CustomObjects.Destroy(rect));
 	}
 
-	/// <summary>E1 filing and D7: saved through the entity's own DwgOutFields, opened back through its DwgInFields.</summary>
+	/// <summary>
+	/// E1 filing and D7: saved through the entity's own DwgOutFields (DxfOutFields to a .dxf), opened back
+	/// through its DwgInFields (DxfInFields), with its id while it is read.
+	/// </summary>
 	[Fact]
 	public void Custom_objects_made_through_entries_keep_their_fields_when_the_drawing_is_saved_and_opened()
 	{
 		var reactor = new Deserialized();
 		var file = Path.Combine(Path.GetTempPath(), $"rect-{Guid.NewGuid():N}.dwg");
+		var dxf = Path.ChangeExtension(file, "dxf");
 		using var host = Start(out _, out var executor, p =>
 		{
 			p.CadEnvironment.CadDbObjectInheritorRegister.AddCadDbObjectInheritor(typeof(Note));
@@ -201,17 +214,24 @@ public class CustomObjectTests
 		try
 		{
 			host.Execute($"SAVE {file}");
+			host.Execute($"SAVE {dxf}");
+			host.Execute($"OPEN {dxf}");
 			host.Execute($"OPEN {file}");
 		}
 		finally
 		{
 			File.Delete(file);
+			File.Delete(dxf);
 		}
 
-		Assert.Equal(2, reactor.Objects.Count);
-		var rect = reactor.Objects.OfType<Rect>().Single();
+		Assert.Equal(4, reactor.Objects.Count);
+		Assert.Equal(["dxf in"], reactor.Objects.OfType<Rect>().First().Calls);
+		Assert.Equal("north\twall out in", reactor.Objects.OfType<Note>().First().Text);
+		Assert.Equal(reactor.Objects.Select(o => ((ICadDbObjectReadOnly)o).ObjectId), reactor.Ids);
+		Assert.DoesNotContain(reactor.Ids, id => id.IsNull);
+		var rect = reactor.Objects.OfType<Rect>().Last();
 		Assert.Equal((new CadPoint3D(1, 2, 0), new CadPoint3D(5, 4, 0)), (rect.Min, rect.Max));
-		Assert.Equal("north\twall", reactor.Objects.OfType<Note>().Single().Text);
+		Assert.Equal("north\twall", reactor.Objects.OfType<Note>().Last().Text);
 		executor.Execute(e =>
 		{
 			Assert.True(e.OpenCadObjectService.TryOpen<Rect>(rect.ObjectId, OpenMode.ForRead, out var opened));
@@ -268,7 +288,7 @@ public class CustomObjectTests
 	[Fact]
 	public void MText_is_measured_from_its_text_and_released_with_the_entity()
 	{
-		using var host = Start(out _, out _);
+		using var host = Start(out _, out var executor);
 		var measure = (string text, double? width) =>
 		{
 			var cookie = host.CustomObjects.MTextCreator.TryCreate(new MTextData(text, new ObjectId(1)) { TextHeight = 2, Width = width });
@@ -285,9 +305,16 @@ public class CustomObjectTests
 		Assert.Equal(oneHeight, box[0].Y - box[2].Y, 9);
 		Assert.Null(host.CustomObjects.MTextCreator.TryCreate(new MTextData("", new ObjectId(1))));
 
-		var rect = OnHost(host, () => host.CustomObjects.CreateEntity<Rect>());
+		// Closing the document destroys the entities of its database.
+		Rect rect = null;
+		executor.Execute(e =>
+		{
+			Assert.True(e.CadDatabaseProvider.TryProvide(host.Documents.Active.Database.Id, out var database));
+			using var entry = database.NewEntry<Rect>().CreateEntity();
+			rect = entry.Append();
+		}, CancellationToken.None);
 		rect.GetGripPoints();
-		host.Dispatcher.Execute(() => host.CustomObjects.Destroy(rect));
+		host.Execute("CLOSE");
 		Assert.Throws<ObjectDisposedException>(() => rect.Label.ActualWidth());
 	}
 

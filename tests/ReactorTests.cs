@@ -54,7 +54,7 @@ public class ReactorTests
 		}
 		public void DocumentToBeActivated(CadEnvironment cadEnvironment, CadDocumentCookie documentActivating) => Log.Add($"ToBeActivated {Name(documentActivating)}");
 		public void DocumentToBeDeactivated(CadEnvironment cadEnvironment, CadDocumentCookie documentActivated) => Log.Add($"ToBeDeactivated {Name(documentActivated)}");
-		public void DocumentActivationModified(CadEnvironment cadEnvironment, bool activation) { }
+		public void DocumentActivationModified(CadEnvironment cadEnvironment, bool activation) => Log.Add($"Activation {activation}");
 		public void DocumentActivated(CadEnvironment cadEnvironment, CadDocumentCookie document) => Log.Add($"Activated {Name(document)}");
 
 		public void BeginQuit(IQuitReactorController quitReactorController)
@@ -121,11 +121,17 @@ public class ReactorTests
 	public void Document_manager_reactors_hear_documents_created_switched_locked_and_closed()
 	{
 		var reactor = new Recorder();
-		using var host = TestAddIn.Start(p => p.CadEnvironment.DocManagerReactorRegistrator.Registrate(reactor), "NEW", "LINE", "CLOSE");
+		using var host = TestAddIn.Start(p =>
+		{
+			p.CadEnvironment.DocManagerReactorRegistrator.Registrate(reactor);
+			p.CadEnvironment.DocManager.DisableDocumentActivation();
+			p.CadEnvironment.DocManager.DisableDocumentActivation();
+			p.CadEnvironment.DocManager.EnableDocumentActivation();
+		}, "NEW", "LINE", "CLOSE");
 
 		host.Run();
 
-		Assert.Equal(["Created Drawing2.dwg", "ToBeActivated Drawing2.dwg", "ToBeDeactivated Drawing1.dwg", "Activated Drawing2.dwg",
+		Assert.Equal(["Activation False", "Activation True", "Created Drawing2.dwg", "ToBeActivated Drawing2.dwg", "ToBeDeactivated Drawing1.dwg", "Activated Drawing2.dwg",
 			"Lock Drawing2.dwg NotLocked>Write LINE", "Lock Drawing2.dwg Write>NotLocked LINE",
 			"ToBeDestroyed Drawing2.dwg", "Destroyed Drawing2.dwg", "ToBeActivated Drawing1.dwg", "Activated Drawing1.dwg"], reactor.Log);
 	}
@@ -255,9 +261,9 @@ public class ReactorTests
 		public readonly List<string> Log = [];
 
 		public void Cancelled(CadEnvironment cadEnvironment, Objects.ICadDbObjectReadOnly dbObject) { }
-		public void Copied(CadEnvironment cadEnvironment, Objects.ICadDbObjectReadOnly dbObject, Objects.ICadDbObjectReadOnly newObject) { }
+		public void Copied(CadEnvironment cadEnvironment, Objects.ICadDbObjectReadOnly dbObject, Objects.ICadDbObjectReadOnly newObject) => Log.Add($"Copied to {newObject.ObjectId}");
 		public void Erased(CadEnvironment cadEnvironment, Objects.ICadDbObjectReadOnly dbObject, bool erased) => Log.Add($"Erased {erased}");
-		public void Goodbye(CadEnvironment cadEnvironment, Objects.ICadDbObjectReadOnly dbObject) { }
+		public void Goodbye(CadEnvironment cadEnvironment, Objects.ICadDbObjectReadOnly dbObject) => Log.Add("Goodbye");
 		public void OpenedForModify(CadEnvironment cadEnvironment, Objects.ICadDbObjectReadOnly dbObject) => Log.Add("OpenedForModify");
 		public void Modified(CadEnvironment cadEnvironment, Objects.ICadDbObjectReadOnly dbObject) => Log.Add("Modified");
 		public void SubObjModified(CadEnvironment cadEnvironment, Objects.ICadDbObjectReadOnly dbObject) { }
@@ -273,8 +279,8 @@ public class ReactorTests
 		public void ObjectOpenedForModify(CadEnvironment cadEnvironment, CadDatabaseReadonlyCookie database, Objects.ICadDbObjectReadOnly dbObject) => Log.Add("db OpenedForModify");
 		public void ObjectModified(CadEnvironment cadEnvironment, CadDatabaseReadonlyCookie database, Objects.ICadDbObjectReadOnly dbObject) => Log.Add("db Modified");
 		public void ObjectErased(CadEnvironment cadEnvironment, CadDatabaseReadonlyCookie database, Objects.ICadDbObjectReadOnly dbObject, bool erased) => Log.Add($"db Erased {erased}");
-		public void HeaderSysVarWillChange(CadEnvironment cadEnvironment, CadDatabaseReadonlyCookie database, string name) { }
-		public void HeaderSysVarChanged(CadEnvironment cadEnvironment, CadDatabaseReadonlyCookie database, string name) { }
+		public void HeaderSysVarWillChange(CadEnvironment cadEnvironment, CadDatabaseReadonlyCookie database, string name) => Log.Add($"db WillChange {name}");
+		public void HeaderSysVarChanged(CadEnvironment cadEnvironment, CadDatabaseReadonlyCookie database, string name) => Log.Add($"db Changed {name}");
 		public void ProxyResurrectionCompleted(CadEnvironment cadEnvironment, CadDatabaseReadonlyCookie database, string appName, ObjectId[] ids) { }
 		public void Goodbye(CadEnvironment cadEnvironment, CadDatabaseReadonlyCookie database) => Log.Add("db Goodbye");
 	}
@@ -297,6 +303,8 @@ public class ReactorTests
 			_ = environment.OpenCadObjectService.TryOpen<IDbCircle>(id, OpenMode.ForRead, out var circle);
 			environment.DbObjectReactorRegister.AddReactor(circle, reactor);
 			circle.Close();
+			db.DeepCloneObjects([id], database.ModelSpaceId, db, false);
+			db.SetLtScale(2);
 			_ = environment.OpenCadObjectService.TryOpen(id, OpenMode.ForWrite, out circle);
 			circle.Erase();
 			circle.Close();
@@ -304,7 +312,8 @@ public class ReactorTests
 		host.Execute("CLOSE");
 
 		// The new object is open for write until the entry closes it: the database hears it modified.
-		Assert.Equal(["db Appended StubCircle", "db Modified", "Closed", "OpenedForModify", "db OpenedForModify", "Erased True", "db Erased True",
-			"Modified", "db Modified", "Closed", "db Goodbye"], reactor.Log);
+		Assert.Equal(["db Appended StubCircle", "db Modified", "Closed", "db Appended StubCircle", $"Copied to {database.LastClone.Pairs.Single().Value}",
+			"db WillChange LTSCALE", "db Changed LTSCALE", "OpenedForModify", "db OpenedForModify", "Erased True", "db Erased True",
+			"Modified", "db Modified", "Closed", "Goodbye", "db Goodbye"], reactor.Log);
 	}
 }

@@ -147,29 +147,52 @@ internal sealed class StubCustomObjects(StubCadHost host) : ICadDbObjectInherito
 		return copy;
 	}
 
-	/// <summary>Writes an entity or object to a DWG filer.</summary>
-	internal StubDbFiler DwgOut(ICadDbObjectInternal dbObject)
+	/// <summary>Writes an entity or object to a filer, through its DWG hook or its DXF one.</summary>
+	internal StubDbFiler DwgOut(ICadDbObjectInternal dbObject, bool dxf = false)
 	{
 		var filer = new StubDbFiler(dbObject.GetType());
-		if (dbObject is CadDbEntityBase entity)
-			entity.DwgOutFieldsInternal(filer);
-		else
-			((CadDbObjectBase)dbObject).DwgOutFieldsInternal(filer);
+		switch (dbObject)
+		{
+			case CadDbEntityBase entity when dxf:
+				entity.DxfOutFieldsInternal(filer);
+				break;
+			case CadDbEntityBase entity:
+				entity.DwgOutFieldsInternal(filer);
+				break;
+			case CadDbObjectBase @object when dxf:
+				@object.DxfOutFieldsInternal(filer);
+				break;
+			default:
+				((CadDbObjectBase)dbObject).DwgOutFieldsInternal(filer);
+				break;
+		}
 		return filer;
 	}
 
-	/// <summary>Reads an instance of the filer's class back, as opening a drawing does.</summary>
-	internal object DwgIn(StubDbFiler filer)
+	/// <summary>
+	/// Reads an instance of the filer's class back through its DWG or DXF hook, as opening a drawing
+	/// does; attached to its record first, if it has one, so that it has its id while it is read.
+	/// </summary>
+	internal object DwgIn(StubDbFiler filer, StubCustom record = null, bool dxf = false)
 	{
-		if (typeof(CadDbEntityBase).IsAssignableFrom(filer.Class))
+		object instance = typeof(CadDbEntityBase).IsAssignableFrom(filer.Class) ? CreateEntity(filer.Class) : CreateObject(filer.Class);
+		record?.Attach(instance);
+		switch (instance)
 		{
-			var entity = CreateEntity(filer.Class);
-			entity.DwgInFieldsInternal(filer);
-			return entity;
+			case CadDbEntityBase entity when dxf:
+				entity.DxfInFieldsInternal(filer);
+				break;
+			case CadDbEntityBase entity:
+				entity.DwgInFieldsInternal(filer);
+				break;
+			case CadDbObjectBase @object when dxf:
+				@object.DxfInFieldsInternal(filer);
+				break;
+			default:
+				((CadDbObjectBase)instance).DwgInFieldsInternal(filer);
+				break;
 		}
-		var @object = CreateObject(filer.Class);
-		@object.DwgInFieldsInternal(filer);
-		return @object;
+		return instance;
 	}
 
 	/// <summary>The host drops an entity: its MText cookies are released and its callback handle freed.</summary>
@@ -223,8 +246,8 @@ internal sealed class StubDbFiler(Type @class, IEnumerable<object> values = null
 
 /// <summary>
 /// A custom entity or object in a database. Saving files the instance through its DwgOutFields
-/// into the record's fields ("Class", then one field a value); opening makes the instance anew
-/// and reads them back through its DwgInFields.
+/// (DxfOutFields for a DXF file) into the record's fields ("Class", then one field a value);
+/// opening makes the instance anew, attaches it and reads them back through its DwgInFields (DxfInFields).
 /// </summary>
 internal sealed class StubCustom : StubDbObject
 {
@@ -237,17 +260,17 @@ internal sealed class StubCustom : StubDbObject
 		return this;
 	}
 
-	internal void Save(StubCustomObjects objects)
+	internal void Save(StubCustomObjects objects, bool dxf)
 	{
-		var filer = objects.DwgOut((ICadDbObjectInternal)Instance);
+		var filer = objects.DwgOut((ICadDbObjectInternal)Instance, dxf);
 		Fields.Clear();
 		Fields["Class"] = filer.Class.FullName;
 		for (var i = 0; i < filer.Values.Count; i++)
 			Fields[i.ToString(System.Globalization.CultureInfo.InvariantCulture)] = filer.Values[i];
 	}
 
-	internal void Load(StubCustomObjects objects)
-		=> Attach(objects.DwgIn(new StubDbFiler(objects.ClassNamed(Get<string>("Class")), Fields.Where(f => f.Key != "Class").Select(f => f.Value))));
+	internal void Load(StubCustomObjects objects, bool dxf)
+		=> objects.DwgIn(new StubDbFiler(objects.ClassNamed(Get<string>("Class")), Fields.Where(f => f.Key != "Class").Select(f => f.Value)), this, dxf);
 }
 
 /// <summary>

@@ -33,7 +33,14 @@ internal sealed partial class StubDatabase : ICadDatabase
 	CadDatabaseId ICadDatabaseReadOnly.Id => Id;
 	CadDbEntryBase<T> ICadDatabase.NewEntry<T>() where T : class => new StubEntry<T>(this);
 	double ICadDatabase.GetLtScale() => LtScale;
-	void ICadDatabase.SetLtScale(double value) => LtScale = value > 0 ? value : throw new ArgumentOutOfRangeException(nameof(value));
+	/// <summary>LTSCALE, a header variable: the database's reactors hear it will change and changed.</summary>
+	void ICadDatabase.SetLtScale(double value)
+	{
+		var scale = value > 0 ? value : throw new ArgumentOutOfRangeException(nameof(value));
+		Reactors.HeaderSysVarWillChange(this, "LTSCALE");
+		LtScale = scale;
+		Reactors.HeaderSysVarChanged(this, "LTSCALE");
+	}
 	ObjectId[] ICadDatabase.Purge() => Purge();
 	void ICadDatabase.SaveAs(string fileName)
 	{

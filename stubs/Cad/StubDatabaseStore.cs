@@ -116,7 +116,8 @@ internal sealed partial class StubDatabase
 
 	/// <summary>
 	/// Copies the objects, with all they own, under the owner in the destination; the copies get
-	/// new ids and their references to copied objects follow. Returns original id to copy id.
+	/// new ids and their references to copied objects follow; the reactors of each original hear
+	/// it copied. Returns original id to copy id.
 	/// </summary>
 	internal Dictionary<ObjectId, ObjectId> CopyObjects(IEnumerable<StubDbObject> objects, StubDatabase destination, ObjectId owner, CadMatrix3D? transform = null)
 	{
@@ -137,6 +138,8 @@ internal sealed partial class StubDatabase
 			Copy(source, owner);
 		foreach (var copy in copies)
 			Remap(copy, map);
+		foreach (var (source, copy) in map)
+			_host.ObjectReactors.Copied(Find(source), destination.Find(copy));
 		return map;
 	}
 
@@ -244,11 +247,14 @@ internal sealed partial class StubDatabase
 					dictionary.Fields.Remove(key);
 	}
 
-	/// <summary>Writes the drawing file: a header line, then one line per object that is not erased.</summary>
+	/// <summary>
+	/// Writes the drawing file: a header line, then one line per object that is not erased. Custom
+	/// objects are filed through their DXF hooks when the name ends in ".dxf", else their DWG hooks.
+	/// </summary>
 	internal void Write(string path)
 	{
 		foreach (var custom in _objects.OfType<StubCustom>().Where(o => !o.Erased))
-			custom.Save(_host.CustomObjects);
+			custom.Save(_host.CustomObjects, IsDxf(path));
 		var text = new StringBuilder();
 		text.Append("StubDrawing\tLtScale=").Append(Encode(LtScale)).Append("\tInsertionBase=").AppendLine(Encode(InsertionBase));
 		foreach (var @object in _objects.Where(o => !o.Erased))
@@ -261,7 +267,7 @@ internal sealed partial class StubDatabase
 		File.WriteAllText(path, text.ToString());
 	}
 
-	/// <summary>Reads a drawing file into this database, in place of what it held.</summary>
+	/// <summary>Reads a drawing file into this database, in place of what it held; custom objects as <see cref="Write"/> filed them.</summary>
 	internal void Read(string path)
 	{
 		var lines = File.ReadAllLines(path);
@@ -291,8 +297,10 @@ internal sealed partial class StubDatabase
 			Remap(@object, map);
 		}
 		foreach (var custom in _objects.OfType<StubCustom>())
-			custom.Load(_host.CustomObjects);
+			custom.Load(_host.CustomObjects, IsDxf(path));
 	}
+
+	private static bool IsDxf(string path) => path.EndsWith(".dxf", StringComparison.OrdinalIgnoreCase);
 
 	private static Dictionary<string, object> ParseFields(IEnumerable<string> fields)
 	{

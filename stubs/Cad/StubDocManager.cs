@@ -141,8 +141,15 @@ internal sealed class StubDocManager(StubCadHost host) : IDocManager, ICurrentDo
 	}
 	void IDocManager.SendStringToExecute(string @string, bool activate, bool wrapUpInactiveDoc, bool echoString, bool setFocus)
 		=> ((ICadCommandLineManagerInternal)host).TrySendStringToExecute(@string, activate, wrapUpInactiveDoc, echoString);
-	void IDocManager.DisableDocumentActivation() => _activationEnabled = false;
-	void IDocManager.EnableDocumentActivation() => _activationEnabled = true;
+	void IDocManager.DisableDocumentActivation() => SetActivation(false);
+	void IDocManager.EnableDocumentActivation() => SetActivation(true);
+	private void SetActivation(bool enabled)
+	{
+		if (_activationEnabled == enabled)
+			return;
+		_activationEnabled = enabled;
+		host.Gate.DocManagerReactor.DocumentActivationModified(enabled);
+	}
 	bool IDocManager.IsDocumentActivationEnabled() => _activationEnabled;
 	ICadDocument IDocManager.AppContextNewDocument(string templateName) => NewDocument(FromTemplate(templateName));
 	bool IDocManager.TryAppContextOpenDocument(string drawingName, out ICadDocument document)

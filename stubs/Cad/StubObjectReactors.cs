@@ -1,6 +1,7 @@
 // Stand-in CAD host: the reactors of the host's objects and databases, and the moments that raise
 // them. Not a CAD system.
 using Galmeria.CadInterop.Objects;
+using Galmeria.CadInterop.Objects.CustomObjects;
 using Galmeria.CadInterop.Objects.Primitives;
 using Galmeria.CadInterop.Reactors.DatabaseReactors;
 using Galmeria.CadInterop.Reactors.ObjectReactors;
@@ -9,8 +10,8 @@ namespace Galmeria.Cad.Stub;
 
 /// <summary>
 /// The dispatchers that a host makes for each object and each database that has reactors. The
-/// object model calls the moments (appended, opened for write, modified, erased, closed, the
-/// database going away); each reaches the object's reactors, then its database's.
+/// object model calls the moments (appended, opened for write, modified, erased, closed, copied, a
+/// header variable changed, the database going away); each reaches the object's reactors, then its database's.
 /// </summary>
 internal sealed class StubObjectReactors(StubCadHost host)
 {
@@ -76,9 +77,26 @@ internal sealed class StubObjectReactors(StubCadHost host)
 			reactors.ObjectClosed(id);
 	}
 
-	/// <summary>The database goes away: its reactors say goodbye and are dropped.</summary>
-	internal void DatabaseGoodbye(ICadDatabase database)
+	internal void Copied(ICadDbObjectReadOnly dbObject, ICadDbObjectReadOnly copy) => Object(dbObject)?.Copied(dbObject, copy);
+
+	internal void HeaderSysVarWillChange(ICadDatabase database, string name) => Database(database)?.HeaderSysVarWillChange(database, name);
+
+	internal void HeaderSysVarChanged(ICadDatabase database, string name) => Database(database)?.HeaderSysVarChanged(database, name);
+
+	/// <summary>
+	/// The database goes away: the reactors of its objects say goodbye and are dropped, its custom
+	/// entities are destroyed, then its own reactors say goodbye and are dropped.
+	/// </summary>
+	internal void DatabaseGoodbye(StubDatabase database)
 	{
+		foreach (var @object in database.Objects)
+			if (_objects.Remove(@object.Id, out var objectReactors))
+			{
+				objectReactors.Goodbye(@object);
+				objectReactors.Dispose();
+			}
+		foreach (var entity in database.Objects.OfType<StubCustom>().Select(c => c.Instance).OfType<CadDbEntityBase>())
+			host.CustomObjects.Destroy(entity);
 		if (!_databases.Remove(database.Id, out var reactors))
 			return;
 		reactors.Goodbye(database);
