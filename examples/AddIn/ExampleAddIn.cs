@@ -10,17 +10,21 @@ namespace ExampleAddIn;
 
 public sealed class ExampleAddIn : IEditorReactor, IDbObjectDeserializationReactor
 {
+	private readonly ExampleReactors _reactors = new();
+
 	public void Init(InitParameters parameters)
 	{
 		parameters.CadEnvironment.EditorReactorRegistrator.Registrate(this);
 		parameters.CadEnvironment.CadDbObjectInheritorRegister.AddCadDbEntityInheritor(typeof(Tag));
 		parameters.CadEnvironment.DbObjectDeserializationReactorManager.AddDeserializationReactor(this);
+		_reactors.Register(parameters.CadEnvironment);
 		Console.WriteLine($"Init: {parameters.CadEnvironment.DocManager.DocumentCount()} document(s) open");
 	}
 
 	public void Uninit(UninitParameters parameters)
 	{
 		parameters.CadEnvironment.DbObjectDeserializationReactorManager.RemoveDeserializationReactor(this);
+		_reactors.Unregister(parameters.CadEnvironment);
 		Console.WriteLine("Uninit");
 	}
 
@@ -35,6 +39,7 @@ public sealed class ExampleAddIn : IEditorReactor, IDbObjectDeserializationReact
 			Console.WriteLine($"{ids.Count} object(s) selected");
 		if (interName == "TAG")
 			AddTag(cadEnvironment, document);
+		_reactors.Command(cadEnvironment, interName);
 	}
 
 	/// <summary>Opens or creates the drawing file, appends a Tag to its model space and writes the file.</summary>
@@ -63,7 +68,7 @@ public sealed class ExampleAddIn : IEditorReactor, IDbObjectDeserializationReact
 	public void CommandEnded(CadEnvironment cadEnvironment, string interName) => Console.WriteLine($"Command {interName} ended");
 	public void CommandCanceled(CadEnvironment cadEnvironment, string interName) => Console.WriteLine($"Command {interName} cancelled");
 	public void CommandFailed(CadEnvironment cadEnvironment, string interName) { }
-	public void EndDwgOpen(CadEnvironment cadEnvironment, string filename, CadDatabaseCookie database) { }
+	public void EndDwgOpen(CadEnvironment cadEnvironment, string filename, CadDatabaseCookie database) => _reactors.Watch(cadEnvironment, database);
 	public void DatabaseToBeDestroyed(CadEnvironment cadEnvironment, CadDatabaseCookie database) { }
 	public void DatabaseConstructed(CadEnvironment cadEnvironment, CadDatabaseCookie database) => Console.WriteLine("Database constructed");
 	public void SaveComplete(CadEnvironment cadEnvironment, CadDatabaseCookie database, string actualName, bool isAutoSave) => Console.WriteLine($"Saved {actualName}");

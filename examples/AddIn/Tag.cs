@@ -28,6 +28,9 @@ public sealed class Tag(ICadContext context) : CadDbEntityBase(context)
 		Position = new CadPoint3D(filer.ReadDouble(), filer.ReadDouble(), filer.ReadDouble());
 	}
 
+	protected override void DxfOutFields(IDbFiler filer) => DwgOutFields(filer);
+	protected override void DxfInFields(IDbFiler filer) => DwgInFields(filer);
+
 	public override void CopyFrom(ICadDbObject obj) => (Position, Text) = (((Tag)obj).Position, ((Tag)obj).Text);
 	protected override void SubTransformBy(CadMatrix3D m) => Position = new CadPoint3D(
 		m[0, 0] * Position.X + m[0, 1] * Position.Y + m[0, 2] * Position.Z + m[0, 3],
@@ -48,8 +51,6 @@ public sealed class Tag(ICadContext context) : CadDbEntityBase(context)
 	protected override void SubSetSelectionMarkersToWorld(IGsMarkerController gsMarkerController) { }
 	protected override void SubViewportDraw(IGiViewportDraw giViewportDraw, ViewProps viewProps, GraphicController graphicController) { }
 	protected override void SubSetSelectionMarkersToViewport(IGsMarkerController gsMarkerController) { }
-	protected override void DxfInFields(IDbFiler filer) { }
-	protected override void DxfOutFields(IDbFiler filer) { }
 	protected override void SubErase(bool erasing) { }
 	protected override bool PreErase(bool erasing) => true;
 	protected override ICustomGripData[] SubGetCustomGripPoints(GraphicController graphicController, double viewUnitSize, int gripSize, CadVector3D viewDirection, int bitFlags) => [];
