@@ -107,13 +107,17 @@ public class StartTests
 		using var release = new ManualResetEventSlim();
 		host.Dispatcher.Send(() => release.Wait(5000), Galmeria.GalmeriaDispatcherPriority.Normal);
 		var waiting = Task.Run(() => executor.Execute(_ => { }, CancellationToken.None));
+		var ran = 0;
+		executor.Send(_ => ran++);
 		Thread.Sleep(100);
 		((IDispatcherCadContextExecutorInternal)executor).CancelAllActions();
+		executor.Send(_ => ran++);
 		Assert.True(waiting.Wait(5000));
 		release.Set();
+		host.Dispatcher.Execute(() => { });
 
 		Assert.Equal(host.Dispatcher.ThreadId, threadId);
-		Assert.Equal((2, 1, 1), (done, failed, cancelled));
+		Assert.Equal((2, 1, 3, 0), (done, failed, cancelled, ran));
 	}
 
 	[Fact]

@@ -13,7 +13,8 @@ public interface IGalmeriaDispatcher
 {
 	int ThreadId { get; }
 
-	/// <summary>Queues the action and returns at once; a cancelled token drops it.</summary>
+	/// <summary>Queues the action and returns at once; it runs in its turn even when the token is
+	/// cancelled (the action checks for its own cancellation).</summary>
 	void Send(Action action, GalmeriaDispatcherPriority priority, CancellationToken cancellationToken = default);
 
 	/// <summary>Runs the action on the dispatcher thread and waits for it; TaskCanceledException when
@@ -29,8 +30,8 @@ public interface IGalmeriaDispatcher
 /// </summary>
 public sealed class GalmeriaDispatcher : IGalmeriaDispatcher, IDisposable
 {
-	private readonly BlockingCollection<(Action Action, GalmeriaDispatcherPriority Priority, CancellationToken Token)> _queue = new();
-	private readonly List<(Action Action, CancellationToken Token)> _idle = [];
+	private readonly BlockingCollection<(Action Action, GalmeriaDispatcherPriority Priority)> _queue = new();
+	private readonly List<Action> _idle = [];
 	private readonly Thread _thread;
 
 	public GalmeriaDispatcher()
@@ -45,7 +46,7 @@ public sealed class GalmeriaDispatcher : IGalmeriaDispatcher, IDisposable
 	public event Action<Exception> UnhandledException;
 
 	public void Send(Action action, GalmeriaDispatcherPriority priority, CancellationToken cancellationToken = default)
-		=> _queue.Add((action, priority, cancellationToken));
+		=> _queue.Add((action, priority));
 
 	public void Execute(Action action, GalmeriaDispatcherPriority priority = GalmeriaDispatcherPriority.Normal,
 		CancellationToken cancellationToken = default)
@@ -59,6 +60,9 @@ public sealed class GalmeriaDispatcher : IGalmeriaDispatcher, IDisposable
 		var done = new TaskCompletionSource(TaskCreationOptions.RunContinuationsAsynchronously);
 		Send(() =>
 		{
+			// A cancelled wait has already given up on the action: it does not run.
+			if (cancellationToken.IsCancellationRequested)
+				return;
 			try
 			{
 				action();
@@ -85,23 +89,21 @@ public sealed class GalmeriaDispatcher : IGalmeriaDispatcher, IDisposable
 			{
 				if (_queue.IsAddingCompleted)
 					return;
-				var (idleAction, idleToken) = _idle[0];
+				var idleAction = _idle[0];
 				_idle.RemoveAt(0);
-				RunOne(idleAction, idleToken);
+				RunOne(idleAction);
 				continue;
 			}
 
 			if (item.Priority == GalmeriaDispatcherPriority.ApplicationIdle)
-				_idle.Add((item.Action, item.Token));
+				_idle.Add(item.Action);
 			else
-				RunOne(item.Action, item.Token);
+				RunOne(item.Action);
 		}
 	}
 
-	private void RunOne(Action action, CancellationToken token)
+	private void RunOne(Action action)
 	{
-		if (token.IsCancellationRequested)
-			return;
 		try
 		{
 			action();
