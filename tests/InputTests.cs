@@ -114,16 +114,17 @@ public class InputTests
 			using var jig = e.JigFactory.Create<IDbCircle>();
 			var centre = jig.AcquirePoint(out var point, out _, e.DocManager.ActiveDocument(), new DragPrompt("Centre: "),
 				JigCursorType.Crosshair, 0, (circle, p, _) => samples.Add(p));
-			var radius = jig.AcquireDistance(out _, point, new DragPrompt("Radius: "), JigCursorType.RubberBand, 0,
+			var radius = jig.AcquireDistance(out _, point, new DragPrompt("Radius: "), JigCursorType.RubberBand, UserInputControls.NoNegativeResponseAccepted,
 				(circle, d) => samples.Add(d));
 			var angle = jig.AcquireAngle(out _, point, new DragPrompt("Start angle: "), JigCursorType.RubberBand, 0,
 				(circle, a) => samples.Add(a));
 			results.AddRange([centre.DragStatus, radius.DragStatus, angle.DragStatus]);
 			if (angle.DragStatus == DragStatus.Normal)
 				appended.Add(jig.Append());
-		}, 2, "2,3", "Centre", "@3,4", "2,10", "1,1", "\u0003");
+		}, 2, "5", "2,3", "Centre", "-3", "@3,4", "2,10", "1,1", "\u0003");
 
-		Assert.Equal(new object[] { new CadPoint3D(2, 3, 0), 5.0, Math.PI / 2, new CadPoint3D(1, 1, 0) }, samples);
+		var refused = new CadPoint3D(double.NaN, double.NaN, double.NaN);
+		Assert.Equal(new object[] { refused, new CadPoint3D(2, 3, 0), double.NaN, 5.0, Math.PI / 2, new CadPoint3D(1, 1, 0) }, samples);
 		Assert.Equal(new[] { DragStatus.Normal, DragStatus.Normal, DragStatus.Normal, DragStatus.Normal, DragStatus.Cancel, DragStatus.Cancel }, results);
 		var database = host.Documents.Active.Database;
 		var inModelSpace = database.OwnedBy(database.ModelSpaceId).ToList();

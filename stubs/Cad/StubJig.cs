@@ -66,6 +66,8 @@ internal sealed class StubJigController(StubCadHost host, ICadDbEntity entity) :
 		var refused = double.IsNaN(distance)
 			|| distance == 0 && _controls.HasFlag(UserInputControls.NoZeroResponseAccepted)
 			|| distance < 0 && _controls.HasFlag(UserInputControls.NoNegativeResponseAccepted);
+		if (refused)
+			distance = double.NaN;
 		return refused ? DragStatus.Other : DragStatus.Normal;
 	}
 
@@ -78,12 +80,14 @@ internal sealed class StubJigController(StubCadHost host, ICadDbEntity entity) :
 	private DragStatus AcquirePoint(out CadPoint3D point, out MonitorData monitorData, CadPoint3D? basePoint, CadDocumentCookie document)
 	{
 		monitorData = new MonitorData();
-		if (!StubInput.TryParsePoint(_answer, basePoint, out point))
-			return DragStatus.Other;
 		// The point goes through the document's point filter and monitors as a prompt's does.
 		var stubDocument = (StubDocument)document.Document;
-		if (stubDocument.Reactors.ProcessInputPoint(basePoint ?? point, point, new StubSelection(host, stubDocument.Database).At(point)) is not { } filtered)
+		if (!StubInput.TryParsePoint(_answer, basePoint, out point)
+			|| stubDocument.Reactors.ProcessInputPoint(basePoint ?? point, point, new StubSelection(host, stubDocument.Database).At(point)) is not { } filtered)
+		{
+			point = new CadPoint3D(double.NaN, double.NaN, double.NaN);
 			return DragStatus.Other;
+		}
 		point = filtered;
 		monitorData = StubInput.MakeMonitorData(host, document, point, basePoint != null);
 		return DragStatus.Normal;
