@@ -20,7 +20,7 @@ public class DocumentTests : IDisposable
 			File.Delete(file);
 	}
 
-	private StubCadHost Start() => TestAddIn.Start(p => _executor = p.DispatcherCadContextExecutor);
+	private StubCadHost Start(params string[] lines) => TestAddIn.Start(p => _executor = p.DispatcherCadContextExecutor, lines);
 
 	private void Run(CadEnvironmentAction action) => _executor.Execute(action, CancellationToken.None);
 
@@ -125,7 +125,7 @@ public class DocumentTests : IDisposable
 	[Fact]
 	public void DocManager_writes_reads_opens_and_creates_drawing_files_with_the_same_objects()
 	{
-		using var host = Start();
+		using var host = Start(_file, _file);
 		var database = host.Documents.Active.Database;
 		var created = _file + ".new.dwg";
 		Run(environment =>
@@ -134,6 +134,9 @@ public class DocumentTests : IDisposable
 			var db = Database(environment, database);
 			AddCircle(db, 7);
 			documents.WriteDatabase(db, _file);
+			documents.OpenDocument();
+			documents.AppContextOpenDocument(new OpenParams());
+			Assert.Equal([_file, _file], documents.GetDocuments().Skip(1).Select(d => d.Document.FileName));
 
 			Assert.True(documents.TryReadDatabase(_file, out var temporary));
 			var read = (StubDatabase)temporary.Get().Database;
@@ -155,6 +158,9 @@ public class DocumentTests : IDisposable
 
 		Assert.Equal(created, host.Documents.Active.FileName);
 		Assert.Single(host.Documents.Active.Database.OwnedBy(host.Documents.Active.Database.ModelSpaceId));
+		host.Execute($"OPEN {_file}.missing");
+		Assert.Equal((5, created), (((Services.IDocManager)host.Documents).DocumentCount(), host.Documents.Active.FileName));
+		Assert.Contains($"Can't find {_file}.missing.", host.Output.ToString());
 	}
 
 	[Fact]
@@ -299,4 +305,5 @@ public class DocumentTests : IDisposable
 	}
 
 	private sealed class AuditInfo : IDbAuditInfo;
+	private sealed class OpenParams : IDocOpenParams;
 }

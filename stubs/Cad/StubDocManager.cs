@@ -90,9 +90,17 @@ internal sealed class StubDocManager(StubCadHost host) : IDocManager, ICurrentDo
 		host.Gate.DatabaseProvider.RemoveDatabase(database.Id);
 	}
 
-	/// <summary>The host command OPEN file: a new document with the drawing read from the file.</summary>
+	/// <summary>
+	/// The host command OPEN file: a new document with the drawing read from the file; a file that
+	/// does not exist is refused with a message, and no document is made.
+	/// </summary>
 	internal StubDocument OpenFile(string path)
 	{
+		if (!File.Exists(path))
+		{
+			host.Output.WriteLine($"Can't find {path}.");
+			return null;
+		}
 		var database = ReadDatabase(path);
 		host.Gate.EditorReactor.EndDwgOpen(path, database);
 		var document = NewDocument(database, path);
@@ -150,7 +158,8 @@ internal sealed class StubDocManager(StubCadHost host) : IDocManager, ICurrentDo
 		document = File.Exists(drawingName) ? OpenFile(drawingName) : null;
 		return document != null;
 	}
-	void IDocManager.AppContextOpenDocument(IDocOpenParams parameters) => throw new NotSupportedException();
+	/// <summary>The parameters hold nothing the stand-in can read: it asks for the file as OpenDocument does.</summary>
+	void IDocManager.AppContextOpenDocument(IDocOpenParams parameters) => ((IDocManager)this).OpenDocument();
 	bool IDocManager.TryOpenDatabase(string filePath, out ICadDatabase database)
 	{
 		database = File.Exists(filePath) ? ReadDatabase(filePath) : null;
@@ -159,7 +168,13 @@ internal sealed class StubDocManager(StubCadHost host) : IDocManager, ICurrentDo
 	void IDocManager.DeleteDatabase(ICadDatabase database) => DeleteDatabase((StubDatabase)database);
 	bool IDocManager.TryNewDocument() => NewDocument() != null;
 	bool IDocManager.TryNewDocument(string filePath, string templateName) => NewDocument(FromTemplate(templateName), filePath) != null;
-	void IDocManager.OpenDocument() => throw new NotSupportedException();
+	/// <summary>The host's open-file dialog: the file name is read from the command line and opened as OPEN does.</summary>
+	void IDocManager.OpenDocument()
+	{
+		host.Output.WriteLine("File to open:");
+		if (host.ReadLine()?.Trim() is { Length: > 0 } path)
+			OpenFile(path);
+	}
 	void IDocManager.ZoomTo(ICadDocument document, DbExtents dbExtents, double scale) => ((StubDocument)document).Reactors.ZoomTo(dbExtents, scale);
 	CadDatabaseId IDocManager.OpenOrCreateDatabase(string path)
 	{
