@@ -2,8 +2,11 @@ using Galmeria.Cad.Stub;
 using Galmeria.CadInterop.Context;
 using Galmeria.CadInterop.Objects;
 using Galmeria.CadInterop.Objects.Primitives;
+using Galmeria.CadInterop.Objects.Primitives.Dimensions;
 using Galmeria.CadInterop.Objects.Primitives.Entries;
+using Galmeria.CadInterop.Objects.Primitives.Hatch;
 using Galmeria.CadInterop.Objects.Primitives.MText;
+using Galmeria.CadInterop.Objects.Primitives.PlotSettings;
 using Xunit;
 
 namespace Galmeria.CadInterop.Tests;
@@ -87,6 +90,36 @@ public class DocumentTests : IDisposable
 			Assert.Equal(database.LayerTableId, Fields<IDbLayerTableRecord>(environment, layer)["Owner"]);
 			Assert.Equal(database.NamedObjectsId, Fields<IDbDictionary>(environment, dictionary)["Owner"]);
 			Assert.Throws<Exceptions.DuplicateRecordNameException>(() => Append(db.NewEntry<IDbLayerTableRecord>().CreateLayerTableRecord("Walls")));
+
+			CadPoint3D[] path = [new(0, 0, 0), new(4, 2, 0)];
+			ObjectId[] made =
+			[
+				Append(db.NewEntry<IDb2DPolyline>().Create2DPolyline(Poly2DType.SimplePoly, path, 0, false, 0, 0, [0, 0], [1, 2])),
+				Append(db.NewEntry<IDb2DPolyline>().Create2DPolyline()),
+				Append(db.NewEntry<IDb3DPolyline>().Create3DPolyline(Poly3DType.SimplePoly, path, true)),
+				Append(db.NewEntry<IDb3DPolyline>().Create3DPolyline()),
+				Append(db.NewEntry<IDbSpline>().CreateSpline(path, [], [], KnotParametrization.Chord, 3, 0)),
+				Append(db.NewEntry<IDbAttribute>().CreateAttribute()),
+				Append(db.NewEntry<IDbAttributeDefinition>().CreateAttributeDefinition()),
+				Append(db.NewEntry<IDbHatch>().CreateHatch()),
+				Append(db.NewEntry<IDbOrdinateDimension>().CreateOrdinateDimension()),
+				Append(db.NewEntry<IDbRotatedDimension>().CreateRotatedDimension()),
+				Append(db.NewEntry<IDb3DPolylineVertex>().Create3DPolylineVertex(path[1])),
+				Append(db.NewEntry<IDbPolyFaceMeshVertex>().CreatePolyFaceMeshVertex(path[1])),
+				Append(db.NewEntry<IDbPolygonMeshVertex>().CreatePolygonMeshVertex(path[1])),
+				Append(db.NewEntry<IDbFaceRecord>().CreateFaceRecord(0, 1, 2)),
+			];
+			Assert.Equal([.. entities, .. made], ModelSpace(environment, database));
+			Assert.Equal(database.NamedObjectsId, Fields<IDbPlotSettings>(environment, Append(db.NewEntry<IDbPlotSettings>().CreatePlotSettings()))["Owner"]);
+			Assert.Equal(database.NamedObjectsId, Fields<IDbLayout>(environment, Append(db.NewEntry<IDbLayout>().CreateLayout()))["Owner"]);
+			Assert.Equal((path, 2), (Fields<IDbSpline>(environment, made[4])["FitPoints"], Fields<IDbFaceRecord>(environment, made[13])["ThirdVertex"]));
+			foreach (var polyline in new[] { made[0], made[2] })
+			{
+				Assert.True(environment.OpenCadObjectService.TryOpen<IDbCurve>(polyline, OpenMode.ForRead, out var curve));
+				Assert.Equal((path[0], path[1]), (curve.GetGeomExtents().MinPoint, curve.GetGeomExtents().MaxPoint));
+				curve.Close();
+			}
+			db.SaveAs(_file);
 		});
 	}
 

@@ -13,7 +13,7 @@ internal static class StubEntityGeometry
 		=> ((IDocManager)host.Documents).GetDocuments().Cast<StubDocument>().Select(d => d.Database.Find(id)).FirstOrDefault(o => o != null);
 
 	/// <summary>
-	/// The straight edges of an entity: lines, polyline segments, circles and arcs as chords
+	/// The straight edges of an entity: lines, polyline segments (2D and 3D too), circles and arcs as chords
 	/// (<paramref name="segments"/> to a full turn), the edges of a block reference's entities.
 	/// </summary>
 	internal static IEnumerable<(CadPoint3D Start, CadPoint3D End)> Edges(StubDbObject entity, int segments)
@@ -23,7 +23,7 @@ internal static class StubEntityGeometry
 			case StubLine:
 				yield return (entity.Get<CadPoint3D>("Start"), entity.Get<CadPoint3D>("End"));
 				break;
-			case StubPolyline:
+			case StubPolyline or Stub2DPolyline or Stub3DPolyline:
 				var vertices = entity.Get<CadPoint3D[]>("Vertices") ?? [];
 				var count = entity.Get<bool>("Closed") ? vertices.Length : vertices.Length - 1;
 				for (var i = 0; i < count; i++)

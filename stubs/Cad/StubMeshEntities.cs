@@ -17,3 +17,8 @@ internal sealed class StubRegion : StubEntity, IDbRegionInternal;
 internal sealed class StubPolygonMesh : StubEntity, IDbPolygonMeshInternal;
 
 internal sealed class StubPolyFaceMesh : StubEntity, IDbPolyFaceMeshInternal;
+
+/// <summary>The vertices and face records the library makes for meshes: each keeps its arguments.</summary>
+internal sealed class StubPolyFaceMeshVertex : StubEntity, IDbPolyFaceMeshVertexInternal;
+internal sealed class StubPolygonMeshVertex : StubEntity, IDbPolygonMeshVertexInternal;
+internal sealed class StubFaceRecord : StubEntity, IDbFaceRecordInternal;

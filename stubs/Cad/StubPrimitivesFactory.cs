@@ -45,13 +45,16 @@ internal sealed class StubPrimitivesFactory(StubCadHost host) : ICadPrimitivesFa
 		=> Make<StubSpline>(("Degree", degree), ("Rational", rational), ("Closed", closed), ("Periodic", periodic), ("ControlPoints", controlPoints),
 			("Knots", knots), ("Weights", weights), ("ControlPointTolerance", controlPtTol), ("KnotTolerance", knotTol));
 	IDbSplineInternal ICadPrimitivesFactoryInternal.CreateSpline(CadPoint3D[] fitPoints, CadVector3D[] startTangent, CadVector3D[] endTangent, KnotParametrization knotParam, int degree, double fitTolerance)
-		=> throw new NotSupportedException();
+		=> Make<StubSpline>(("FitPoints", fitPoints), ("StartTangent", startTangent), ("EndTangent", endTangent), ("KnotParametrization", knotParam),
+			("Degree", degree), ("FitTolerance", fitTolerance));
 	IDbPolylineInternal ICadPrimitivesFactoryInternal.CreatePolyline() => Make<StubPolyline>(("Vertices", Array.Empty<CadPoint3D>()));
-	IDb2DPolylineInternal ICadPrimitivesFactoryInternal.Create2DPolyline() => throw new NotSupportedException();
+	IDb2DPolylineInternal ICadPrimitivesFactoryInternal.Create2DPolyline() => Make<Stub2DPolyline>(("Vertices", Array.Empty<CadPoint3D>()), ("Normal", CadVector3D.ZAxis));
 	IDb2DPolylineInternal ICadPrimitivesFactoryInternal.Create2DPolyline(Poly2DType type, CadPoint3D[] vertices, double elevation, bool closed, double defStartWidth, double defEndWidth, double[] bulges, int[] vertexIdentifiers)
-		=> throw new NotSupportedException();
-	IDb3DPolylineInternal ICadPrimitivesFactoryInternal.Create3DPolyline() => throw new NotSupportedException();
-	IDb3DPolylineInternal ICadPrimitivesFactoryInternal.Create3DPolyline(Poly3DType type, CadPoint3D[] vertices, bool closed) => throw new NotSupportedException();
+		=> Make<Stub2DPolyline>(("PolyType", type), ("Vertices", vertices), ("Normal", CadVector3D.ZAxis), ("Elevation", elevation), ("Closed", closed),
+			("DefaultStartWidth", defStartWidth), ("DefaultEndWidth", defEndWidth), ("Bulges", bulges), ("VertexIdentifiers", vertexIdentifiers));
+	IDb3DPolylineInternal ICadPrimitivesFactoryInternal.Create3DPolyline() => Make<Stub3DPolyline>(("Vertices", Array.Empty<CadPoint3D>()));
+	IDb3DPolylineInternal ICadPrimitivesFactoryInternal.Create3DPolyline(Poly3DType type, CadPoint3D[] vertices, bool closed)
+		=> Make<Stub3DPolyline>(("PolyType", type), ("Vertices", vertices), ("Closed", closed));
 	IDb3DSolidInternal ICadPrimitivesFactoryInternal.Create3DSolid() => Make<Stub3DSolid>();
 	IDbTextInternal ICadPrimitivesFactoryInternal.CreateText() => Make<StubText>(("Position", CadPoint3D.Zero), ("Text", ""));
 	IDbTextInternal ICadPrimitivesFactoryInternal.CreateText(CadPoint3D position, string text, ObjectId style, double height, double rotation, CadVector3D normal)
@@ -61,12 +64,12 @@ internal sealed class StubPrimitivesFactory(StubCadHost host) : ICadPrimitivesFa
 	IDbSubDMeshInternal ICadPrimitivesFactoryInternal.CreateSubDMesh(IReadOnlyList<CadPoint3D> vertces, IReadOnlyList<int> indices)
 		=> Make<StubSubDMesh>(("Vertices", vertces.ToArray()), ("Faces", indices.ToArray()));
 	IDbFaceInternal ICadPrimitivesFactoryInternal.CreateFace() => Make<StubFace>();
-	IDbAttributeInternal ICadPrimitivesFactoryInternal.CreateAttribute() => throw new NotSupportedException();
+	IDbAttributeInternal ICadPrimitivesFactoryInternal.CreateAttribute() => Make<StubAttribute>();
 	IDbBlockTableInternal ICadPrimitivesFactoryInternal.CreateBlockTable() => Make<StubBlockTable>();
 	IDbBlockTableRecordInternal ICadPrimitivesFactoryInternal.CreateBlockTableRecord(string name) => Make<StubBlockTableRecord>(("Name", name));
 	IDbLineTypeTableInternal ICadPrimitivesFactoryInternal.CreateLineTypeTable() => Make<StubLineTypeTable>();
 	IDbDictionaryInternal ICadPrimitivesFactoryInternal.CreateDictionary() => Make<StubDictionary>();
-	IDbHatchInternal ICadPrimitivesFactoryInternal.CreateHatch() => throw new NotSupportedException();
+	IDbHatchInternal ICadPrimitivesFactoryInternal.CreateHatch() => Make<StubHatch>();
 	IDbPointInternal ICadPrimitivesFactoryInternal.CreatePoint(CadPoint3D point) => Make<StubPoint>(("Position", point));
 	IDbBlockReferenceInternal ICadPrimitivesFactoryInternal.CreateBlockReference(ObjectId blockTableRecordId, CadMatrix3D transformation)
 		=> Make<StubBlockReference>(("BlockTableRecord", blockTableRecordId), ("Transformation", transformation));
@@ -89,22 +92,24 @@ internal sealed class StubPrimitivesFactory(StubCadHost host) : ICadPrimitivesFa
 		return mText;
 	}
 
-	IDbPlotSettingsInternal ICadPrimitivesFactoryInternal.CreatePlotSettings() => throw new NotSupportedException();
-	IDbAttributeDefinitionInternal ICadPrimitivesFactoryInternal.CreateAttributeDefinition() => throw new NotSupportedException();
+	IDbPlotSettingsInternal ICadPrimitivesFactoryInternal.CreatePlotSettings() => Make<StubPlotSettings>();
+	IDbAttributeDefinitionInternal ICadPrimitivesFactoryInternal.CreateAttributeDefinition() => Make<StubAttributeDefinition>();
 	IDbDimStyleTableInternal ICadPrimitivesFactoryInternal.CreateDimStyleTable() => Make<StubDimStyleTable>();
 	IDbLayerTableInternal ICadPrimitivesFactoryInternal.CreateLayerTable() => Make<StubLayerTable>();
 	IDbTextStyleTableInternal ICadPrimitivesFactoryInternal.CreateTextStyleTable() => Make<StubTextStyleTable>();
-	IDbLayoutInternal ICadPrimitivesFactoryInternal.CreateLayout() => throw new NotSupportedException();
-	IDbOrdinateDimensionInternal ICadPrimitivesFactoryInternal.CreateOrdinateDimension() => throw new NotSupportedException();
-	IDbRotatedDimensionInternal ICadPrimitivesFactoryInternal.CreateRotatedDimension() => throw new NotSupportedException();
+	IDbLayoutInternal ICadPrimitivesFactoryInternal.CreateLayout() => Make<StubLayout>();
+	IDbOrdinateDimensionInternal ICadPrimitivesFactoryInternal.CreateOrdinateDimension() => Make<StubOrdinateDimension>();
+	IDbRotatedDimensionInternal ICadPrimitivesFactoryInternal.CreateRotatedDimension() => Make<StubRotatedDimension>();
 	IDbLayerTableRecordInternal ICadPrimitivesFactoryInternal.CreateLayerTableRecord(string name) => Make<StubLayerTableRecord>(("Name", name));
 	IDbTextStyleTableRecordInternal ICadPrimitivesFactoryInternal.CreateTextStyleTableRecord(string name) => Make<StubTextStyleTableRecord>(("Name", name));
-	IDb3DPolylineVertexInternal ICadPrimitivesFactoryInternal.Create3DPolylineVertex(CadPoint3D position) => throw new NotSupportedException();
+	IDb3DPolylineVertexInternal ICadPrimitivesFactoryInternal.Create3DPolylineVertex(CadPoint3D position) => Make<Stub3DPolylineVertex>(("Position", position));
 	IDbSurfaceInternal ICadPrimitivesFactoryInternal.CreateSurface() => Make<StubSurface>();
-	IDbPolyFaceMeshVertexInternal ICadPrimitivesFactoryInternal.CreatePolyFaceMeshVertex(CadPoint3D position) => throw new NotSupportedException();
-	IDbFaceRecordInternal ICadPrimitivesFactoryInternal.CreateFaceRecord(short firstVertex, short secondVertex, short thirdVertex) => throw new NotSupportedException();
-	IDbPolygonMeshVertexInternal ICadPrimitivesFactoryInternal.CreatePolygonMeshVertex(CadPoint3D position) => throw new NotSupportedException();
-	IDbViewportTableRecordInternal ICadPrimitivesFactoryInternal.CreateViewportTableRecord() => throw new NotSupportedException();
+	IDbPolyFaceMeshVertexInternal ICadPrimitivesFactoryInternal.CreatePolyFaceMeshVertex(CadPoint3D position) => Make<StubPolyFaceMeshVertex>(("Position", position));
+	/// <summary>A face record; its vertex numbers are kept as ints, which the drawing file holds.</summary>
+	IDbFaceRecordInternal ICadPrimitivesFactoryInternal.CreateFaceRecord(short firstVertex, short secondVertex, short thirdVertex)
+		=> Make<StubFaceRecord>(("FirstVertex", (int)firstVertex), ("SecondVertex", (int)secondVertex), ("ThirdVertex", (int)thirdVertex));
+	IDbPolygonMeshVertexInternal ICadPrimitivesFactoryInternal.CreatePolygonMeshVertex(CadPoint3D position) => Make<StubPolygonMeshVertex>(("Position", position));
+	IDbViewportTableRecordInternal ICadPrimitivesFactoryInternal.CreateViewportTableRecord() => Make<StubViewportTableRecord>();
 }
 
 /// <summary>
