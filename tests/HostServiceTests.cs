@@ -1,4 +1,5 @@
 using System.Text;
+using Galmeria.Cad.Stub;
 using Galmeria.CadInterop.Context;
 using Galmeria.CadInterop.Objects;
 using Galmeria.CadInterop.Objects.Primitives;
@@ -81,6 +82,10 @@ public class HostServiceTests
 		DbExtents extents = null;
 		double area = 0;
 		byte[] bytes = null;
+		IReadOnlyList<Mesh> meshes = null;
+		CadPoint3D[] grips = null, ends = null, mids = null, centres = null;
+		var drawing = new StubDrawing();
+		ObjectId flat = default;
 		using var host = TestAddIn.Start(p =>
 		{
 			var parts = p.CadEnvironment.Mc3DPartsManipulator;
@@ -94,6 +99,15 @@ public class HostServiceTests
 			extents = parts.GetGeomExtents(partId);
 			Assert.True(parts.TryGetSurfaceArea(partId, out area));
 			Assert.True(parts.Save3DPartToBytes(parts.ConvertId(partId), out bytes, out _, out _, out saved));
+			Assert.True(parts.TryConvertToMeshes(partId, out meshes));
+			grips = parts.GetGripPoints(partId);
+			ends = parts.GetOsnapPoints(partId, OsnapMode.End, new GsMarker(0), new CadPoint3D(4, 0.1, 3), default, CadMatrix3D.Identity);
+			mids = parts.GetOsnapPoints(partId, OsnapMode.Mid, new GsMarker(0), new CadPoint3D(2, 0.1, 0), default, CadMatrix3D.Identity);
+			centres = parts.GetOsnapPoints(partId, OsnapMode.Center, new GsMarker(0), default, default, CadMatrix3D.Identity);
+			parts.WorldDraw(drawing, partId);
+			Assert.True(p.CadEnvironment.CadDatabaseProvider.TryProvide(recordId, out var db));
+			flat = Append(db.NewEntry<IDbBlockTableRecord>().CreateBlockTableRecord("Flat"));
+			Assert.True(p.CadEnvironment.McFlattenService.TryCalculateHiddenEdges(CadPoint3D.Zero, CadVector3D.ZAxis, parts.ConvertId(partId), flat));
 		});
 
 		Assert.Equal(("Plate", 4.0, 2.0), (restored.PartName, restored.Variables[0].Value, restored.Variables[1].Value));
@@ -105,6 +119,15 @@ public class HostServiceTests
 		Assert.Equal(2 * 12 + 14 * 3, area, 9);
 		Assert.Contains("|2 * (1 + 2)", Encoding.UTF8.GetString(bytes));
 		Assert.Equal(restored.PartId, saved.PartId);
+		var prism = Assert.Single(meshes);
+		Assert.Equal([new(0, 0, 0), new(4, 0, 0), new(4, 3, 0), new(0, 3, 0), new(0, 0, 3), new(4, 0, 3), new(4, 3, 3), new(0, 3, 3)], prism.Vertices);
+		Assert.Equal([4, 3, 2, 1, 0, 4, 4, 5, 6, 7, 4, 0, 1, 5, 4], prism.Faces.Take(15));
+		Assert.Equal(30, prism.Faces.Count);
+		Assert.Equal(prism.Vertices.Take(4), grips);
+		Assert.Equal((8, new CadPoint3D(4, 0, 3), 12, new CadPoint3D(2, 0, 0)), (ends.Length, ends[0], mids.Length, mids[0]));
+		Assert.Empty(centres);
+		Assert.Equal(12, drawing.Lines.Count);
+		Assert.Equal(4, host.Documents.Active.Database.OwnedBy(flat).Count());
 	}
 
 	[Fact]
@@ -113,7 +136,7 @@ public class HostServiceTests
 		IDispatcherCadContextExecutor executor = null;
 		using var host = TestAddIn.Start(p => executor = p.DispatcherCadContextExecutor);
 		var database = host.Documents.Active.Database;
-		ObjectId block = default;
+		ObjectId block = default, meshBlock = default;
 		var done = false;
 		executor.Execute(environment =>
 		{
@@ -127,11 +150,16 @@ public class HostServiceTests
 				Append(db.NewEntry<IDbLine>().CreateLine(new CadPoint3D(0, 0, 1), new CadPoint3D(0, 2, 7))),
 			];
 			done = environment.McFlattenService.TryCalculateHiddenEdges(new CadPoint3D(0, 0, -1), CadVector3D.ZAxis, lines, block);
+			meshBlock = Append(db.NewEntry<IDbBlockTableRecord>().CreateBlockTableRecord("FlatMesh"));
+			var triangle = Append(db.NewEntry<IDbSubDMesh>().CreateSubDMesh([new(0, 0, 1), new(2, 0, 1), new(2, 2, 1)], [3, 0, 1, 2]));
+			Assert.True(environment.McFlattenService.TryCalculateHiddenEdges(CadPoint3D.Zero, CadVector3D.ZAxis, triangle, meshBlock));
 		}, CancellationToken.None);
 
 		Assert.True(done);
 		Assert.Equal([(new CadPoint3D(0, 0, -1), new CadPoint3D(4, 0, -1)), (new CadPoint3D(0, 0, -1), new CadPoint3D(0, 2, -1))],
 			database.OwnedBy(block).Select(line => (line.Get<CadPoint3D>("Start"), line.Get<CadPoint3D>("End"))));
+		Assert.Equal([(new CadPoint3D(0, 0, 0), new CadPoint3D(2, 0, 0)), (new CadPoint3D(2, 0, 0), new CadPoint3D(2, 2, 0)), (new CadPoint3D(2, 2, 0), new CadPoint3D(0, 0, 0))],
+			database.OwnedBy(meshBlock).Select(line => (line.Get<CadPoint3D>("Start"), line.Get<CadPoint3D>("End"))));
 	}
 
 	private sealed class FaceterSettings(double deviation) : IFaceterSettings

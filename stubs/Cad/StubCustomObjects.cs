@@ -190,6 +190,8 @@ internal sealed class StubDrawing : IGiWorldDraw, IGiViewportDraw, IGsMarkerCont
 	public DrawableAttributes Attributes { get; init; }
 	public bool WorldDrawDone { get; set; }
 	public bool ViewportDrawn { get; set; }
+	/// <summary>The lines the host drew to it itself (a part's edges).</summary>
+	internal List<(CadPoint3D Start, CadPoint3D End)> Lines { get; } = [];
 	IGiViewport IGiViewportDraw.Viewport() => this;
 	IGiSubEntityTraits IGiViewportDraw.SubEntityTraits() => this;
 	IGiContext IGiViewportDraw.Context() => this;

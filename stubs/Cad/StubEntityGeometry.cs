@@ -1,6 +1,8 @@
 // Stand-in CAD host: the edges of the stand-in's entities, in world coordinates, for flattening and
 // meshing. Not a CAD system.
+using Galmeria.CadInterop.Objects;
 using Galmeria.CadInterop.Objects.Primitives;
+using Galmeria.CadInterop.ParametricModeling;
 using Galmeria.CadInterop.Services;
 
 namespace Galmeria.Cad.Stub;
@@ -13,10 +15,11 @@ internal static class StubEntityGeometry
 		=> ((IDocManager)host.Documents).GetDocuments().Cast<StubDocument>().Select(d => d.Database.Find(id)).FirstOrDefault(o => o != null);
 
 	/// <summary>
-	/// The straight edges of an entity: lines, polyline segments (2D and 3D too), circles and arcs as chords
-	/// (<paramref name="segments"/> to a full turn), the edges of a block reference's entities.
+	/// The straight edges of an entity: lines, polyline segments (2D and 3D too), circles and arcs
+	/// as chords (<paramref name="segments"/> to a full turn), the edges of a block reference's
+	/// entities, the edges of the faces of a meshable entity's mesh or of a part's meshes.
 	/// </summary>
-	internal static IEnumerable<(CadPoint3D Start, CadPoint3D End)> Edges(StubDbObject entity, int segments)
+	internal static IEnumerable<(CadPoint3D Start, CadPoint3D End)> Edges(StubCadHost host, StubDbObject entity, int segments)
 	{
 		switch (entity)
 		{
@@ -37,10 +40,33 @@ internal static class StubEntityGeometry
 			case StubBlockReference:
 				var transformation = entity.Get<CadMatrix3D>("Transformation");
 				foreach (var child in entity.Database.OwnedBy(entity.Get<ObjectId>("BlockTableRecord")).ToList())
-					foreach (var (start, end) in Edges(child, segments))
+					foreach (var (start, end) in Edges(host, child, segments))
 						yield return (Transform(transformation, start), Transform(transformation, end));
 				break;
+			case StubPartEntity:
+				IMc3DPartsManipulator parts = host.Gate.EnvironmentInternalProvider.CadEnvironment.Mc3DPartsManipulator;
+				if (parts.TryConvertToMeshes(Guid.Parse(entity.Get<string>("PartId")), out var meshes))
+					foreach (var edge in meshes.SelectMany(MeshEdges))
+						yield return edge;
+				break;
+			case ICadDbEntity meshable when StubMeshConverter.TryMesh(meshable, CadMatrix3D.Identity, out var mesh):
+				foreach (var edge in MeshEdges(mesh))
+					yield return edge;
+				break;
 		}
+	}
+
+	/// <summary>The edges of a mesh's faces, each once.</summary>
+	internal static IEnumerable<(CadPoint3D Start, CadPoint3D End)> MeshEdges(Mesh mesh)
+	{
+		var seen = new HashSet<(int, int)>();
+		for (var i = 0; i < mesh.Faces.Count; i += mesh.Faces[i] + 1)
+			for (var k = 0; k < mesh.Faces[i]; k++)
+			{
+				var (a, b) = (mesh.Faces[i + 1 + k], mesh.Faces[i + 1 + (k + 1) % mesh.Faces[i]]);
+				if (seen.Add((Math.Min(a, b), Math.Max(a, b))))
+					yield return (mesh.Vertices[a], mesh.Vertices[b]);
+			}
 	}
 
 	/// <summary>

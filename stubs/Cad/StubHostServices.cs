@@ -14,7 +14,7 @@ namespace Galmeria.Cad.Stub;
 /// </summary>
 internal sealed class StubMeshConverter(StubCadHost host) : IEntityToMeshConverter
 {
-	private static bool TryMesh(ICadDbEntity entity, CadMatrix3D transformation, out Mesh mesh)
+	internal static bool TryMesh(ICadDbEntity entity, CadMatrix3D transformation, out Mesh mesh)
 	{
 		mesh = null;
 		if (entity is not (StubSubDMesh or StubFace or StubPolygonMesh or StubPolyFaceMesh or Stub3DSolid or StubSurface or StubRegion))
@@ -150,10 +150,35 @@ internal sealed class StubPartsManipulator(StubCadHost host) : IMc3DPartsManipul
 	Guid IMc3DPartsManipulator.GetFirstMcPartIdInBlockTableRecord(ObjectId blockTableRecordId) => FirstIn(blockTableRecordId)?.Id ?? Guid.Empty;
 	ObjectId IMc3DPartsManipulator.ConvertId(Guid partId) => _parts.Find(p => p.Id == partId)?.EntityId ?? default;
 	void IMc3DPartsManipulator.RebuildContent(Guid partId) => Part(partId).Rebuild();
-	bool IMc3DPartsManipulator.TryConvertToMeshes(Guid partId, out IReadOnlyList<Mesh> meshes) => throw new NotSupportedException();
+
+	bool IMc3DPartsManipulator.TryConvertToMeshes(Guid partId, out IReadOnlyList<Mesh> meshes)
+	{
+		meshes = _parts.Find(p => p.Id == partId)?.Meshes();
+		return meshes != null;
+	}
+
 	DbExtents IMc3DPartsManipulator.GetGeomExtents(Guid partId) => Part(partId).Extents();
-	CadPoint3D[] IMc3DPartsManipulator.GetGripPoints(Guid partId) => throw new NotSupportedException();
-	CadPoint3D[] IMc3DPartsManipulator.GetOsnapPoints(Guid partId, OsnapMode osnapMode, GsMarker gsSelectionMark, CadPoint3D pickPoint, CadPoint3D lastPoint, CadMatrix3D viewXform) => throw new NotSupportedException();
+
+	/// <summary>The vertices of the part's profiles (of a circle, its centre).</summary>
+	CadPoint3D[] IMc3DPartsManipulator.GetGripPoints(Guid partId) => Part(partId).Solids.SelectMany(s => s.Outline).ToArray();
+
+	/// <summary>
+	/// The end or mid points of the part's edges, or the centres of its circles at both ends of
+	/// their extrusion, nearest the pick point first; none for another mode.
+	/// </summary>
+	CadPoint3D[] IMc3DPartsManipulator.GetOsnapPoints(Guid partId, OsnapMode osnapMode, GsMarker gsSelectionMark, CadPoint3D pickPoint, CadPoint3D lastPoint, CadMatrix3D viewXform)
+	{
+		var part = Part(partId);
+		var edges = part.Meshes().SelectMany(StubEntityGeometry.MeshEdges).ToList();
+		IEnumerable<CadPoint3D> points = osnapMode switch
+		{
+			OsnapMode.End => edges.SelectMany(e => new[] { e.Start, e.End }),
+			OsnapMode.Mid => edges.Select(e => Geometry.Add(e.Start, Geometry.Scale(Geometry.Vector(e.Start, e.End), 0.5))),
+			OsnapMode.Center => part.Solids.Where(s => s.Circle != null).SelectMany(s => new[] { s.Circle.Center, Geometry.Add(s.Circle.Center, s.Extrusion) }),
+			_ => [],
+		};
+		return points.Distinct().OrderBy(p => Geometry.Distance(p, pickPoint)).ToArray();
+	}
 
 	bool IMc3DPartsManipulator.TryGetSurfaceArea(Guid partId, out double area)
 	{
@@ -161,7 +186,9 @@ internal sealed class StubPartsManipulator(StubCadHost host) : IMc3DPartsManipul
 		return area != 0;
 	}
 
-	void IMc3DPartsManipulator.WorldDraw(IGiWorldDraw giWorldDraw, Guid partId) => throw new NotSupportedException();
+	/// <summary>Draws the edges of the part's meshes as lines; only the host's own drawing can be drawn to.</summary>
+	void IMc3DPartsManipulator.WorldDraw(IGiWorldDraw giWorldDraw, Guid partId)
+		=> ((StubDrawing)giWorldDraw).Lines.AddRange(Part(partId).Meshes().SelectMany(StubEntityGeometry.MeshEdges));
 }
 
 /// <summary>The entity of a parametric part in its block.</summary>
@@ -188,7 +215,7 @@ internal sealed class StubFlattenService(StubCadHost host) : IMcFlattenService
 		var normal = Geometry.Unit(planeNormalInWCS);
 		CadPoint3D Project(CadPoint3D p) => Geometry.Add(p, Geometry.Scale(normal, -Geometry.Dot(Geometry.Vector(pointOnPlainInWCS, p), normal)));
 		var written = new List<(CadPoint3D, CadPoint3D)>();
-		foreach (var (start, end) in entities.SelectMany(e => StubEntityGeometry.Edges(e, CircleSegments)).ToList())
+		foreach (var (start, end) in entities.SelectMany(e => StubEntityGeometry.Edges(host, e, CircleSegments)).ToList())
 		{
 			var (a, b) = (Project(start), Project(end));
 			if (Geometry.Distance(a, b) < 1e-9 || written.Any(w => Same(w, (a, b))))

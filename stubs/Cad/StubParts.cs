@@ -37,6 +37,9 @@ internal sealed class StubPart
 
 	internal sealed record CircleOutline(CadPoint3D Center, double Radius, CadVector3D Normal);
 
+	/// <summary>The sides of the polygon that stands for a circle in the part's meshes.</summary>
+	private const int CircleSegments = 32;
+
 	/// <summary>The part the bytes describe; null when they describe none or it does not evaluate.</summary>
 	internal static StubPart Parse(byte[] data)
 	{
@@ -184,6 +187,22 @@ internal sealed class StubPart
 		return Solids.Count == 0 ? DbExtents.Zero
 			: new DbExtents(new CadPoint3D(min[0], min[1], min[2]), new CadPoint3D(max[0], max[1], max[2]));
 	}
+
+	/// <summary>
+	/// Each extruded contour as a closed prism: the base outline (a circle as a polygon), then the
+	/// same moved by the extrusion; its faces are the two caps and the sides.
+	/// </summary>
+	internal List<Mesh> Meshes() => Solids.Select(solid =>
+	{
+		var outline = solid.Circle is { } circle
+			? StubEntityGeometry.Arc(new StubCircle().Set("Center", circle.Center).Set("Normal", circle.Normal).Set("Radius", circle.Radius), CircleSegments).SkipLast(1).ToArray()
+			: solid.Outline;
+		var n = outline.Length;
+		List<int> faces = [n, .. Enumerable.Range(0, n).Reverse(), n, .. Enumerable.Range(n, n)];
+		for (var i = 0; i < n; i++)
+			faces.AddRange([4, i, (i + 1) % n, n + (i + 1) % n, n + i]);
+		return new Mesh([.. outline, .. outline.Select(p => Geometry.Add(p, solid.Extrusion))], faces);
+	}).ToList();
 
 	/// <summary>Two caps and the sides of each extruded contour.</summary>
 	internal double SurfaceArea() => Solids.Sum(s => 2 * s.Area + s.Perimeter * Geometry.Length(s.Extrusion));
