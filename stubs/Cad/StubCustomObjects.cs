@@ -255,6 +255,8 @@ internal sealed class StubDrawing : IGiWorldDraw, IGiViewportDraw, IGsMarkerCont
 	public override string ToString()
 		=> (Attributes & DrawableAttributes.DrawableIsInvisible) != 0 ? "invisible"
 			: (ViewportDrawn ? "world and viewport draw" : "world draw") + (Grips is { } grips ? $", {grips} grip(s), {CustomGrips} custom grip(s)" : "");
+	/// <summary>The lines the host drew to it itself (a part's edges).</summary>
+	internal List<(CadPoint3D Start, CadPoint3D End)> Lines { get; } = [];
 	IGiViewport IGiViewportDraw.Viewport() => this;
 	IGiSubEntityTraits IGiViewportDraw.SubEntityTraits() => this;
 	IGiContext IGiViewportDraw.Context() => this;
