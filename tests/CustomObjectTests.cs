@@ -201,6 +201,13 @@ public class CustomObjectTests
 		var copy = (Rect)Assert.Single(database.CustomEntities(database.OwnedBy(database.ModelSpaceId).Select(o => o.Id)), e => e != rect);
 		Assert.Equal((new CadPoint3D(10, 16, 0), new CadPoint3D(12, 18, 0)), (copy.Min, copy.Max));
 		Assert.DoesNotContain("Error", output);
+		executor.Execute(e =>
+		{
+			Assert.True(e.CadDatabaseProvider.TryProvide(database.Id, out var cookie));
+			var written = (StubDatabase)cookie.Wblock([rect.ObjectId], CadPoint3D.Zero).Database;
+			var block = (Rect)Assert.Single(written.CustomEntities(written.OwnedBy(written.ModelSpaceId).Select(o => o.Id)));
+			Assert.Equal((rect.Min, rect.Max), (block.Min, block.Max));
+		}, CancellationToken.None);
 
 		rect.Erase();
 		Assert.True(rect.IsErased());

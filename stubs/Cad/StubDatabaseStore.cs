@@ -185,7 +185,7 @@ internal sealed partial class StubDatabase
 	{
 		var copy = _host.Documents.NewDatabase();
 		copy.InsertionBase = basePoint;
-		CopyObjects(entities.Select(e => e as StubEntity ?? throw new ArgumentException("Only entities can be written out.")), copy, copy.ModelSpaceId);
+		CopyObjects(entities.Select(e => e is StubEntity or StubCustom { Instance: CadDbEntityBase } ? e : throw new ArgumentException("Only entities can be written out.")), copy, copy.ModelSpaceId);
 		return copy;
 	}
 
