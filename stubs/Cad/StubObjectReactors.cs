@@ -95,7 +95,7 @@ internal sealed class StubObjectReactors(StubCadHost host)
 				objectReactors.Goodbye(@object);
 				objectReactors.Dispose();
 			}
-		foreach (var entity in database.Objects.OfType<StubCustom>().Select(c => c.Instance).OfType<CadDbEntityBase>())
+		foreach (var entity in database.CustomEntities(database.Objects.Select(o => o.Id)))
 			host.CustomObjects.Destroy(entity);
 		if (!_databases.Remove(database.Id, out var reactors))
 			return;
