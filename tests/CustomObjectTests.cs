@@ -220,6 +220,29 @@ public class CustomObjectTests
 		host.Dispatcher.Execute(() => host.CustomObjects.Destroy(rect));
 	}
 
+	/// <summary>E1 with D1: opened by id, moved, copied and closed, a custom entity's reactors are handed its own instance.</summary>
+	[Fact]
+	public void The_reactors_of_a_custom_entity_are_handed_the_add_ins_instance()
+	{
+		var reactor = new ReactorTests.ObjectRecorder();
+		using var host = Start(out _, out var executor, null, "MOVE", "0,0 5,5", "", "0,0", "1,0", "COPY", "0,0 5,5", "", "0,0", "0,3", "CLOSE");
+		var database = host.Documents.Active.Database;
+		executor.Execute(e => e.DatabaseReactorRegister.AddReactor(e.CadDatabaseProvider.TryProvide(database.Id, out var db) ? db : null, reactor), CancellationToken.None);
+		var rect = AddRect(host, executor, new CadPoint3D(0, 0, 0), new CadPoint3D(2, 2, 0));
+		executor.Execute(e =>
+		{
+			Assert.True(e.OpenCadObjectService.TryOpen<Rect>(rect.ObjectId, OpenMode.ForWrite, out var opened));
+			e.DbObjectReactorRegister.AddReactor(opened, reactor);
+			opened.Close();
+		}, CancellationToken.None);
+		host.Run();
+
+		Assert.Equal(["db Appended Rect", "db OpenedForModify", "Modified", "db Modified", "Closed",
+			"OpenedForModify", "db OpenedForModify", "Modified", "db Modified", "Closed",
+			"db Appended Rect", $"Copied to {database.LastClone.Pairs[rect.ObjectId]}", "db OpenedForModify", "db Modified", "Goodbye", "db Goodbye"], reactor.Log);
+		Assert.All(reactor.Objects, o => Assert.IsType<Rect>(o));
+	}
+
 	/// <summary>
 	/// E1 filing and D7: saved through the entity's own DwgOutFields (DxfOutFields to a .dxf), opened back
 	/// through its DwgInFields (DxfInFields), with its id while it is read.
@@ -420,7 +443,7 @@ public class CustomObjectTests
 	public void A_custom_osnap_mode_of_a_class_snaps_only_while_it_is_on()
 	{
 		var mode = new CenterMode();
-		using var host = Start(out var rect, out var executor, null, "1.5,1", "4.5,2.5", "9,9", "1.5,1");
+		using var host = Start(out var rect, out var executor, null, "1.5,1", "4.5,2.5", "9,9", "2.5,1.5", "1.5,1");
 		executor.Execute(e =>
 		{
 			e.CustomOsnapManager.AddCustomOsnapMode(rect, mode);
@@ -438,6 +461,14 @@ public class CustomObjectTests
 		Assert.Equal(new CadPoint3D(2, 1, 0), mode.Glyph);
 		Assert.Equal("X = 4 Y = 2 Z = 0", Id());
 		Assert.Equal("X = 9 Y = 9 Z = 0", Id());
+		// An add-in's prompt hears the snap in its monitor data.
+		var snapped = default(CadPoint3D);
+		executor.Execute(e =>
+		{
+			Assert.True(e.InputManager.TryGetPoint(e.DocManager.ActiveDocument(), "Point: ", out _, out var data));
+			Assert.True(data.TryGetOsnappedPointIfSnaped(out snapped));
+		}, CancellationToken.None);
+		Assert.Equal(new CadPoint3D(2, 1, 0), snapped);
 
 		executor.Execute(e => e.CustomOsnapActivator.DeactivateOsnapMode("RCEN"), CancellationToken.None);
 		Assert.Equal("X = 1.5 Y = 1 Z = 0", Id());

@@ -161,6 +161,7 @@ public class DocumentTests : IDisposable
 		using var host = Start(_file, _file);
 		var database = host.Documents.Active.Database;
 		var created = _file + ".new.dwg";
+		var junk = _file + ".junk.dwg";
 		Run(environment =>
 		{
 			var documents = environment.DocManager;
@@ -177,6 +178,9 @@ public class DocumentTests : IDisposable
 			temporary.Dispose();
 			Assert.False(environment.CadDatabaseProvider.TryProvide(read.Id, out _));
 			Assert.False(documents.TryReadDatabase(_file + ".missing", out _));
+			File.WriteAllText(junk, "junk");
+			Assert.False(documents.TryReadDatabase(junk, out _));
+			Assert.False(documents.TryAppContextOpenDocument(junk, out _));
 
 			Assert.True(documents.TryAppContextOpenDocument(_file, out var opened));
 			Assert.Equal(_file, opened.Document.FileName);
@@ -192,8 +196,10 @@ public class DocumentTests : IDisposable
 		Assert.Equal(created, host.Documents.Active.FileName);
 		Assert.Single(host.Documents.Active.Database.OwnedBy(host.Documents.Active.Database.ModelSpaceId));
 		host.Execute($"OPEN {_file}.missing");
+		host.Execute($"OPEN {junk}");
 		Assert.Equal((5, created), (((Services.IDocManager)host.Documents).DocumentCount(), host.Documents.Active.FileName));
 		Assert.Contains($"Can't find {_file}.missing.", host.Output.ToString());
+		Assert.Contains($"{junk} is not a drawing file.", host.Output.ToString());
 	}
 
 	[Fact]

@@ -159,6 +159,8 @@ public class InputTests
 			nested = ((StubDocument)e.DocManager.ActiveDocument().Document).Database
 				.Append(new StubLine().Set("Start", CadPoint3D.Zero).Set("End", new CadPoint3D(1, 1, 0)), all[3]).Id;
 			reference = Add<IDbBlockReference>(e, n => n.CreateBlockReference(all[3], new CadMatrix3D([1, 0, 0, 20, 0, 1, 0, 0, 0, 0, 1, 0, 0, 0, 0, 1])));
+			// An ellipse's box reaches from 26,-2 to 34,2: a crossing of its right end finds it.
+			var ellipse = Add<IDbEllipse>(e, n => n.CreateEllipse(new CadPoint3D(30, 0, 0), CadVector3D.ZAxis, new CadVector3D(4, 0, 0), 0.5, 0, 2 * Math.PI));
 			var selection = e.DocManager.ActiveDocument().SelectionSetManager;
 			Assert.True(selection.SelectOneTopLevelEntity("Pick: ", out var one));
 			Assert.True(selection.SelectOneAnyLevelEntity("Pick: ", out var item));
@@ -174,6 +176,8 @@ public class InputTests
 			selection.SetSelectionSet(fence);
 			selection.GetSelectionSet(out var current);
 			found.AddRange(new[] { box, window, crossing, windowPolygon, crossingPolygon, current }.Select(Ids));
+			Assert.True(selection.CrossingSelection(new CadPoint3D(33.5, 1.5, 0), new CadPoint3D(35, 3, 0), out var end));
+			Assert.Equal([ellipse], Ids(end));
 		}, "5,5.5", "20.5,0.5", "1,0", "3,3 7,7", "", "11,5", "9,-1");
 
 		var (line, circle, upright) = (all[0], all[1], all[2]);

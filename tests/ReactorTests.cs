@@ -255,17 +255,24 @@ public class ReactorTests
 		Assert.Contains("Tooltip: filtered ", output);
 	}
 
-	/// <summary>Writes the events of an object and of a database to one log.</summary>
-	private sealed class ObjectRecorder : IDbObjectReactor, IDatabaseReactor
+	/// <summary>Writes the events of an object and of a database to one log, and keeps the objects they were handed.</summary>
+	internal sealed class ObjectRecorder : IDbObjectReactor, IDatabaseReactor
 	{
 		public readonly List<string> Log = [];
+		public readonly List<object> Objects = [];
+
+		private string Saw(string @event, params object[] objects)
+		{
+			Objects.AddRange(objects);
+			return @event;
+		}
 
 		public void Cancelled(CadEnvironment cadEnvironment, Objects.ICadDbObjectReadOnly dbObject) { }
-		public void Copied(CadEnvironment cadEnvironment, Objects.ICadDbObjectReadOnly dbObject, Objects.ICadDbObjectReadOnly newObject) => Log.Add($"Copied to {newObject.ObjectId}");
-		public void Erased(CadEnvironment cadEnvironment, Objects.ICadDbObjectReadOnly dbObject, bool erased) => Log.Add($"Erased {erased}");
-		public void Goodbye(CadEnvironment cadEnvironment, Objects.ICadDbObjectReadOnly dbObject) => Log.Add("Goodbye");
-		public void OpenedForModify(CadEnvironment cadEnvironment, Objects.ICadDbObjectReadOnly dbObject) => Log.Add("OpenedForModify");
-		public void Modified(CadEnvironment cadEnvironment, Objects.ICadDbObjectReadOnly dbObject) => Log.Add("Modified");
+		public void Copied(CadEnvironment cadEnvironment, Objects.ICadDbObjectReadOnly dbObject, Objects.ICadDbObjectReadOnly newObject) => Log.Add(Saw($"Copied to {newObject.ObjectId}", dbObject, newObject));
+		public void Erased(CadEnvironment cadEnvironment, Objects.ICadDbObjectReadOnly dbObject, bool erased) => Log.Add(Saw($"Erased {erased}", dbObject));
+		public void Goodbye(CadEnvironment cadEnvironment, Objects.ICadDbObjectReadOnly dbObject) => Log.Add(Saw("Goodbye", dbObject));
+		public void OpenedForModify(CadEnvironment cadEnvironment, Objects.ICadDbObjectReadOnly dbObject) => Log.Add(Saw("OpenedForModify", dbObject));
+		public void Modified(CadEnvironment cadEnvironment, Objects.ICadDbObjectReadOnly dbObject) => Log.Add(Saw("Modified", dbObject));
 		public void SubObjModified(CadEnvironment cadEnvironment, Objects.ICadDbObjectReadOnly dbObject) { }
 		public void ModifyUndone(CadEnvironment cadEnvironment, Objects.ICadDbObjectReadOnly dbObject) { }
 		public void ModifiedXData(CadEnvironment cadEnvironment, Objects.ICadDbObjectReadOnly dbObject) { }
@@ -273,12 +280,12 @@ public class ReactorTests
 		public void Reappended(CadEnvironment cadEnvironment, Objects.ICadDbObjectReadOnly dbObject) { }
 		public void ObjectClosed(CadEnvironment cadEnvironment, ObjectId id) => Log.Add("Closed");
 
-		public void ObjectAppended(CadEnvironment cadEnvironment, CadDatabaseReadonlyCookie database, Objects.ICadDbObjectReadOnly dbObject) => Log.Add($"db Appended {dbObject.GetType().Name}");
+		public void ObjectAppended(CadEnvironment cadEnvironment, CadDatabaseReadonlyCookie database, Objects.ICadDbObjectReadOnly dbObject) => Log.Add(Saw($"db Appended {dbObject.GetType().Name}", dbObject));
 		public void ObjectUnAppended(CadEnvironment cadEnvironment, CadDatabaseReadonlyCookie database, Objects.ICadDbObjectReadOnly dbObject) { }
 		public void ObjectReAppended(CadEnvironment cadEnvironment, CadDatabaseReadonlyCookie database, Objects.ICadDbObjectReadOnly dbObject) { }
-		public void ObjectOpenedForModify(CadEnvironment cadEnvironment, CadDatabaseReadonlyCookie database, Objects.ICadDbObjectReadOnly dbObject) => Log.Add("db OpenedForModify");
-		public void ObjectModified(CadEnvironment cadEnvironment, CadDatabaseReadonlyCookie database, Objects.ICadDbObjectReadOnly dbObject) => Log.Add("db Modified");
-		public void ObjectErased(CadEnvironment cadEnvironment, CadDatabaseReadonlyCookie database, Objects.ICadDbObjectReadOnly dbObject, bool erased) => Log.Add($"db Erased {erased}");
+		public void ObjectOpenedForModify(CadEnvironment cadEnvironment, CadDatabaseReadonlyCookie database, Objects.ICadDbObjectReadOnly dbObject) => Log.Add(Saw("db OpenedForModify", dbObject));
+		public void ObjectModified(CadEnvironment cadEnvironment, CadDatabaseReadonlyCookie database, Objects.ICadDbObjectReadOnly dbObject) => Log.Add(Saw("db Modified", dbObject));
+		public void ObjectErased(CadEnvironment cadEnvironment, CadDatabaseReadonlyCookie database, Objects.ICadDbObjectReadOnly dbObject, bool erased) => Log.Add(Saw($"db Erased {erased}", dbObject));
 		public void HeaderSysVarWillChange(CadEnvironment cadEnvironment, CadDatabaseReadonlyCookie database, string name) => Log.Add($"db WillChange {name}");
 		public void HeaderSysVarChanged(CadEnvironment cadEnvironment, CadDatabaseReadonlyCookie database, string name) => Log.Add($"db Changed {name}");
 		public void ProxyResurrectionCompleted(CadEnvironment cadEnvironment, CadDatabaseReadonlyCookie database, string appName, ObjectId[] ids) { }

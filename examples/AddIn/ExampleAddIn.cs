@@ -36,8 +36,8 @@ public sealed class ExampleAddIn : IEditorReactor, IDbObjectDeserializationReact
 	{
 		Console.WriteLine($"Command {interName} starts");
 		var document = cadEnvironment.DocManager.ActiveDocument();
-		if (interName == "PICK" && cadEnvironment.InputManager.TryGetPoint(document, "Point: ", out var point, out _))
-			Console.WriteLine($"Point {point.X},{point.Y},{point.Z}");
+		if (interName == "PICK" && cadEnvironment.InputManager.TryGetPoint(document, "Point: ", out var point, out var data))
+			Console.WriteLine($"Point {point.X},{point.Y},{point.Z}{(data.TryGetOsnappedPointIfSnaped(out _) ? " (snapped)" : "")}");
 		if (interName == "SEL" && document.SelectionSetManager.SelectManyTopLevelEntities("Select objects: ", true, out var ids))
 		{
 			document.SelectionSetManager.SetSelectionSet(new SelectionSet(ids.ToList()));

@@ -58,7 +58,7 @@ public sealed class ExampleReactors : IDbObjectReactor, IDatabaseReactor, IDocMa
 	public void ObjectDeserialized(CadEnvironment cadEnvironment, CadDbObjectBase cadDbObjectBase) { }
 
 	public void Copied(CadEnvironment cadEnvironment, ICadDbObjectReadOnly dbObject, ICadDbObjectReadOnly newObject)
-		=> Console.WriteLine($"{dbObject.ObjectId} copied to {newObject.ObjectId}");
+		=> Console.WriteLine($"{dbObject} copied to {newObject}, id {newObject.ObjectId}");
 	public void Goodbye(CadEnvironment cadEnvironment, ICadDbObjectReadOnly dbObject) => Console.WriteLine($"{dbObject.ObjectId} says goodbye");
 	public void Goodbye(CadEnvironment cadEnvironment, CadDatabaseReadonlyCookie database) => Console.WriteLine("Drawing says goodbye");
 	public void HeaderSysVarWillChange(CadEnvironment cadEnvironment, CadDatabaseReadonlyCookie database, string name) => Console.WriteLine($"{name} will change");

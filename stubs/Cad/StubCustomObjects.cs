@@ -297,10 +297,13 @@ internal sealed class StubCustom : StubDbObject
 {
 	internal object Instance { get; private set; }
 
+	internal StubObjectController Controller
+		=> (StubObjectController)(Instance is CadDbEntityBase entity ? entity.DbEntityController : ((CadDbObjectBase)Instance).DbObjectController);
+
 	internal StubCustom Attach(object instance)
 	{
 		Instance = instance;
-		((StubObjectController)(instance is CadDbEntityBase entity ? entity.DbEntityController : ((CadDbObjectBase)instance).DbObjectController)).Record = this;
+		Controller.Record = this;
 		return this;
 	}
 
@@ -339,13 +342,21 @@ internal class StubObjectController(StubCustomObjects objects, object owner) : I
 	public CadDatabaseCookie GetDatabase()
 		=> new(Record?.Database ?? throw new InvalidOperationException("The object is in no database."));
 
-	public void WasOpened() => OpenCount++;
+	public void WasOpened() => Open(OpenMode.ForWrite);
+
+	/// <summary>An open of the object in a database is an open of its record, which raises the reactors' moments.</summary>
+	internal void Open(OpenMode mode)
+	{
+		OpenCount++;
+		Record?.Open(mode);
+	}
 
 	public void Close()
 	{
 		if (OpenCount == 0)
 			throw new InvalidOperationException("The object is not open.");
 		OpenCount--;
+		Record?.CloseOnce();
 	}
 
 	public ObjectId OwnerId() => Record?.Owner ?? default;

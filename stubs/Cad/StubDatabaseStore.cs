@@ -279,9 +279,9 @@ internal sealed partial class StubDatabase
 	/// <summary>Reads a drawing file into this database, in place of what it held; custom objects as <see cref="Write"/> filed them.</summary>
 	internal void Read(string path)
 	{
-		var lines = File.ReadAllLines(path);
-		if (lines.Length == 0 || !lines[0].StartsWith("StubDrawing\t", StringComparison.Ordinal))
+		if (!IsDrawingFile(path))
 			throw new InvalidDataException($"{path} is not a drawing file.");
+		var lines = File.ReadAllLines(path);
 		Clear();
 		var header = ParseFields(lines[0].Split('\t').Skip(1));
 		LtScale = (double)header["LtScale"];
@@ -308,6 +308,8 @@ internal sealed partial class StubDatabase
 		foreach (var custom in _objects.OfType<StubCustom>())
 			custom.Load(_host.CustomObjects, IsDxf(path));
 	}
+
+	internal static bool IsDrawingFile(string path) => File.ReadLines(path).FirstOrDefault()?.StartsWith("StubDrawing\t", StringComparison.Ordinal) == true;
 
 	private static bool IsDxf(string path) => path.EndsWith(".dxf", StringComparison.OrdinalIgnoreCase);
 

@@ -208,21 +208,28 @@ internal abstract partial class StubEntity : StubDbObject, ICadDbEntity
 	void ICadDbEntity.RecordGraphicsModified(bool graphicsModified) { }
 
 	/// <summary>
-	/// The box of the entity's points: a circle's or an arc's points on the curve (an arc from its
-	/// ends and the quadrant points it passes, in its plane taken as XY), else all its point fields.
+	/// The box of the entity's points: a circle's, an arc's or an ellipse's points on the curve (from
+	/// its ends and the parameters where a coordinate is extreme; a circle or an arc in its plane
+	/// taken as XY), else all its point fields.
 	/// </summary>
 	internal DbExtents Extents()
 	{
 		List<CadPoint3D> points;
-		if (Fields.TryGetValue("Radius", out var value) && value is double radius)
+		var radius = Fields.TryGetValue("Radius", out var value) && value is double r ? r : (double?)null;
+		if (radius != null || Fields.ContainsKey("MajorAxis"))
 		{
+			// A point of the curve is center + major cos t + minor sin t.
 			var center = Get<CadPoint3D>("Center");
+			var (major, minor) = radius is { } rr ? (new CadVector3D(rr, 0, 0), new CadVector3D(0, rr, 0))
+				: (Get<CadVector3D>("MajorAxis"), Geometry.Scale(Geometry.Cross(Geometry.Unit(Get<CadVector3D>("Normal")), Get<CadVector3D>("MajorAxis")), Get<double>("RadiusRatio")));
 			var (start, end) = Fields.ContainsKey("EndAngle") ? (Get<double>("StartAngle"), Get<double>("EndAngle")) : (0, 2 * Math.PI);
 			var sweep = ((end - start) % (2 * Math.PI) + 2 * Math.PI) % (2 * Math.PI);
-			var angles = new List<double> { start, start + (sweep == 0 ? 2 * Math.PI : sweep) };
-			for (var quadrant = Math.Ceiling(start / (Math.PI / 2)) * (Math.PI / 2); quadrant < angles[1]; quadrant += Math.PI / 2)
-				angles.Add(quadrant);
-			points = angles.Select(a => new CadPoint3D(center.X + radius * Math.Cos(a), center.Y + radius * Math.Sin(a), center.Z)).ToList();
+			var parameters = new List<double> { start, start + (sweep == 0 ? 2 * Math.PI : sweep) };
+			// A coordinate a cos t + b sin t is extreme where t is atan2(b, a), and half a turn on.
+			foreach (var (a, b) in Geometry.Coordinates(major).Zip(Geometry.Coordinates(minor)))
+				for (var t = start + ((Math.Atan2(b, a) - start) % Math.PI + Math.PI) % Math.PI; t < parameters[1]; t += Math.PI)
+					parameters.Add(t);
+			points = parameters.Select(t => Geometry.Add(Geometry.Add(center, Geometry.Scale(major, Math.Cos(t))), Geometry.Scale(minor, Math.Sin(t)))).ToList();
 		}
 		else
 			points = Fields.Values.SelectMany(v => v switch { CadPoint3D p => [p], CadPoint3D[] many => many, _ => Array.Empty<CadPoint3D>() }).ToList();

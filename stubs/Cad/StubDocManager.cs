@@ -92,20 +92,25 @@ internal sealed class StubDocManager(StubCadHost host) : IDocManager, ICurrentDo
 
 	/// <summary>
 	/// The host command OPEN file: a new document with the drawing read from the file; a file that
-	/// does not exist is refused with a message, and no document is made.
+	/// does not exist or is no drawing is refused with a message, and no document is made.
 	/// </summary>
 	internal StubDocument OpenFile(string path)
 	{
-		if (!File.Exists(path))
-		{
-			host.Output.WriteLine($"Can't find {path}.");
+		if (!IsDrawing(path))
 			return null;
-		}
 		var database = ReadDatabase(path);
 		host.Gate.EditorReactor.EndDwgOpen(path, database);
 		var document = NewDocument(database, path);
 		host.Gate.EditorReactor.InitialDwgFileOpenComplete(database);
 		return document;
+	}
+
+	private bool IsDrawing(string path)
+	{
+		var refusal = !File.Exists(path) ? $"Can't find {path}." : !StubDatabase.IsDrawingFile(path) ? $"{path} is not a drawing file." : null;
+		if (refusal != null)
+			host.Output.WriteLine(refusal);
+		return refusal == null;
 	}
 
 	/// <summary>The host command SAVE file: the active document's drawing written to the file.</summary>
@@ -169,7 +174,7 @@ internal sealed class StubDocManager(StubCadHost host) : IDocManager, ICurrentDo
 	void IDocManager.AppContextOpenDocument(IDocOpenParams parameters) => ((IDocManager)this).OpenDocument();
 	bool IDocManager.TryOpenDatabase(string filePath, out ICadDatabase database)
 	{
-		database = File.Exists(filePath) ? ReadDatabase(filePath) : null;
+		database = IsDrawing(filePath) ? ReadDatabase(filePath) : null;
 		return database != null;
 	}
 	void IDocManager.DeleteDatabase(ICadDatabase database) => DeleteDatabase((StubDatabase)database);

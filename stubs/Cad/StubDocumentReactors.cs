@@ -33,6 +33,9 @@ internal sealed class StubDocumentReactors(StubCadHost host, ICadDocument docume
 	/// <summary>The entities under the cursor at the last input point.</summary>
 	internal EntitiesUnderCursorMonitorData UnderCursor { get; private set; } = new([], []);
 
+	/// <summary>The osnap point of the last input point, if a mode snapped it.</summary>
+	internal CadPoint3D? Snapped { get; private set; }
+
 	/// <summary>Sets the selection; the reactors hear of it when it differs from the one before.</summary>
 	internal void SetSelection(SelectionSet selectionSet, ICadDatabase database)
 	{
@@ -61,6 +64,7 @@ internal sealed class StubDocumentReactors(StubCadHost host, ICadDocument docume
 		var markers = entitiesUnderCursor.Select(_ => new GsMarker(0)).ToArray();
 		UnderCursor = new EntitiesUnderCursorMonitorData(entitiesUnderCursor, markers);
 		var snap = host.Osnaps.Snap(((StubDocument)document).Database, rawPoint, lastPoint);
+		Snapped = snap?.Point;
 		var (history, snapped) = snap is { } s ? (PointHistory.Osnapped, s.Point) : (PointHistory.None, rawPoint);
 		using var cookie = new CadDocumentCookie(document, true);
 		var filtered = PointFilter.ProcessInputPoint(new InputPointFilterParameters(null, cookie, true, history,

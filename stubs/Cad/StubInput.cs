@@ -105,11 +105,13 @@ internal sealed class StubInput(StubCadHost host) : IInputManager, IJigFactory
 		return result;
 	}
 
-	/// <summary>The data of a typed point: not from a digitizer, no snap, the entities under it.</summary>
+	/// <summary>The data of a typed point: not from a digitizer, the osnap point if one snapped it, the entities under it.</summary>
 	internal static MonitorData MakeMonitorData(StubCadHost host, CadDocumentCookie document, CadPoint3D point, bool hasStartPoint)
 	{
-		var history = PointHistory.NotDigitizer | (hasStartPoint ? PointHistory.LastPoint : PointHistory.None);
-		return new MonitorData(history, point, new StubSelection(host, ((StubDocument)document.Document).Database).At(point));
+		var stubDocument = (StubDocument)document.Document;
+		var history = PointHistory.NotDigitizer | (hasStartPoint ? PointHistory.LastPoint : PointHistory.None)
+			| (stubDocument.Reactors.Snapped != null ? PointHistory.Osnapped : PointHistory.None);
+		return new MonitorData(history, stubDocument.Reactors.Snapped ?? point, new StubSelection(host, stubDocument.Database).At(point));
 	}
 
 	/// <summary>

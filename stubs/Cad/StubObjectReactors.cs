@@ -51,24 +51,24 @@ internal sealed class StubObjectReactors(StubCadHost host)
 	}
 
 	internal void Appended(ICadDatabase database, ICadDbObjectReadOnly dbObject)
-		=> Database(database)?.ObjectAppended(database, dbObject);
+		=> Database(database)?.ObjectAppended(database, Instance(dbObject));
 
 	internal void OpenedForModify(ICadDatabase database, ICadDbObjectReadOnly dbObject)
 	{
-		Object(dbObject)?.OpenedForModify(dbObject);
-		Database(database)?.ObjectOpenedForModify(database, dbObject);
+		Object(dbObject)?.OpenedForModify(Instance(dbObject));
+		Database(database)?.ObjectOpenedForModify(database, Instance(dbObject));
 	}
 
 	internal void Modified(ICadDatabase database, ICadDbObjectReadOnly dbObject)
 	{
-		Object(dbObject)?.Modified(dbObject);
-		Database(database)?.ObjectModified(database, dbObject);
+		Object(dbObject)?.Modified(Instance(dbObject));
+		Database(database)?.ObjectModified(database, Instance(dbObject));
 	}
 
 	internal void Erased(ICadDatabase database, ICadDbObjectReadOnly dbObject, bool erased)
 	{
-		Object(dbObject)?.Erased(dbObject, erased);
-		Database(database)?.ObjectErased(database, dbObject, erased);
+		Object(dbObject)?.Erased(Instance(dbObject), erased);
+		Database(database)?.ObjectErased(database, Instance(dbObject), erased);
 	}
 
 	internal void Closed(ObjectId id)
@@ -77,7 +77,7 @@ internal sealed class StubObjectReactors(StubCadHost host)
 			reactors.ObjectClosed(id);
 	}
 
-	internal void Copied(ICadDbObjectReadOnly dbObject, ICadDbObjectReadOnly copy) => Object(dbObject)?.Copied(dbObject, copy);
+	internal void Copied(ICadDbObjectReadOnly dbObject, ICadDbObjectReadOnly copy) => Object(dbObject)?.Copied(Instance(dbObject), Instance(copy));
 
 	internal void HeaderSysVarWillChange(ICadDatabase database, string name) => Database(database)?.HeaderSysVarWillChange(database, name);
 
@@ -92,7 +92,7 @@ internal sealed class StubObjectReactors(StubCadHost host)
 		foreach (var @object in database.Objects)
 			if (_objects.Remove(@object.Id, out var objectReactors))
 			{
-				objectReactors.Goodbye(@object);
+				objectReactors.Goodbye(Instance(@object));
 				objectReactors.Dispose();
 			}
 		foreach (var entity in database.CustomEntities(database.Objects.Select(o => o.Id)))
@@ -102,6 +102,10 @@ internal sealed class StubObjectReactors(StubCadHost host)
 		reactors.Goodbye(database);
 		reactors.Dispose();
 	}
+
+	/// <summary>What the reactors are handed: a custom object's own instance, not the host's record of it.</summary>
+	private static ICadDbObjectReadOnly Instance(ICadDbObjectReadOnly dbObject)
+		=> dbObject is StubCustom { Instance: ICadDbObjectReadOnly instance } ? instance : dbObject;
 
 	private DbObjectReactorInternal Object(ICadDbObjectReadOnly dbObject) => _objects.GetValueOrDefault(dbObject.ObjectId);
 	private DatabaseReactorInternal Database(ICadDatabaseReadOnly database) => _databases.GetValueOrDefault(database.Id);

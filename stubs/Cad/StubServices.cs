@@ -26,8 +26,8 @@ internal sealed class StubObjectServices(StubCadHost host) : IOpenCadObjectServi
 		if (host.Documents.FindObject(id) is { } found && (found is StubCustom custom ? custom.Instance : found) is T typed
 			&& (openErasedOne || !found.Erased))
 		{
-			if (found is StubCustom)
-				((ICadDbObjectInternal)typed).WasOpened();
+			if (found is StubCustom record)
+				record.Controller.Open(mode);
 			else
 				found.Open(mode);
 			openedObject = typed;
