@@ -279,9 +279,9 @@ internal sealed partial class StubDatabase
 	/// <summary>Reads a drawing file into this database, in place of what it held; custom objects as <see cref="Write"/> filed them.</summary>
 	internal void Read(string path)
 	{
-		if (!IsDrawingFile(path))
-			throw new InvalidDataException($"{path} is not a drawing file.");
 		var lines = File.ReadAllLines(path);
+		if (!IsDrawingHeader(lines.FirstOrDefault()))
+			throw new InvalidDataException($"{path} is not a drawing file.");
 		Clear();
 		var header = ParseFields(lines[0].Split('\t').Skip(1));
 		LtScale = (double)header["LtScale"];
@@ -309,7 +309,9 @@ internal sealed partial class StubDatabase
 			custom.Load(_host.CustomObjects, IsDxf(path));
 	}
 
-	internal static bool IsDrawingFile(string path) => File.ReadLines(path).FirstOrDefault()?.StartsWith("StubDrawing\t", StringComparison.Ordinal) == true;
+	internal static bool IsDrawingFile(string path) => IsDrawingHeader(File.ReadLines(path).FirstOrDefault());
+
+	private static bool IsDrawingHeader(string line) => line?.StartsWith("StubDrawing\t", StringComparison.Ordinal) == true;
 
 	private static bool IsDxf(string path) => path.EndsWith(".dxf", StringComparison.OrdinalIgnoreCase);
 

@@ -215,12 +215,12 @@ internal abstract partial class StubEntity : StubDbObject, ICadDbEntity
 	internal DbExtents Extents()
 	{
 		List<CadPoint3D> points;
-		var radius = Fields.TryGetValue("Radius", out var value) && value is double r ? r : (double?)null;
+		var radius = Fields.GetValueOrDefault("Radius") as double?;
 		if (radius != null || Fields.ContainsKey("MajorAxis"))
 		{
 			// A point of the curve is center + major cos t + minor sin t.
 			var center = Get<CadPoint3D>("Center");
-			var (major, minor) = radius is { } rr ? (new CadVector3D(rr, 0, 0), new CadVector3D(0, rr, 0))
+			var (major, minor) = radius is { } r ? (new CadVector3D(r, 0, 0), new CadVector3D(0, r, 0))
 				: (Get<CadVector3D>("MajorAxis"), Geometry.Scale(Geometry.Cross(Geometry.Unit(Get<CadVector3D>("Normal")), Get<CadVector3D>("MajorAxis")), Get<double>("RadiusRatio")));
 			var (start, end) = Fields.ContainsKey("EndAngle") ? (Get<double>("StartAngle"), Get<double>("EndAngle")) : (0, 2 * Math.PI);
 			var sweep = ((end - start) % (2 * Math.PI) + 2 * Math.PI) % (2 * Math.PI);

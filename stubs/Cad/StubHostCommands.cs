@@ -84,16 +84,16 @@ internal static class StubHostCommands
 		var displacement = new CadMatrix3D([1, 0, 0, to.X - from.X, 0, 1, 0, to.Y - from.Y, 0, 0, 1, to.Z - from.Z, 0, 0, 0, 1]);
 		foreach (var entity in ids.Select(database.Find))
 		{
-			// A custom entity is opened through its controller, as its class is.
+			// A custom entity is opened and closed by TransformBy, through its controller.
 			if (entity is StubCustom { Instance: CadDbEntityBase custom })
-			{
 				host.CustomObjects.TransformBy(custom, displacement);
-				continue;
+			else
+			{
+				entity.Open(OpenMode.ForWrite);
+				foreach (var (name, value) in entity.Fields.ToList())
+					entity.Fields[name] = StubDatabase.Transform(value, displacement);
+				entity.CloseOnce();
 			}
-			entity.Open(OpenMode.ForWrite);
-			foreach (var (name, value) in entity.Fields.ToList())
-				entity.Fields[name] = StubDatabase.Transform(value, displacement);
-			entity.CloseOnce();
 		}
 		host.Output.WriteLine($"{ids.Count} object(s) {(copy ? "copied" : "moved")}");
 	}
