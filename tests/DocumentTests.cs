@@ -207,6 +207,7 @@ public class DocumentTests : IDisposable
 	{
 		using var host = Start();
 		host.Execute("NEW");
+		var closed = host.Documents.Active;
 		Run(environment =>
 		{
 			var documents = environment.DocManager;
@@ -215,6 +216,8 @@ public class DocumentTests : IDisposable
 			Assert.Equal(1, documents.DocumentCount());
 			Assert.Same(first, documents.ActiveDocument());
 		});
+		// With no document manager reactors, the document still hears that it was closed.
+		Assert.True(closed.IsClosed);
 	}
 
 	[Fact]

@@ -133,6 +133,14 @@ public class StartTests
 		host.Execute("");
 
 		Assert.Equal(1, ran);
+
+		// Disposed while a caller waits in Execute for its queued action, it releases the caller.
+		var disposed = new CadContextExecutor(host.Dispatcher.ThreadId, new CadEnvironmentInternalProvider(), Logging.EmptyLogger.Instance);
+		var waiting = Task.Run(() => disposed.Execute(_ => ran++, CancellationToken.None));
+		Thread.Sleep(100);
+		disposed.Dispose();
+		Assert.True(SpinWait.SpinUntil(() => waiting.IsCompleted, 5000));
+		Assert.Equal(1, ran);
 	}
 
 	private sealed class IdleReactor : IOnIdleReactor

@@ -209,7 +209,12 @@ internal sealed class CadContextExecutor : Disposable, IOnIdleCadContextExecutor
 		_allActionsCancellationTokenSource.Cancel();
 	}
 
-	protected override void FreeManagedResources() => _allActionsCancellationTokenSource.Dispose();
+	protected override void FreeManagedResources()
+	{
+		// Cancelling first releases every caller still waiting in Execute for a queued action.
+		_allActionsCancellationTokenSource.Cancel();
+		_allActionsCancellationTokenSource.Dispose();
+	}
 
 	private void InvokeAction(CadEnvironmentAction action)
 	{

@@ -100,9 +100,9 @@ internal sealed class DispatcherCadContextExecutor: Disposable, IDispatcherCadCo
         }
         catch (Exception e)
         {
-            // Any other exception is reported as a cancel, not a failure, and is rethrown only
-            // when the application handler leaves it unhandled.
-            NotifyActionCancelled(action);
+            // Any other exception is reported as a failure, and is rethrown only when the
+            // application handler leaves it unhandled.
+            ActionFailed?.Invoke(new ActionFailedEventArgs(action));
             if (!CadApplication.OnUnhandledException(this, e))
             {
                 throw;

@@ -58,7 +58,7 @@ namespace Galmeria.CadInterop.Services
     bool TryGetText([NotNull] out string text);
 
     [MustUseReturnValue]
-    bool TryGetDistance(CadPoint3D startPoint, [NotNull] string prompt, out double distance);
+    bool TryGetDistance(CadPoint3D startPoint, [NotNull] string prompt, bool isCadContext, out double distance);
 
     [MustUseReturnValue]
     bool TryGetInt([NotNull] string prompt, bool isCadContext, out int result);

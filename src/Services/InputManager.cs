@@ -116,8 +116,7 @@ public readonly ref struct InputManager {
   [MustUseReturnValue]
   public bool TryGetDistance(CadPoint3D startPoint, [NotNull] string prompt, out double distance) {
     Guard.ThrowIf.Argument.IsNull(prompt);
-    // This prompt is the only one here besides text that does not pass the context flag.
-    return _inputManager.TryGetDistance(startPoint, prompt, out distance);
+    return _inputManager.TryGetDistance(startPoint, prompt, _isCadContext, out distance);
   }
 
   [MustUseReturnValue]

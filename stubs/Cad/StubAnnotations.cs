@@ -190,7 +190,7 @@ internal abstract class StubDimension : StubEntity, IDbDimension
 	void IDbDimension.SetDimstyleData(ObjectId newDataId) => throw new NotSupportedException();
 	void IDbDimension.RecomputeDimBlock(bool forceUpdate) => throw new NotSupportedException();
 	void IDbDimension.GenerateLayout() => throw new NotSupportedException();
-	void IDbDimension.FormatMeasurement(string textContentBuffer, double measurement, string dimensionText) => throw new NotSupportedException();
+	void IDbDimension.FormatMeasurement(out string textContentBuffer, double measurement, string dimensionText) => throw new NotSupportedException();
 	void IDbDimension.RemoveTextField() => throw new NotSupportedException();
 	void IDbDimension.FieldToMText(IDbMText dimMText) => throw new NotSupportedException();
 	void IDbDimension.FieldFromMText(IDbMText dimMText) => throw new NotSupportedException();

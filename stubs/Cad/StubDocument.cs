@@ -51,7 +51,10 @@ internal sealed class StubDocument(StubCadHost host, StubDatabase database, stri
 		host.Gate.DocManagerReactor.DocumentLockModeChanged(this, previous, MyLockMode, MyLockMode, commandName);
 	}
 
-	void ICadDocument.WasClosed() { }
+	/// <summary>Whether the library has told the document that it was closed.</summary>
+	internal bool IsClosed { get; private set; }
+
+	void ICadDocument.WasClosed() => IsClosed = true;
 	string ICadDocument.FileName => FileName;
 	DocLockMode ICadDocument.MyLockMode => MyLockMode;
 	string ICadDocument.DocTitle { get => Path.GetFileName(FileName); set => throw new NotSupportedException(); }

@@ -72,7 +72,7 @@ internal sealed class StubInput(StubCadHost host) : IInputManager, IJigFactory
 		return answer is not (null or Cancel);
 	}
 
-	bool IInputManager.TryGetDistance(CadPoint3D startPoint, string prompt, out double distance)
+	bool IInputManager.TryGetDistance(CadPoint3D startPoint, string prompt, bool isCadContext, out double distance)
 		=> TryAsk(prompt, answer => TryParseReal(answer, out var value) ? value
 			: TryParsePoint(answer, startPoint, out var point) ? Distance(startPoint, point) : null, out distance);
 

@@ -693,7 +693,7 @@ namespace Galmeria.CadInterop.Objects.Primitives
         public static CadDbEntryBase<IDbHatch> CreateHatch(
             [NotNull] this CadDbEntryBase<IDbHatch> entry)
         {
-            Guard.ThrowIf.Variable.IsNull(entry, nameof(entry));
+            Guard.ThrowIf.Argument.IsNull(entry, nameof(entry));
             
             IDbHatchInternal
                 result = entry.CadPrimitivesFactoryInternal.CreateHatch();

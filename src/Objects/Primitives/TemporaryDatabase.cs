@@ -41,10 +41,10 @@ public sealed class TemporaryDatabase : Disposable
     }
 
     /// <inheritdoc />
-    protected override void FreeUnmanagedResources()
+    protected override void FreeManagedResources()
     {
-        // Deletion happens in the unmanaged-resource step, which runs on Dispose and also from the
-        // finalizer path of the base class.
+        // Deletion happens in the managed-resource step, which runs on Dispose only: a finalizer
+        // must not call the document manager.
         _docManager.DeleteDatabase(_databaseCookie.Database);
     }
 }

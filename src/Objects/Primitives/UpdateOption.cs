@@ -9,7 +9,7 @@ namespace Galmeria.CadInterop.Objects.Primitives;
 public enum UpdateOption
 {
     // ReSharper disable once InconsistentNaming
-    None = 0x00000001,
+    None = 0x00000000,
     /// <summary>
     /// Each member is its own bit, so options can be combined with bitwise OR.
     /// </summary>

@@ -115,6 +115,7 @@ internal sealed class DocManagerReactorInternal : Disposable,
 
         if(_docManagerReactors.IsEmpty)
         {
+            document.WasClosed();
             return;
         }
 

@@ -93,7 +93,7 @@ namespace Galmeria.CadInterop.Reactors.InputPointFiltering
 		    catch (Exception ex)
 		    {
 			    if (CadApplication.OnUnhandledException(this, ex))
-				    return new InputPointFilterResult(false, CadPoint3D.Zero, false, false, string.Empty, false);
+				    return new InputPointFilterResult(false, CadPoint3D.Zero, true, false, string.Empty, false);
 			    throw;
 		    }
 	    }

@@ -181,7 +181,7 @@ public interface IDbDimension : ICadDbEntity
     ///     variable were &lt;&gt;.
     /// </summary>
     void FormatMeasurement(
-        [JetBrains.Annotations.NotNull] string textContentBuffer,
+        [JetBrains.Annotations.NotNull] out string textContentBuffer,
         double measurement,
         [JetBrains.Annotations.NotNull] string dimensionText
     );
