@@ -10,7 +10,7 @@ namespace Galmeria.CadInterop.Objects.Primitives;
 [PublicAPI]
 public sealed class SelectionSetManagerCookie
 {
-    [NotNull] private readonly ISelectionSetManager _selectionSet;
+    [NotNull] private readonly ISelectionSetManager _selectionSetManager;
     /// <summary>
     /// Passed to every selection call so that the manager knows which context the request comes
     /// from.
@@ -21,12 +21,12 @@ public sealed class SelectionSetManagerCookie
     /// <summary>
     /// Конструктор.
     /// </summary>
-    /// <param name="selectionSet">Набор выбор.</param>
+    /// <param name="selectionSetManager">Менеджер набора выбора.</param>
     /// <param name="isCadContext">Признак контекста CAD.</param>
-    internal SelectionSetManagerCookie([NotNull] ISelectionSetManager selectionSet, bool isCadContext)
+    internal SelectionSetManagerCookie([NotNull] ISelectionSetManager selectionSetManager, bool isCadContext)
     {
-        ThrowIf.Argument.IsNull(selectionSet);
-        _selectionSet = selectionSet;
+        ThrowIf.Argument.IsNull(selectionSetManager);
+        _selectionSetManager = selectionSetManager;
         _isCadContext = isCadContext;
     }
 
@@ -57,7 +57,7 @@ public sealed class SelectionSetManagerCookie
     public void GetSelectionSet(out SelectionSet selectionSet)
     {
         ThrowIfDisposed();
-        _selectionSet.GetSelectionSet(out selectionSet);
+        _selectionSetManager.GetSelectionSet(out selectionSet);
     }
 
     /// <summary>
@@ -67,7 +67,7 @@ public sealed class SelectionSetManagerCookie
     public void SetSelectionSet(SelectionSet selectionSet)
     {
         ThrowIfDisposed();
-        _selectionSet.SetSelectionSet(selectionSet);
+        _selectionSetManager.SetSelectionSet(selectionSet);
     }
 
     /// <summary>
@@ -84,7 +84,7 @@ public sealed class SelectionSetManagerCookie
         ThrowIfDisposed();
         // The true flag allows picking nested entities below the top level; the item may carry
         // subentity paths.
-        return _selectionSet.SelectOne(prompt, _isCadContext, true, out selectionItem);
+        return _selectionSetManager.SelectOne(prompt, _isCadContext, true, out selectionItem);
     }
 
     /// <summary>
@@ -98,7 +98,7 @@ public sealed class SelectionSetManagerCookie
         ThrowIf.Argument.IsNull(prompt);
         ThrowIfDisposed();
         // The false flag restricts the pick to top-level entities, and only the id is returned.
-        if (!_selectionSet.SelectOne(prompt, _isCadContext, false, out var selectionItem))
+        if (!_selectionSetManager.SelectOne(prompt, _isCadContext, false, out var selectionItem))
         {
             // On a failed pick the id is the default value and must not be used.
             objectId = default;
@@ -121,7 +121,7 @@ public sealed class SelectionSetManagerCookie
         ThrowIf.Argument.IsNull(prompt);
         ThrowIfDisposed();
         // When allowEmpty is true, a successful selection may contain no objects.
-        return _selectionSet.SelectMany(prompt, allowEmpty, _isCadContext, true, out selectionSet);
+        return _selectionSetManager.SelectMany(prompt, allowEmpty, _isCadContext, true, out selectionSet);
     }
 
     /// <summary>
@@ -135,7 +135,7 @@ public sealed class SelectionSetManagerCookie
     {
         ThrowIf.Argument.IsNull(prompt);
         ThrowIfDisposed();
-        if (!_selectionSet.SelectMany(prompt, allowEmpty, _isCadContext, false, out var selectionSet))
+        if (!_selectionSetManager.SelectMany(prompt, allowEmpty, _isCadContext, false, out var selectionSet))
         {
             // On failure the caller gets an empty collection instead of an unfilled struct.
             objectIds = SelectedObjectIdsCollection.Empty;
@@ -159,7 +159,7 @@ public sealed class SelectionSetManagerCookie
     {
         ThrowIf.Argument.IsNull(prompt);
         ThrowIfDisposed();
-        return _selectionSet.InBoxSelection(prompt, allowEmpty, _isCadContext, out selectionSet);
+        return _selectionSetManager.InBoxSelection(prompt, allowEmpty, _isCadContext, out selectionSet);
     }
 
     /// <summary>
@@ -172,7 +172,7 @@ public sealed class SelectionSetManagerCookie
     public bool InWindowSelection(CadPoint3D min, CadPoint3D max, out SelectionSet selectionSet)
     {
         ThrowIfDisposed();
-        return _selectionSet.InWindowSelection(min, max, _isCadContext, out selectionSet);
+        return _selectionSetManager.InWindowSelection(min, max, _isCadContext, out selectionSet);
     }
 
     /// <summary>
@@ -186,7 +186,7 @@ public sealed class SelectionSetManagerCookie
     {
         ThrowIf.Argument.IsNull(polygon);
         ThrowIfDisposed();
-        return _selectionSet.InWindowPolygonSelection(polygon, _isCadContext, out selectionSet);
+        return _selectionSetManager.InWindowPolygonSelection(polygon, _isCadContext, out selectionSet);
     }
 
     /// <summary>
@@ -199,7 +199,7 @@ public sealed class SelectionSetManagerCookie
     {
         ThrowIf.Argument.IsNull(fence);
         ThrowIfDisposed();
-        return _selectionSet.InFenceSelection(fence, _isCadContext, out selectionSet);
+        return _selectionSetManager.InFenceSelection(fence, _isCadContext, out selectionSet);
     }
 
     /// <summary>
@@ -212,7 +212,7 @@ public sealed class SelectionSetManagerCookie
     public bool CrossingSelection(CadPoint3D min, CadPoint3D max, out SelectionSet selectionSet)
     {
         ThrowIfDisposed();
-        return _selectionSet.CrossingSelection(min, max, _isCadContext, out selectionSet);
+        return _selectionSetManager.CrossingSelection(min, max, _isCadContext, out selectionSet);
     }
 
     /// <summary>
@@ -225,7 +225,7 @@ public sealed class SelectionSetManagerCookie
     {
         ThrowIf.Argument.IsNull(polygon);
         ThrowIfDisposed();
-        return _selectionSet.CrossingPolygonSelection(polygon, _isCadContext, out selectionSet);
+        return _selectionSetManager.CrossingPolygonSelection(polygon, _isCadContext, out selectionSet);
     }
 
     /// <summary>
@@ -236,7 +236,7 @@ public sealed class SelectionSetManagerCookie
     {
         ThrowIf.Argument.IsNull(selectionSetReactor);
         ThrowIfDisposed();
-        ((ISelectionSetManagerInternal)_selectionSet).AddReactor(selectionSetReactor);
+        ((ISelectionSetManagerInternal)_selectionSetManager).AddReactor(selectionSetReactor);
     }
 
     /// <summary>
@@ -247,6 +247,6 @@ public sealed class SelectionSetManagerCookie
     {
         ThrowIf.Argument.IsNull(selectionSetReactor);
         ThrowIfDisposed();
-        ((ISelectionSetManagerInternal)_selectionSet).RemoveReactor(selectionSetReactor);
+        ((ISelectionSetManagerInternal)_selectionSetManager).RemoveReactor(selectionSetReactor);
     }
 }
