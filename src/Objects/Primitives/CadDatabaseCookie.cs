@@ -3,7 +3,6 @@ using Galmeria.CadInterop.Objects.Primitives.Entries;
 using JetBrains.Annotations;
 
 using Guard;
-using Nanosoft.Scaffolding;
 
 namespace Galmeria.CadInterop.Objects.Primitives;
 
@@ -350,7 +349,7 @@ public sealed class CadDatabaseCookie : CadDatabaseReadonlyCookie
         {
             foreach (var idMappingCookie in _idMappingCookies)
             {
-                ((Disposable)idMappingCookie).Dispose();
+                idMappingCookie.Dispose();
             }
         }
     }
