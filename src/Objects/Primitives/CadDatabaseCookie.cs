@@ -277,12 +277,12 @@ public sealed class CadDatabaseCookie : CadDatabaseReadonlyCookie
     }
 
     [MustUseReturnValue]
-    public bool TryLoadLineTypeFile([NotNull] string ltn, [NotNull] string filename)
+    public bool TryLoadLineTypeFile([NotNull] string lineTypeName, [NotNull] string filename)
     {
-        Guard.ThrowIf.Argument.IsNull(ltn);
+        Guard.ThrowIf.Argument.IsNull(lineTypeName);
         Guard.ThrowIf.Argument.IsNull(filename);
         ThrowIfDisposed();
-        return Database.TryLoadLineTypeFile(ltn, filename);
+        return Database.TryLoadLineTypeFile(lineTypeName, filename);
     }
 
     public void SetTablestyle(ObjectId objId)
