@@ -3,7 +3,6 @@ using Galmeria.CadInterop.Objects.Primitives.Entries;
 using JetBrains.Annotations;
 
 using Guard;
-using Nanosoft.Scaffolding;
 
 namespace Galmeria.CadInterop.Objects.Primitives;
 
@@ -278,12 +277,12 @@ public sealed class CadDatabaseCookie : CadDatabaseReadonlyCookie
     }
 
     [MustUseReturnValue]
-    public bool TryLoadLineTypeFile([NotNull] string ltn, [NotNull] string filename)
+    public bool TryLoadLineTypeFile([NotNull] string lineTypeName, [NotNull] string filename)
     {
-        Guard.ThrowIf.Argument.IsNull(ltn);
+        Guard.ThrowIf.Argument.IsNull(lineTypeName);
         Guard.ThrowIf.Argument.IsNull(filename);
         ThrowIfDisposed();
-        return Database.TryLoadLineTypeFile(ltn, filename);
+        return Database.TryLoadLineTypeFile(lineTypeName, filename);
     }
 
     public void SetTablestyle(ObjectId objId)
@@ -350,7 +349,7 @@ public sealed class CadDatabaseCookie : CadDatabaseReadonlyCookie
         {
             foreach (var idMappingCookie in _idMappingCookies)
             {
-                ((Disposable)idMappingCookie).Dispose();
+                idMappingCookie.Dispose();
             }
         }
     }
