@@ -16,6 +16,6 @@ namespace Galmeria.CadInterop.Reactors.InputPointFiltering
     [NotNull]
     InputPointFilterResult ProcessInputPoint(
       CadEnvironment cadEnvironment,
-      [NotNull] InputPointFilterParameters inputPointMonitorParameters);
+      [NotNull] InputPointFilterParameters inputPointFilterParameters);
   }
 }

@@ -66,7 +66,7 @@ namespace Galmeria.CadInterop.Reactors.InputPointFiltering
 	            // A fresh environment wraps every input point and is disposed once the filter
 	            // returns or throws.
 	            using (var cadEnvironment = new CadEnvironment(_environmentInternalProvider.CadEnvironment, _logger, true))
-		            return ProcessInputPointMonitorCallback(inputPointFilterParameters, cadEnvironment);
+		            return ProcessInputPointFilterCallback(inputPointFilterParameters, cadEnvironment);
             }
             catch (Exception ex)
             {
@@ -80,15 +80,15 @@ namespace Galmeria.CadInterop.Reactors.InputPointFiltering
         }
 
 	    [NotNull]
-	    private InputPointFilterResult ProcessInputPointMonitorCallback(
-		    [NotNull] InputPointFilterParameters inputPointMonitorParameters, CadEnvironment cadEnvironment)
+	    private InputPointFilterResult ProcessInputPointFilterCallback(
+		    [NotNull] InputPointFilterParameters inputPointFilterParameters, CadEnvironment cadEnvironment)
 	    {
 		    // ProcessInputPoint checks for a null filter first, so this guard only fails if the
 		    // method is called from elsewhere without that check.
 		    Guard.ThrowIf.Field.IsNull(_inputPointFilter, nameof(_inputPointFilter));
 		    try
 		    {
-			    return _inputPointFilter.ProcessInputPoint(cadEnvironment, inputPointMonitorParameters);
+			    return _inputPointFilter.ProcessInputPoint(cadEnvironment, inputPointFilterParameters);
 		    }
 		    catch (Exception ex)
 		    {
