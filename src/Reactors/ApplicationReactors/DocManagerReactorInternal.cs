@@ -288,7 +288,7 @@ internal sealed class DocManagerReactorInternal : Disposable,
         try
         {
             InvokeReactors(
-                static (env, r, dbObj) => r?.DocumentActivationModified(env, dbObj),
+                static (env, r, data) => r?.DocumentActivationModified(env, data),
                 activation);
         }
         catch(Exception exc)
