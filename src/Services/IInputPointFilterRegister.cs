@@ -15,7 +15,7 @@ public interface IInputPointFilterRegister
         [NotNull]
         CadDocumentCookie cadDocument,
         [NotNull]
-        IInputPointFilter inputPointMonitor);
+        IInputPointFilter inputPointFilter);
 
     /// <summary>
     /// This takes only the document, so it cannot choose between filters.

@@ -9,10 +9,10 @@ public readonly ref struct InputPointFilterRegister {
   /// Set, not add: the document holds one filter, and RemoveInputPointFilter clears it without
   /// naming one.
   /// </summary>
-  public void SetInputPointFilter([NotNull] CadDocumentCookie cadDocument, [NotNull] IInputPointFilter inputPointMonitor) {
+  public void SetInputPointFilter([NotNull] CadDocumentCookie cadDocument, [NotNull] IInputPointFilter inputPointFilter) {
     Guard.ThrowIf.Argument.IsNull(cadDocument);
-    Guard.ThrowIf.Argument.IsNull(inputPointMonitor);
-    cadDocument.Document.InputPointManager.SetInputPointFilter(inputPointMonitor);
+    Guard.ThrowIf.Argument.IsNull(inputPointFilter);
+    cadDocument.Document.InputPointManager.SetInputPointFilter(inputPointFilter);
   }
 
   public void RemoveInputPointFilter([NotNull] CadDocumentCookie cadDocument) {
