@@ -75,11 +75,11 @@ namespace Galmeria.CadInterop.Services
         {
             Guard.ThrowIf.Argument.IsNull(database, nameof(database));
             ThrowIfDisposed();
-            var databaseId = database.GetDbBlockTableId();
+            var blockTableId = database.GetDbBlockTableId();
             // Failing to open the block table of a registered database breaks a postcondition and
             // throws.
-            Guard.ThrowIf.Postcondition.Failed(_openService.TryOpen<IDbBlockTable>(databaseId, OpenMode.ForRead, out var cadBlockTable),
-                $"Existing database (id: {databaseId}) expected to be opened");
+            Guard.ThrowIf.Postcondition.Failed(_openService.TryOpen<IDbBlockTable>(blockTableId, OpenMode.ForRead, out var cadBlockTable),
+                $"Existing database (id: {blockTableId}) expected to be opened");
             try
             {
                 var blockTableRecordId = cadBlockTable.SpaceRecordId();
