@@ -15,7 +15,7 @@ internal static class ListPool<T>
     public static void Return(List<T> objectToReturn)
     {
         // Clearing drops the items before reuse, so every list handed out by Get starts empty.
-        Pool.Value.Return(objectToReturn, dictionary => dictionary?.Clear());
+        Pool.Value.Return(objectToReturn, list => list?.Clear());
     }
 
     [NotNull]
