@@ -46,9 +46,9 @@ namespace Galmeria.CadInterop.Services
         {
             // Every cached cookie is disposed here, so callers must not dispose or use them after
             // this provider is disposed.
-            foreach (CadDatabaseCookie cadDatabaseCookies in _cookies.Values)
+            foreach (CadDatabaseCookie cookie in _cookies.Values)
             {
-                cadDatabaseCookies.Dispose();
+                cookie.Dispose();
             }
         }
     }
