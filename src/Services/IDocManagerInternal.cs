@@ -118,7 +118,7 @@ internal interface IDocManagerInternal
 
     void WriteDatabase(
         [NotNull]
-        ICadDatabase databaseDatabase,
+        ICadDatabase database,
         [NotNull]
         string path);
 }
