@@ -17,14 +17,14 @@ internal sealed class WindowUpdater : Disposable
 	[DllImport("User32.dll", CharSet = CharSet.Unicode, SetLastError = true)]
 	private static extern bool UpdateWindow(IntPtr hWnd);
 
-	internal WindowUpdater(IntPtr windowHandler, [NotNull] IGalmeriaDispatcher dispatcher)
+	internal WindowUpdater(IntPtr windowHandle, [NotNull] IGalmeriaDispatcher dispatcher)
 	{
 		// A zero handle is rejected because the timer would keep repainting nothing.
-		Guard.ThrowIf.Argument.IsIntPtrZero(windowHandler);
+		Guard.ThrowIf.Argument.IsIntPtrZero(windowHandle);
 		Guard.ThrowIf.Argument.IsNull(dispatcher);
 		_dispatcher = dispatcher;
 
-		_updateWindowCallback = () => UpdateWindow(windowHandler);
+		_updateWindowCallback = () => UpdateWindow(windowHandle);
 		// The first tick fires one period after construction, then repeats every period.
 		_updateTimer = new System.Threading.Timer(UpdateMainWindow, null, UpdatePeriod, UpdatePeriod);
 	}
