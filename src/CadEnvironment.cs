@@ -41,7 +41,7 @@ public readonly ref struct CadEnvironment
 	private readonly CustomOsnapManager _customOsnapManager;
 	private readonly CustomOsnapActivator _customOsnapActivator;
 	private readonly ViewReactorManager _viewReactorManager;
-	private readonly CurrentDocumentSwitcher _lastDocumentSwitcher;
+	private readonly CurrentDocumentSwitcher _currentDocumentSwitcher;
 	private readonly DbObjectDeserializationReactorManager _dbObjectDeserializationReactorManager;
 	private readonly CadDatabaseProvider _cadDatabaseProvider;
 	private readonly InputContextReactorRegister _inputContextReactorRegister;
@@ -84,7 +84,7 @@ public readonly ref struct CadEnvironment
 		_customOsnapManager = new CustomOsnapManager(environment.CustomOsnapManager);
 		_customOsnapActivator = new CustomOsnapActivator(environment.CustomOsnapActivator);
 		_viewReactorManager = new ViewReactorManager(environment.ViewReactorManager);
-		_lastDocumentSwitcher = new CurrentDocumentSwitcher(environment.CurrentDocumentSwitcher);
+		_currentDocumentSwitcher = new CurrentDocumentSwitcher(environment.CurrentDocumentSwitcher);
 		_dbObjectDeserializationReactorManager = new DbObjectDeserializationReactorManager(environment.DbObjectDeserializationReactorManager);
 		_cadDatabaseProvider = new CadDatabaseProvider(environment.CadDatabaseProvider);
 		// These four registers, DocumentCloser and DatabaseReactorRegister take nothing from the
@@ -141,7 +141,7 @@ public readonly ref struct CadEnvironment
 	public CustomOsnapManager CustomOsnapManager => _customOsnapManager;
 	public CustomOsnapActivator CustomOsnapActivator => _customOsnapActivator;
 	public ViewReactorManager ViewReactorManager => _viewReactorManager;
-	public CurrentDocumentSwitcher CurrentDocumentSwitcher => _lastDocumentSwitcher;
+	public CurrentDocumentSwitcher CurrentDocumentSwitcher => _currentDocumentSwitcher;
 	public DbObjectDeserializationReactorManager DbObjectDeserializationReactorManager => _dbObjectDeserializationReactorManager;
 	public CadDatabaseProvider CadDatabaseProvider => _cadDatabaseProvider;
 	public InputContextReactorRegister InputContextReactorRegister => _inputContextReactorRegister;
@@ -183,7 +183,7 @@ public readonly ref struct CadEnvironment
 		_customOsnapManager.Dispose();
 		_customOsnapActivator.Dispose();
 		_viewReactorManager.Dispose();
-		_lastDocumentSwitcher.Dispose();
+		_currentDocumentSwitcher.Dispose();
 		_dbObjectDeserializationReactorManager.Dispose();
 		_cadDatabaseProvider.Dispose();
 		_inputContextReactorRegister.Dispose();
