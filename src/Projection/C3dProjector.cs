@@ -25,8 +25,7 @@ namespace Galmeria.CadInterop.Projection
         /// </summary>
         public IReadOnlyDictionary<uint, IReadOnlyList<VestigeLine2D>> BuildProjection(IReadOnlyList<MeshWithTransformationInstances> meshes)
         {
-            var result = _c3dProjector.BuildProjection(meshes);
-            return result;
+            return _c3dProjector.BuildProjection(meshes);
         }
     }
 }
