@@ -8,7 +8,7 @@ namespace Galmeria.CadInterop.Projection
 {
     /// <summary>
     /// Wraps another IC3dProjector and forwards each call to it unchanged; disposing this wrapper
-    /// does nothing to the wrapped instance in the shown code.
+    /// does nothing to the wrapped instance.
     /// </summary>
     [UsedImplicitly]
     internal sealed class C3dProjector : Disposable, IC3dProjector
