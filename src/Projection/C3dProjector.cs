@@ -8,7 +8,7 @@ namespace Galmeria.CadInterop.Projection
 {
     /// <summary>
     /// Wraps another IC3dProjector and forwards each call to it unchanged; disposing this wrapper
-    /// does nothing to the wrapped instance in the shown code.
+    /// does nothing to the wrapped instance.
     /// </summary>
     [UsedImplicitly]
     internal sealed class C3dProjector : Disposable, IC3dProjector
@@ -25,8 +25,7 @@ namespace Galmeria.CadInterop.Projection
         /// </summary>
         public IReadOnlyDictionary<uint, IReadOnlyList<VestigeLine2D>> BuildProjection(IReadOnlyList<MeshWithTransformationInstances> meshes)
         {
-            var result = _c3dProjector.BuildProjection(meshes);
-            return result;
+            return _c3dProjector.BuildProjection(meshes);
         }
     }
 }
